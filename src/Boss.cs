@@ -13,7 +13,7 @@ public class Boss : MonoBehaviour {
     /// changing it makes saved progress under the old encrypted key unreachable, and Load then
     /// falls back to the plain key or zero.
     /// </summary>
-    const string bossMiMa = "BOSS_KEY_PLACEHOLDER";
+    const string bossMiMa = "BOSS_KEY";
     [SerializeField]
     protected int bossId;    //怪物ID,
     [SerializeField]

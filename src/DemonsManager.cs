@@ -276,7 +276,7 @@ public class DemonsManager : MonoBehaviour {
         demonsShuXingImage.sprite = boss.ShuXingSprite;
         switch (boss.ShuXing)
         {
-            case ShuXing.Null:
+            case ShuXing.Wu:
                 shuXingTeXiao.gameObject.SetActive(false);
                 break;
             case ShuXing.An:

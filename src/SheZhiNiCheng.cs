@@ -70,7 +70,7 @@ public class SheZhiNiCheng : MonoBehaviour {
     public void SetXingBie(int x)
     {
         // x must be a valid XingBie value from 0 to 2, matching the three xuanKuang frames.
-        PlayerData.GetInstance().SetXingBie((XingBie)x);
+        PlayerData.GetInstance().SetXingBie((int)(XingBie)x);
         XuanKuang(); 
     }
 

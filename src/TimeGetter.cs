@@ -18,6 +18,10 @@ public class TimeGetter : MonoBehaviour
     [SerializeField]
     private long time;
 
+    // 网络时间的地址
+    [SerializeField]
+    private string timeUrl = "http://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=1";
+
 
     // 数组【0】时，数组【1】分，数组【2】秒
     [SerializeField]
@@ -84,7 +88,7 @@ public class TimeGetter : MonoBehaviour
     IEnumerator GetWangLuoTime()
     {
 
-        WWW www = new WWW("http://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=1");
+        WWW www = new WWW(timeUrl);
         yield return www;
 
         if (string.IsNullOrEmpty(www.error))

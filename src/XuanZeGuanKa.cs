@@ -931,7 +931,7 @@ public class XuanZeGuanKa : MonoBehaviour
         this.GetTime();
         PlayerDataModel.GetInstance().LoadLevel_Int = l;
         this.diTuZuoBiao_Y = this.diTuTransform.localPosition.y;
-        base.print(this.diTuZuoBiao_Y);
+        print(this.diTuZuoBiao_Y);
         ObscuredPrefs.SetFloat("DiTuZuoBiao_Key", this.diTuZuoBiao_Y);
         this.guanKaUIGO.SetActive(true);
         this.NanDu(n);
@@ -1074,7 +1074,7 @@ public class XuanZeGuanKa : MonoBehaviour
         bool value = !gameObject.activeSelf;
         gameObject.SetActive(value);
         this.diTuZuoBiao_Y = this.diTuTransform.localPosition.y;
-        base.print(this.diTuZuoBiao_Y);
+        print(this.diTuZuoBiao_Y);
         ObscuredPrefs.SetFloat("DiTuZuoBiao_Key", this.diTuZuoBiao_Y);
         this.GetTime();
     }
@@ -1186,7 +1186,7 @@ public class XuanZeGuanKa : MonoBehaviour
         {
             this.guanKaUI.offsetMax = new Vector2(this.guanKaUI.offsetMax.x, 0f);
         }
-        base.print("长宽比：" + this.GetScreenWH());
+        print("长宽比：" + this.GetScreenWH());
         this.ShiFoNiCheng();
         this.InitShenQiTiShi();
         this.liXianMuCaiText = this.liXianMuCaiGo.transform.Find("Text").GetComponent<Text>();

@@ -1,0 +1,189 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+
+namespace Host
+{
+    // The player's commands (DESIGN.md "The start").
+    public static class Commands
+    {
+        public const float Step = 1f / 30f;
+
+        // The store's credits are the store's to call, not a button's.
+        private static readonly string[] storeOnly = { "zhiFuChengGong", "zhiFuShiJieShu", "zhiFuHuangJinShu" };
+
+        // Runs one command; false when the game is to end.
+        public static bool Run(string line)
+        {
+            string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0 || w[0].StartsWith("#")) return true;
+            try
+            {
+                switch (w[0])
+                {
+                    case "wait":
+                        Wait(float.Parse(w[1], CultureInfo.InvariantCulture));
+                        break;
+                    case "click":
+                        Click(w[1], w[2], w.Skip(3).ToArray());
+                        Engine.Frame(Step);
+                        break;
+                    case "press":
+                        Press(w[1]);
+                        Engine.Frame(Step);
+                        break;
+                    case "down":
+                    case "up":
+                    case "exit":
+                        Pointer(w[0], w[1]);
+                        Engine.Frame(Step);
+                        break;
+                    case "mouse":
+                        Input.Press("mouse " + w[1]);
+                        Engine.Frame(Step);
+                        break;
+                    case "key":
+                        Input.Press("key " + w[1]);
+                        Engine.Frame(Step);
+                        break;
+                    case "text":
+                        Console.WriteLine(TextOf(w[1]));
+                        break;
+                    case "screen":
+                        Screen();
+                        break;
+                    case "active":
+                        GameObject go = Engine.Lookup(w[1], false);
+                        Console.WriteLine(w[1] + ": " + (go == null ? "none" : go.activeInHierarchy ? "shown" : "hidden"));
+                        break;
+                    case "scene":
+                        Console.WriteLine("scene: " + Engine.SceneName);
+                        break;
+                    case "quit":
+                        return false;
+                    default:
+                        Console.WriteLine("unknown command: " + w[0]);
+                        break;
+                }
+            }
+            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
+            {
+                Console.WriteLine("bad command: " + line);
+            }
+            return !Engine.QuitRequested;
+        }
+
+        public static void Wait(float seconds)
+        {
+            for (float t = 0f; t < seconds - Step / 2 && !Engine.QuitRequested; t += Step) Engine.Frame(Step);
+        }
+
+        private static GameObject Shown(string name)
+        {
+            GameObject go = Engine.Lookup(name, false);
+            if (go == null) Console.WriteLine("no object " + name);
+            else if (!go.activeInHierarchy) Console.WriteLine(name + " is hidden");
+            else return go;
+            return null;
+        }
+
+        public static void Click(string name, string method, string[] args)
+        {
+            if (storeOnly.Any(method.StartsWith))
+            {
+                Console.WriteLine(method + " is the store's to call");
+                return;
+            }
+            GameObject go = Shown(name);
+            if (go == null) return;
+            foreach (Component c in go.GetComponents<MonoBehaviour>())
+            {
+                MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+                if (m == null) continue;
+                object[] values = m.GetParameters().Select((p, i) => Arg(args[i], p.ParameterType)).ToArray();
+                try
+                {
+                    m.Invoke(c, values);
+                }
+                catch (TargetInvocationException e)
+                {
+                    Engine.LogException(e.InnerException);
+                }
+                return;
+            }
+            Console.WriteLine(name + " has no " + method + " for " + args.Length + " argument(s)");
+        }
+
+        private static object Arg(string s, Type t)
+        {
+            if (t == typeof(int)) return int.Parse(s, CultureInfo.InvariantCulture);
+            if (t == typeof(float)) return float.Parse(s, CultureInfo.InvariantCulture);
+            if (t == typeof(long)) return long.Parse(s, CultureInfo.InvariantCulture);
+            if (t == typeof(bool)) return bool.Parse(s);
+            if (t == typeof(string)) return s;
+            if (t.IsEnum) return int.TryParse(s, out int n) ? Enum.ToObject(t, n) : Enum.Parse(t, s);
+            if (t == typeof(GameObject)) return Engine.Lookup(s, false);
+            if (typeof(Component).IsAssignableFrom(t)) return Engine.Lookup(s, false)?.GetComponents<Component>().FirstOrDefault(t.IsInstanceOfType);
+            throw new FormatException();
+        }
+
+        public static void Press(string name)
+        {
+            GameObject go = Shown(name);
+            if (go == null) return;
+            Button b = go.GetComponents<Button>().FirstOrDefault();
+            if (b == null) Console.WriteLine(name + " is not a button");
+            else if (!b.interactable) Console.WriteLine(name + " is not interactable");
+            else b.onClick.Invoke();
+        }
+
+        private static void Pointer(string kind, string name)
+        {
+            GameObject go = Shown(name);
+            if (go == null) return;
+            PointerEventData data = new PointerEventData();
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                if (kind == "down" && c is IPointerDownHandler d) d.OnPointerDown(data);
+                if (kind == "up" && c is IPointerUpHandler u) u.OnPointerUp(data);
+                if (kind == "exit" && c is IPointerExitHandler x) x.OnPointerExit(data);
+            }
+        }
+
+        public static string TextOf(string name)
+        {
+            GameObject go = Engine.Lookup(name, false);
+            if (go == null) return "no object " + name;
+            Text t = go.GetComponents<Text>().FirstOrDefault() ?? TextsUnder(go).FirstOrDefault();
+            return t == null ? name + " has no text" : name + ": " + t.text;
+        }
+
+        private static System.Collections.Generic.IEnumerable<Text> TextsUnder(GameObject go)
+        {
+            foreach (Transform child in go.transform)
+            {
+                foreach (Text t in child.gameObject.GetComponents<Text>()) yield return t;
+                foreach (Text t in TextsUnder(child.gameObject)) yield return t;
+            }
+        }
+
+        private static void Screen()
+        {
+            Console.WriteLine("scene: " + Engine.SceneName);
+            Console.WriteLine("clock: " + (TimeGetter.Instance == null ? "none" : TimeGetter.Instance.Time.ToString()));
+            foreach (GameObject go in Engine.AllObjects().Where(g => g.transform.parent == null && g.activeInHierarchy))
+            {
+                foreach (Text t in go.GetComponents<Text>().Concat(TextsUnder(go)))
+                {
+                    if (t.gameObject.activeInHierarchy && t.enabled && t.text != "") Console.WriteLine(Engine.PathOf(t.gameObject) + ": " + t.text.Replace("\n", " / "));
+                }
+            }
+        }
+    }
+}
