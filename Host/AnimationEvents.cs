@@ -10,11 +10,16 @@ namespace Host
     // fired shortly after the trigger that starts that animation ("(start)": when the scene starts).
     public static class AnimationEvents
     {
-        private static readonly (string trigger, Type type, string method, float delay)[] table =
+        private static readonly (string trigger, Type type, string method, float delay)[] foundation =
         {
             ("(start)", typeof(ZhuJieMian), "StartGame", 8f),       // the title's story ends
             ("DongHua_TiaoGuo", typeof(ZhuJieMian), "StartGame", 0.5f), // the story skipped
         };
+
+        // Each scene file keeps the rows of its own scene.
+        private static readonly (string trigger, Type type, string method, float delay)[] table = foundation
+            .Concat(BattleScene.Events).Concat(MapScene.Events).Concat(MapPets.Events)
+            .Concat(PetCaptureScene.Events).Concat(HairGameScene.Events).Concat(CheatWipeScene.Events).ToArray();
 
         public static void OnTrigger(Animator animator, string trigger)
         {

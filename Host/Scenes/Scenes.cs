@@ -14,6 +14,10 @@ namespace Host
             Engine.Scenes["Level_00"] = TitleScene.Build;
             Engine.Scenes["Level_Loading"] = LoadingScene.Build;
             Engine.Scenes["Level_GuanKa"] = MapScene.Build;
+            Engine.Scenes["Level_01"] = BattleScene.Build;
+            Engine.Scenes["Level_ChongWu"] = PetCaptureScene.Build;
+            Engine.Scenes["Level_BaMao"] = HairGameScene.Build;
+            Engine.Scenes["Level_ZuoBi"] = CheatWipeScene.Build;
             Engine.SceneBuilt = name => AnimationEvents.OnSceneStart();
         }
     }

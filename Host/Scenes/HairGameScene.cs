@@ -1,0 +1,17 @@
+using System;
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+    // Level_BaMao, the hair game.
+    public static class HairGameScene
+    {
+        // Animation events of this scene (see AnimationEvents).
+        public static readonly (string trigger, Type type, string method, float delay)[] Events = { };
+
+        public static void Build()
+        {
+        }
+    }
+}
