@@ -51,6 +51,10 @@ namespace Host
                         Input.Press("key " + w[1]);
                         Engine.Frame(Step);
                         break;
+                    case "type":
+                        TypeText(w[1], string.Join(" ", w.Skip(2)));
+                        Engine.Frame(Step);
+                        break;
                     case "text":
                         Console.WriteLine(TextOf(w[1]));
                         break;
@@ -140,7 +144,25 @@ namespace Host
             Button b = go.GetComponents<Button>().FirstOrDefault();
             if (b == null) Console.WriteLine(name + " is not a button");
             else if (!b.interactable) Console.WriteLine(name + " is not interactable");
-            else b.onClick.Invoke();
+            else
+            {
+                // An exception in a listener is logged and the frame goes on, as in Unity.
+                try
+                {
+                    b.onClick.Invoke();
+                }
+                catch (Exception e)
+                {
+                    Engine.LogException(e);
+                }
+            }
+        }
+
+        // Types TEXT into OBJECT's InputField.
+        private static void TypeText(string name, string text)
+        {
+            GameObject go = Shown(name);
+            if (go != null) go.GetComponent<InputField>().text = text;
         }
 
         private static void Pointer(string kind, string name)

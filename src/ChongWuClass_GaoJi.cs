@@ -127,6 +127,7 @@ public class ChongWuClass_GaoJi : ChongWuClass
     public void FangSheng()
     {
         DeleteSave();
+        ChongWuPool.Instens.RemoveYiYouChongWu(this);
         damegeUp = 0;
         hPUp = 0;
         damegeUpKey_New = JiaMi.Encrypt_New(chongWuname[0] + "_DamegeUpKey", miMa);

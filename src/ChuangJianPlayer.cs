@@ -12,11 +12,16 @@ public class ChuangJianPlayer : MonoBehaviour
     private Animator tiShiAnimator01;
     private Text tiShi_Text01;
 
+    // 宠物存档的key带玩家名：在ChongWuPool的Start读档之前载入玩家
+    void Awake()
+    {
+        PlayerData.GetInstance().Load();
+    }
+
     void Start()
     {
         tiShiAnimator01 = tiShiUI01.GetComponent<Animator>();
         tiShi_Text01 = tiShiUI01.transform.Find("TiShi_01_Image/TiShi_01_Text").GetComponent<Text>();
-        PlayerData.GetInstance().Load();
         // 已经有名字的玩家直接进入游戏
         if (PlayerData.GetInstance().PlayerName != string.Empty)
         {

@@ -416,13 +416,9 @@ public class DemonsManager : MonoBehaviour {
 
     void Init()
     {
-        // BossIsDead runs before any HP is loaded, while bossHP is still 0, so it sets isDead and
-        // triggers death once. BossFuHuo in Start then clears isDead.
         PlayerDataModel.GetInstance().IsGameOver = false;
         baoXiangIsOpen = false;
         baoXiangIsChuXian = false;
-
-        BossIsDead();
 
         // 获取Boss图片
         // 引用 Boss 图片
@@ -1211,9 +1207,10 @@ public class DemonsManager : MonoBehaviour {
     }
     void OpenGameOver()
     {
-        // Clearing the saved HP makes the next BossFuHuo start at HpMax instead of the remaining
-        // HP.
+        // Clearing the saved HP and time makes the next BossFuHuo start at HpMax and 0 seconds
+        // instead of this fight's values.
         PlayerPrefs.DeleteKey("BossHP_Key");
+        PlayerPrefs.DeleteKey("BossTime_Float_Key");
         GameGUI.instance.OpenGameOver();
     }
 
@@ -1788,9 +1785,10 @@ public class DemonsManager : MonoBehaviour {
 
     void JiangLiJieMian()
     {
-        // Deleted before opening rewards, so the next boss loads with full health instead of this
-        // boss's zero.
+        // Deleted before opening rewards, so the next boss loads with full health and a timer at 0
+        // instead of this boss's zero and time.
         PlayerPrefs.DeleteKey("BossHP_Key");
+        PlayerPrefs.DeleteKey("BossTime_Float_Key");
         // The clear time is recorded on this level's boss entry, which picks the fastest clear.
         BossPool.Instens.SuoYouBoss[PlayerDataModel.GetInstance().LoadLevel_Int - 1].SetZuiSuTongGuan(bossTime_Float);
         GameGUI.instance.OpenJiangLiJieMian(diaoLuoZhuangBei, diaoLuoLv, bossTime_Float);

@@ -285,7 +285,7 @@ public class FuZhuangAnNiu : MonoBehaviour {
     {
         // The pool records the equipped skin first; Update then reads hero.PiFuXUanZe to move the
         // equipped mark.
-        ZhuangBeiPool.Instens.HeroZhuangBeiPiFu(heroID, fuZhuangId);
+        ZhuangBeiPool.Instens.HeroZhuangBeiPiFu(heroID - 1, fuZhuangId);
         isZhuangBei = true;
         fuZhuangManager.SetContent(heroName, piFuName, neiRong, image, bianHaoID, isZhuangBei);
         heroManager.HeroSprite = image;

@@ -99,7 +99,15 @@ public class PiFuUIManager : MonoBehaviour
     {
         if (piFu.BuyPiFu())
         {
-            GameGUI.instance.SetTiShi("皮肤购买成功！", 0);
+            // 选关界面（LoadLevel_Int为0）没有GameGUI，提示由XuanZeGuanKa显示
+            if (PlayerDataModel.GetInstance().LoadLevel_Int == 0)
+            {
+                XuanZeGuanKa.Instens.SetTiShi("皮肤购买成功！", 0);
+            }
+            else
+            {
+                GameGUI.instance.SetTiShi("皮肤购买成功！", 0);
+            }
             // All buttons are refreshed first, then the panel is redrawn by reselecting the same
             // skin, so both show the new level.
             for(int i = 0; i < piFuAnNiuArray.Length; i++)
@@ -114,11 +122,25 @@ public class PiFuUIManager : MonoBehaviour
             // stage level. Otherwise it is reported as too few diamonds.
             if (piFu.JieSuoLevel >= PlayerDataModel.GetInstance().GuanKaLevel)
             {
-                GameGUI.instance.SetTiShi_01("二周目解锁！", 0);
+                if (PlayerDataModel.GetInstance().LoadLevel_Int == 0)
+                {
+                    XuanZeGuanKa.Instens.SetTiShi_01("二周目解锁！", 0);
+                }
+                else
+                {
+                    GameGUI.instance.SetTiShi_01("二周目解锁！", 0);
+                }
             }
             else
             {
-                GameGUI.instance.SetTiShi_01("钻石不足！", 0);
+                if (PlayerDataModel.GetInstance().LoadLevel_Int == 0)
+                {
+                    XuanZeGuanKa.Instens.SetTiShi_01("钻石不足！", 0);
+                }
+                else
+                {
+                    GameGUI.instance.SetTiShi_01("钻石不足！", 0);
+                }
             }
         }
     }

@@ -132,8 +132,7 @@ public class ShenQi : MonoBehaviour
     {
         get
         {
-            // At level 0 this returns 1 rather than 0. Above that it scales linearly with level.
-            return shenQiLevel > 0 ? shenQiBaoJiUp_JB * shenQiLevel : 1f;
+            return shenQiBaoJiUp_JB * shenQiLevel;
         }
     }
     /// <summary>

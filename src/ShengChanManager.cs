@@ -222,7 +222,7 @@ public class ShengChanManager : MonoBehaviour {
         }
         GetWuZi(wuZi_MuCai, wuZi_KuangShi, wuZi_ZuanShi);
     }
-    void AddYuanGong(int a)
+    public void AddYuanGong(int a)
     {
         int xianYouKongXianRenKou = PlayerDataModel.GetInstance().RenKou_KongXian;//现有空闲人口
         // With no idle workers nothing can be assigned, so it returns before touching either site.

@@ -6,7 +6,7 @@ public class ShengMingShuDate
     private int jiHuoCiShu;//激活次数
 
     #region 生命树存储数据
-    public int JiHuoCiShu;
+    public int JiHuoCiShu { get { return jiHuoCiShu; } }
 
     /// <summary>
     /// These fields are static, so their state is shared process-wide. jiHuoCiShu is a per-instance

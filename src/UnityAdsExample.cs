@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 
 /// <summary>
-/// Shows a rewarded Unity ad; a finished ad is counted in BoFangCiShu_Key (ChengJiu_02).
+/// Shows a rewarded Unity ad; a finished ad is counted in BoFangCiShu_Key (ChengJiu_02), and the
+/// battle scene's ad overlay is closed when the ad ends.
 /// </summary>
 public class UnityAdsExample : MonoBehaviour
 {
@@ -15,6 +16,11 @@ public class UnityAdsExample : MonoBehaviour
 
     private void HandleShowResult(ShowResult result)
     {
+        // 广告结束，关闭关卡界面的广告遮罩
+        if (GameGUI.instance != null)
+        {
+            GameGUI.instance.GuangGaoZheZhaoGO.SetActive(false);
+        }
         if (result == ShowResult.Finished)
         {
             PlayerPrefs.SetInt("BoFangCiShu_Key", PlayerPrefs.GetInt("BoFangCiShu_Key", 0) + 1);

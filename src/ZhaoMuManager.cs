@@ -531,10 +531,8 @@ public class ZhaoMuManager : MonoBehaviour {
         }
         else
         {
-            // Hides the entries at indices guanKa*2-2 and guanKa*2-1, not the ones activated from
-            // index 0 above.
-            diaoLuoZhuangBei[guanKa*2 - 2].SetActive(false);
-            diaoLuoZhuangBei[guanKa * 2 - 1].SetActive(false);
+            diaoLuoZhuangBei[0].SetActive(false);
+            diaoLuoZhuangBei[1].SetActive(false);
         }
         
         

@@ -4,7 +4,7 @@ using static Host.Kit;
 
 namespace Host
 {
-    // Level_ZuoBi, the cheat wipe.
+    // Level_ZuoBi, the cheat wipe: ZuoBi deletes every save as it starts.
     public static class CheatWipeScene
     {
         // Animation events of this scene (see AnimationEvents).
@@ -12,6 +12,7 @@ namespace Host
 
         public static void Build()
         {
+            Make<ZuoBi>("ZuoBi", Obj("Canvas"));
         }
     }
 }

@@ -1,17 +1,36 @@
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 using static Host.Kit;
 
 namespace Host
 {
-    // Level_BaMao, the hair game.
+    // Level_BaMao, the hair game: the head "Tou" (TouManager) with five hairs TouFa_0..4
+    // (TouFaClass, OnButtonPressed: down/up/exit), the start panel YouXiKaiShiUI (click Tou
+    // GameStart), and the result panel JieSuanUI (BaMaoJieSuanUI, press FanHui_Button for the map).
     public static class HairGameScene
     {
-        // Animation events of this scene (see AnimationEvents).
+        // Animation events of this scene (see AnimationEvents): none is needed.
         public static readonly (string trigger, Type type, string method, float delay)[] Events = { };
 
         public static void Build()
         {
+            GameObject canvas = Obj("Canvas");
+            GameObject tiShi = TiShi("TiShi", canvas, "TiShi_Text");
+            GameObject tiShi01 = TiShi("TiShi_01", canvas, "TiShi_01_Text");
+            GameObject jieSuan = Obj("JieSuanUI", canvas, false);
+            Add<BaMaoJieSuanUI>(jieSuan, "fanHuiButton", Btn("FanHui_Button", jieSuan));
+            GameObject tou = Obj("Tou", canvas);
+            Add<TouManager>(tou, "tiShiAnimator", tiShi.GetComponent<Animator>(), "tiShi_Text", tiShi.transform.Find("TiShi_Text").GetComponent<Text>(),
+                "tiShiAnimator01", tiShi01.GetComponent<Animator>(), "tiShi_Text01", tiShi01.transform.Find("TiShi_01_Text").GetComponent<Text>(),
+                "youXiKaiShiUI", Obj("YouXiKaiShiUI", canvas, false), "jieSuanUI", jieSuan);
+            Sprite[] one = { new Sprite() };
+            for (int i = 0; i < 5; i++)
+            {
+                GameObject hair = Obj("TouFa_" + i, tou);
+                TouFaClass touFa = Add<TouFaClass>(hair, "touFaSprites_01", one, "touFaSprites_02", one, "touFaSprites_03", one);
+                Set(touFa, "onButtonPressed", Add<OnButtonPressed>(hair, "touFaClass", touFa));
+            }
         }
     }
 }

@@ -78,6 +78,7 @@ namespace UnityEngine.StandIn
             GameTime = DeltaTime = RealTime = UnscaledDeltaTime = 0f;
             FrameCount = 0;
             Input.Clear();
+            Debug.last = null;
             PlayerPrefs.Reload();
         }
 
@@ -137,10 +138,11 @@ namespace UnityEngine.StandIn
             }
         }
 
+        // As in Unity, only a root object is kept; the call on a child object does nothing.
         public static void KeepOnLoad(Object target)
         {
             GameObject go = target is Component c ? c.gameObject : target as GameObject;
-            if (go != null) go.transform.root.gameObject.keep = true;
+            if (go != null && go.transform.parent == null) go.keep = true;
         }
 
         // ---- components and the lifecycle ----

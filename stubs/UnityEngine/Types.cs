@@ -160,9 +160,16 @@ namespace UnityEngine
 
     public static class Debug
     {
+        internal static string last;
+
+        // A line equal to the one just before is not printed again: the game logs some lines every
+        // frame (the map's ad counter, GuangGaoCiShu.Load, twice a frame).
         public static void Log(object message)
         {
-            Console.WriteLine(message);
+            string line = message == null ? "" : message.ToString();
+            if (line == last) return;
+            last = line;
+            Console.WriteLine(line);
         }
     }
 
