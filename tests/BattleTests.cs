@@ -18,11 +18,6 @@ namespace Tests
             Host.Kit.Set(PlayerDataModel.GetInstance(), "jiQiJieShuTime", 0f);
         }
 
-        private static PlayerDataModel P
-        {
-            get { return PlayerDataModel.GetInstance(); }
-        }
-
         // Enters a stage as the map's Loading does, as a player past the tutorial (40 taps) unless
         // newPlayer, owning hero 1 at heroLevel.
         private void Enter(int stage = 1, int nanDu = 0, int heroLevel = 0, bool newPlayer = false)
@@ -47,16 +42,6 @@ namespace Tests
         private HeroManager Hero1
         {
             get { return Find<HeroManager>("Hero_01"); }
-        }
-
-        private string Text(string name)
-        {
-            return Find<Text>(name).text;
-        }
-
-        private bool Shown(string name)
-        {
-            return Engine.Lookup(name, false).activeInHierarchy;
         }
 
         private void Kill(HeroManager hero)

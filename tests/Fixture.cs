@@ -80,5 +80,21 @@ namespace Tests
         {
             return Engine.Lookup(name, false).GetComponent<T>();
         }
+
+        protected static PlayerDataModel P
+        {
+            get { return PlayerDataModel.GetInstance(); }
+        }
+
+        // The text on an object (by name or path), and whether it is shown.
+        protected static string Text(string name)
+        {
+            return Engine.Lookup(name, false).GetComponent<UnityEngine.UI.Text>().text;
+        }
+
+        protected static bool Shown(string name)
+        {
+            return Engine.Lookup(name, false).activeInHierarchy;
+        }
     }
 }

@@ -11,11 +11,6 @@ namespace Tests
     // J21-J38: the map (Level_GuanKa) and its panels; then the rules those jobs rest on.
     public class MapTests : GameTest
     {
-        private static PlayerDataModel P
-        {
-            get { return PlayerDataModel.GetInstance(); }
-        }
-
         private static XuanZeGuanKa X
         {
             get { return XuanZeGuanKa.Instens; }
@@ -55,16 +50,6 @@ namespace Tests
         {
             Engine.LoadSceneNow("Level_GuanKa");
             Run("wait 0.1");
-        }
-
-        private static string Text(string name)
-        {
-            return Engine.Lookup(name, false).GetComponent<Text>().text;
-        }
-
-        private static bool Shown(string name)
-        {
-            return Engine.Lookup(name, false).activeInHierarchy;
         }
 
         private static bool Interactable(string name)

@@ -13,11 +13,6 @@ namespace Tests
     // the rules those jobs rest on.
     public class PetTests : GameTest
     {
-        private static PlayerDataModel P
-        {
-            get { return PlayerDataModel.GetInstance(); }
-        }
-
         private static ChongWuPool Pool
         {
             get { return ChongWuPool.Instens; }
@@ -44,16 +39,6 @@ namespace Tests
             Run("wait 0.1");
             Engine.LoadSceneNow("Level_GuanKa");
             Run("wait 0.1");
-        }
-
-        private string Text(string path)
-        {
-            return Engine.Lookup(path, false).GetComponent<Text>().text;
-        }
-
-        private bool Shown(string name)
-        {
-            return Engine.Lookup(name, false).activeInHierarchy;
         }
 
         // The capture from the map, up to the moment the pointer moves.
