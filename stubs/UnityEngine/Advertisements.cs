@@ -23,11 +23,6 @@ namespace UnityEngine.Advertisements
             return true;
         }
 
-        public static bool IsReady(string placementId)
-        {
-            return true;
-        }
-
         public static void Show(string placementId, ShowOptions options)
         {
             Debug.Log("Ad shown: " + placementId);

@@ -439,7 +439,6 @@ namespace UnityEngine.StandIn
             go.tag = source.tag;
             if (!source.activeSelf) go.SetActive(false);
             go.transform.localPosition = source.transform.localPosition;
-            go.transform.localScale = source.transform.localScale;
             if (parent != null) go.transform.SetParent(parent, false);
             map[source] = go;
             map[source.transform] = go.transform;
@@ -483,22 +482,12 @@ namespace UnityEngine.StandIn
         {
             public MonoBehaviour target;
             public string method;
-            public float due, repeat;
+            public float due;
         }
 
-        public static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat = -1f)
+        public static void AddInvoke(MonoBehaviour mb, string method, float time)
         {
-            invocations.Add(new Invocation { target = mb, method = method, due = GameTime + time, repeat = repeat });
-        }
-
-        public static void CancelInvoke(MonoBehaviour mb, string method)
-        {
-            invocations.RemoveAll(i => i.target == mb && (method == null || i.method == method));
-        }
-
-        public static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return invocations.Any(i => i.target == mb && i.method == method);
+            invocations.Add(new Invocation { target = mb, method = method, due = GameTime + time });
         }
 
         private static void RunInvokes()
@@ -506,8 +495,7 @@ namespace UnityEngine.StandIn
             foreach (Invocation i in invocations.Where(i => i.due <= GameTime).OrderBy(i => i.due).ToList())
             {
                 if (!invocations.Contains(i)) continue;
-                if (i.repeat > 0) i.due += i.repeat;
-                else invocations.Remove(i);
+                invocations.Remove(i);
                 if (!i.target.destroyed) Call(i.target, i.method);
             }
         }
@@ -529,11 +517,6 @@ namespace UnityEngine.StandIn
             Routine r = new Routine { owner = mb, body = body, handle = new Coroutine() };
             Step(r);
             return r.handle;
-        }
-
-        public static void StopCoroutines(MonoBehaviour mb)
-        {
-            routines.RemoveAll(r => r.owner == mb);
         }
 
         private static void Step(Routine r)

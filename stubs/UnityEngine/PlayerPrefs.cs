@@ -1,5 +1,5 @@
 // Stand-in for Unity's PlayerPrefs: real, kept in the file "playerprefs" of the save folder
-// (setting SAVE_DIR, default ./save), written at the end of each frame and on Save.
+// (setting SAVE_DIR, default ./save), written at the end of each frame.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -53,11 +53,6 @@ namespace UnityEngine
             dirty = false;
         }
 
-        public static void Save()
-        {
-            Flush();
-        }
-
         private static string Escape(string s)
         {
             return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
@@ -72,11 +67,6 @@ namespace UnityEngine
         {
             Values[key] = value;
             dirty = true;
-        }
-
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
         }
 
         public static void DeleteAll()

@@ -16,19 +16,9 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
-
         public void Invoke()
         {
             foreach (UnityAction a in listeners.ToArray()) a();
-        }
-
-        public int ListenerCount
-        {
-            get { return listeners.Count; }
         }
 
         internal UnityEvent Copy()
