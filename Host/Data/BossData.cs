@@ -22,7 +22,7 @@ namespace Host
                 bosses.Add(Make<Boss>("Boss_" + i.ToString("00"), pool,
                     "bossId", i, "shengWuName", "魔王" + i.ToString("00"),
                     "shuXing", new[] { (ShuXing)((i - 1) % 7), (ShuXing)(i % 7) },
-                    "shuXingSprite", new[] { new Sprite(), new Sprite() },
+                    "shuXingSprite", Sprites(2),
                     "diaoLuo00", new[] { drops[(i - 1) / 6 % drops.Count], drops[((i - 1) / 6 + 1) % drops.Count] },
                     "diaoLuoGaiLv00", 0.3f,
                     "diaoLuo01", new[] { drops[((i - 1) / 6 + 2) % drops.Count] },

@@ -39,7 +39,7 @@ namespace Host
                     "spellDamage_JB", 30L * id, "spellCD_JB", 10f, "duoBi_JB", 0.05f, "spellDuoBi_JB", 0.05f,
                     "upCost", 3L, "heroBaoJi_JB", 0.05f, "needExp_JiBen", 20L * id,
                     "jiNeng", skills[i], "miaoShu", lines[i],
-                    "shengWuSprite", new[] { new Sprite(), new Sprite(), new Sprite() }, "shengWuTouXiang", new[] { new Sprite() }));
+                    "shengWuSprite", Sprites(3), "shengWuTouXiang", Sprites(1)));
             }
             return Add<HeroPool>(pool, "suoYouHero", heroes);
         }

@@ -42,8 +42,8 @@ namespace Host
             for (int s = 1; s <= 6; s++)
             {
                 shenQi.Add(Make<ShenQi>("ShenQi_" + s.ToString("00"), pool,
-                    "shenQiId", s, "shenQiName", shenQiNames[s - 1], "shenQiSprite", new[] { new Sprite(), new Sprite(), new Sprite() },
-                    "shenQiGuang", new[] { new Sprite(), new Sprite(), new Sprite() },
+                    "shenQiId", s, "shenQiName", shenQiNames[s - 1], "shenQiSprite", Sprites(3),
+                    "shenQiGuang", Sprites(3),
                     "shenQiDamageCdUp_JB", 0.02f, "shenQiSpellCdUp_JB", 0.02f, "shenQiBaoJiUp_JB", 0.02f,
                     "shenQiDuoBiUp_JB", 0.01f, "shenQiSpellDuoBiUp_JB", 0.01f, "shenQiJiNeng", shenQiJiNeng[s - 1]));
             }

@@ -131,7 +131,7 @@ namespace Host
                 };
                 for (int i = 0; i < values.Length; i += 2)
                 {
-                    if (HasField(type, (string)values[i])) Set(card, (string)values[i], values[i + 1]);
+                    if (FindField(type, (string)values[i]) != null) Set(card, (string)values[i], values[i + 1]);
                 }
             }
             GameObject sheZhi = Obj("SheZhi", gongNengAnNiu, false);
@@ -170,15 +170,6 @@ namespace Host
                     if (((Array)f.GetValue(mb)).Length == 0) Set(mb, f.Name, Enumerable.Range(0, 4).Select(i => Engine.Asset(f.FieldType.GetElementType(), f.Name)).ToArray());
                 }
             }
-        }
-
-        private static bool HasField(Type type, string name)
-        {
-            for (Type t = type; t != null; t = t.BaseType)
-            {
-                if (t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) != null) return true;
-            }
-            return false;
         }
     }
 }

@@ -24,7 +24,7 @@ namespace Host
             Add<TouManager>(tou, "tiShiAnimator", tiShi.GetComponent<Animator>(), "tiShi_Text", tiShi.transform.Find("TiShi_Text").GetComponent<Text>(),
                 "tiShiAnimator01", tiShi01.GetComponent<Animator>(), "tiShi_Text01", tiShi01.transform.Find("TiShi_01_Text").GetComponent<Text>(),
                 "youXiKaiShiUI", Obj("YouXiKaiShiUI", canvas, false), "jieSuanUI", jieSuan);
-            Sprite[] one = { new Sprite() };
+            Sprite[] one = Sprites(1);
             for (int i = 0; i < 5; i++)
             {
                 GameObject hair = Obj("TouFa_" + i, tou);

@@ -39,7 +39,7 @@ namespace Host
             for (int i = 0; i < 18; i++)
             {
                 anNiu[i] = Make<PiFuAnNiu>("PiFuAnNiu" + (i / 3 + 1).ToString("00") + "_" + (i % 3 + 1).ToString("00"), piFu,
-                    "anNiuSprite", MapScene.Sprites(2));
+                    "anNiuSprite", Sprites(2));
             }
             Add<PiFuUIManager>(piFu, "gouMaiButton", Btn("PiFu_GouMai", piFu), "zhuangBeiButton", Btn("PiFu_ZhuangBei", piFu),
                 "piFuAnNiuArray", anNiu);

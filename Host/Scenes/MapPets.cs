@@ -44,7 +44,7 @@ namespace Host
                 "miaoShuUIGO", Obj("MiaoShuUI", heCheng, false), "heChengUIGO", heChengUI, "heChengChengGongUIGO", chengGong,
                 "heChengChongWuIcons", Enumerable.Range(0, n).Select(i => Make<GaoJiChongWuIcon>("GaoJiChongWu_" + i, heCheng, "chongWuID", i)).ToArray(),
                 "needChongWuGO", Many<ChongWuIcon>("NeedChongWu", heChengUI, 2).Select(c => c.gameObject).ToArray(),
-                "jinHuaShiSprite", Enumerable.Range(0, 7).Select(i => new Sprite()).ToArray(),
+                "jinHuaShiSprite", Sprites(7),
                 "heChengButton", Btn("HeCheng_Button", heChengUI), "fangShengButton", Btn("FangSheng_Button", heChengUI),
                 "fangShengTiShiGO", Obj("FangShengTiShi", heCheng, false), "heChengTiShiGO", Obj("HeChengTiShi", heCheng, false) }).ToArray());
             // The pet's details (the fields' own blank objects) belong to the detail panel.

@@ -30,13 +30,6 @@ namespace Host
             return go;
         }
 
-        public static Sprite[] Sprites(int n)
-        {
-            Sprite[] s = new Sprite[n];
-            for (int i = 0; i < n; i++) s[i] = new Sprite();
-            return s;
-        }
-
         public static void Build()
         {
             GameObject canvas = Obj("Canvas");

@@ -73,18 +73,18 @@ namespace Host
                 "jieShaoUIGO", Obj("JieShaoUI", danUI, false), "tiShiText", Label("TiShi_Text", danUI),
                 "dan", new[] { dan }, "zaDanButton", Btn("ZaDan_Button", danJieMian));
 
-            ShengMingZhiShu tree = Make<ShengMingZhiShu>("ShengMingZhiShu", diTu, "shuSprites", MapScene.Sprites(3));
+            ShengMingZhiShu tree = Make<ShengMingZhiShu>("ShengMingZhiShu", diTu, "shuSprites", Sprites(3));
             GameObject treeUI = MapScene.Panel("ShengMingZhiShuUI", canvas), shengJi = Obj("ShengJi", treeUI, false);
             GameObject sheZhi = Obj("SheZhi", treeUI, false);
             Button gouMaiShu = Btn("GouMai_ShengMingShu", treeUI), gouMaiHuangJin = Btn("GouMai_HuangJinShu", treeUI);
             Button shengJiButton = Btn("ShengJi_Button", treeUI);
             ShengMingZhiShuUI treePanel = Add<ShengMingZhiShuUI>(treeUI, "shengMingZhiShu", tree, "sheZhiUI", sheZhi, "shengJiUI", shengJi,
-                "shengMIngShuSprites", MapScene.Sprites(3), "gouMaiButton", gouMaiShu, "huangJinButton", gouMaiHuangJin,
+                "shengMIngShuSprites", Sprites(3), "gouMaiButton", gouMaiShu, "huangJinButton", gouMaiHuangJin,
                 "shengJiButton", shengJiButton, "zengYiXiaoGuoTexts", Many<Text>("ZengYi_Text", treeUI, 8));
             shengJiButton.onClick.AddListener(treePanel.OpenShengJi);
             Make<ShengJiHuangJinShuUI>("ShengJiHuangJinShu", shengJi, "shengJiButton", Btn("ShengJiHuangJin_Button", shengJi));
-            Make<KaiGuanZiDongShua>("ZiDongShua", sheZhi, "sheZhiID", 0, "anNiuSprite", MapScene.Sprites(2));
-            Make<KaiGuanZiDongShua>("ZiDongJiangLi", sheZhi, "sheZhiID", 1, "anNiuSprite", MapScene.Sprites(2));
+            Make<KaiGuanZiDongShua>("ZiDongShua", sheZhi, "sheZhiID", 0, "anNiuSprite", Sprites(2));
+            Make<KaiGuanZiDongShua>("ZiDongJiangLi", sheZhi, "sheZhiID", 1, "anNiuSprite", Sprites(2));
             Store(gouMaiShu, "shengMingShu", x, x.zhiFuShiJieShu);
             Store(gouMaiHuangJin, "huangJinShengMingShu", x, x.zhiFuHuangJinShu);
 
@@ -105,7 +105,7 @@ namespace Host
                 GameObject card = Obj("QianDao_" + d, renWu);
                 Button lingQu = Btn("LingQu_Button", card);
                 lingQu.onClick.AddListener(Add<QianDaoRenWu>(card, "renWuID", d, "renWuTianShu", d - 1, "renWuJiangLi", 10 * d,
-                    "yaoShiJiangLi", d, "renWuNeiRong", "今天击杀10个魔王", "buttonSprite", MapScene.Sprites(2),
+                    "yaoShiJiangLi", d, "renWuNeiRong", "今天击杀10个魔王", "buttonSprite", Sprites(2),
                     "shiBaiGO", Obj("ShiBai_" + d, renWu, false), "lingQuButton", lingQu).LingQuJiangLi);
             }
         }

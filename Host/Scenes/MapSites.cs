@@ -61,7 +61,7 @@ namespace Host
             {
                 GameObject panel = Obj("ShenQi_" + s, shenQi);
                 Add<ShenQiManager>(panel, "shenQiID", s, "shenQiTeXiao", teXiao, "wuZiGO", Obj("WuZiXuQiu", panel),
-                    "shenQi_Sprite", MapScene.Sprites(2), "shenQi_Guang_Sprite", MapScene.Sprites(2));
+                    "shenQi_Sprite", Sprites(2), "shenQi_Guang_Sprite", Sprites(2));
                 for (int j = 1; j <= 3; j++)
                 {
                     Make<ShenQiJiNengButton>("JiNeng_" + j, panel, "shenQiId", s, "jiNengID", j, "jiNengName", jiNeng[j - 1],

@@ -26,10 +26,10 @@ namespace Host
             GameObject canvas = Obj("Canvas");
             GameObject tiShi = TiShi("TiShi", canvas, "TiShi_Text");
             GameObject zhuaBu = Obj("ZhuaBuUI", canvas, false);
-            Sprite[] one = { new Sprite() };
+            Sprite[] one = Sprites(1);
             Add<HRController>(zhuaBu, "chongWuXin_Image", Many<Image>("Xin", zhuaBu, 3),
                 "chongWuXin_Sprite", new[] { new Sprite { name = "空心" }, new Sprite { name = "红心" } }, "biaoQing_Xi", one, "biaoQing_Lu", one, "biaoQing_Ai", one, "biaoQing_Le", one);
-            Make<HRSlider>("ZhiZhen", zhuaBu, "zhiZhenImage", new[] { new Sprite(), new Sprite() });
+            Make<HRSlider>("ZhiZhen", zhuaBu, "zhiZhenImage", Sprites(2));
             Make<HRHotRect>("MuBiao", zhuaBu);
             Make<Track>("ZhiZhen_Text", zhuaBu);
             GameObject jieSuan = Obj("JieSuanUI", canvas, false);
