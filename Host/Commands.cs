@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
+using static Host.Kit;
 
 namespace Host
 {
@@ -107,10 +108,23 @@ namespace Host
             if (go == null) return;
             foreach (Component c in go.GetComponents<MonoBehaviour>())
             {
+                // Only the game's own methods: a button's listener is wired to the game's scripts.
                 MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length && x.DeclaringType.Assembly == typeof(GameManager).Assembly);
                 if (m == null) continue;
                 object[] values = m.GetParameters().Select((p, i) => Arg(args[i], p.ParameterType)).ToArray();
+                // The map's buttons open its panels, the objects tagged "Panel".
+                if (c is XuanZeGuanKa && method == "OpenCloseUI" && (values[0] as GameObject)?.tag != "Panel")
+                {
+                    Console.WriteLine(args[0] + " is not a panel of the map");
+                    return;
+                }
+                Button button = ButtonOf(c, m, values);
+                if (button != null)
+                {
+                    Console.WriteLine(method + " is a button's: press " + Engine.PathOf(button.gameObject));
+                    return;
+                }
                 try
                 {
                     m.Invoke(c, values);
@@ -122,6 +136,61 @@ namespace Host
                 return;
             }
             Console.WriteLine(name + " has no " + method + " for " + args.Length + " argument(s)");
+        }
+
+        // The button in the scene whose listener calls this method of c (for this object, where
+        // the method takes one, as a button opens its own panel), or null: a button's method runs
+        // only when the button is pressed, in the state the game has it in.
+        private static Button ButtonOf(Component c, MethodInfo m, object[] values)
+        {
+            foreach (Button b in Engine.AllObjects().SelectMany(g => g.GetComponents<Button>()))
+            {
+                foreach (Delegate d in Get<System.Collections.IEnumerable>(b.onClick, "listeners"))
+                {
+                    object[] held = Held(d.Target).ToArray();
+                    if (!held.Contains(c) && !held.Contains(c.gameObject)) continue;
+                    if (Calls(d.Method).Any(x => x.Name == m.Name && x.DeclaringType == m.DeclaringType)
+                        && values.OfType<GameObject>().All(held.Contains)) return b;
+                }
+            }
+            return null;
+        }
+
+        // What a listener holds: its object, and what a lambda captured.
+        private static System.Collections.Generic.IEnumerable<object> Held(object target)
+        {
+            if (target == null) yield break;
+            yield return target;
+            if (!target.GetType().Name.StartsWith("<")) yield break;
+            foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                foreach (object o in Held(f.GetValue(target))) yield return o;
+            }
+        }
+
+        // The methods a listener calls: the method itself, or for a lambda those its body calls
+        // (the call and callvirt instructions of its IL).
+        private static System.Collections.Generic.IEnumerable<MethodBase> Calls(MethodInfo listener)
+        {
+            if (!listener.Name.StartsWith("<"))
+            {
+                yield return listener;
+                yield break;
+            }
+            byte[] il = listener.GetMethodBody().GetILAsByteArray();
+            for (int i = 0; i + 4 < il.Length; i++)
+            {
+                if (il[i] != 0x28 && il[i] != 0x6F) continue;
+                MethodBase called = null;
+                try
+                {
+                    called = listener.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1));
+                }
+                catch (ArgumentException)
+                {
+                }
+                if (called != null) yield return called;
+            }
         }
 
         private static object Arg(string s, Type t)
@@ -162,7 +231,10 @@ namespace Host
         private static void TypeText(string name, string text)
         {
             GameObject go = Shown(name);
-            if (go != null) go.GetComponent<InputField>().text = text;
+            if (go == null) return;
+            InputField field = go.GetComponents<InputField>().FirstOrDefault();
+            if (field == null) Console.WriteLine(name + " has no text entry");
+            else field.text = text;
         }
 
         private static void Pointer(string kind, string name)
