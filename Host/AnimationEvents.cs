@@ -18,8 +18,10 @@ namespace Host
 
         // Each scene file keeps the rows of its own scene.
         private static readonly (string trigger, Type type, string method, float delay)[] table = foundation
-            .Concat(BattleScene.Events).Concat(MapScene.Events).Concat(MapPets.Events)
-            .Concat(PetCaptureScene.Events).Concat(HairGameScene.Events).Concat(CheatWipeScene.Events).ToArray();
+            .Concat(BattleScene.Events).Concat(MapPets.Events).Concat(PetCaptureScene.Events).Concat(HairGameScene.Events).ToArray();
+
+        // The clips that show or hide the animator's own object: the dialogue box comes and goes.
+        private static readonly (string trigger, bool shown)[] shows = { ("WenBen_ChuXian", true), ("WenBen_XiaoShi", false) };
 
         public static void OnTrigger(Animator animator, string trigger)
         {
@@ -28,6 +30,7 @@ namespace Host
                 Text text = animator.gameObject.GetComponents<Text>().FirstOrDefault() ?? FirstText(animator.transform);
                 Console.WriteLine("[提示] " + (text == null ? "" : text.text));
             }
+            foreach (var row in shows.Where(r => r.trigger == trigger)) animator.gameObject.SetActive(row.shown);
             foreach (var row in table.Where(r => r.trigger == trigger))
             {
                 MonoBehaviour target = Near(animator.transform, row.type);

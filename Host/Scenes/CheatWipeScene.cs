@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using static Host.Kit;
 
@@ -7,9 +6,6 @@ namespace Host
     // Level_ZuoBi, the cheat wipe: ZuoBi deletes every save as it starts.
     public static class CheatWipeScene
     {
-        // Animation events of this scene (see AnimationEvents).
-        public static readonly (string trigger, Type type, string method, float delay)[] Events = { };
-
         public static void Build()
         {
             Make<ZuoBi>("ZuoBi", Obj("Canvas"));

@@ -10,8 +10,13 @@ namespace Host
     // GameStart), and the result panel JieSuanUI (BaMaoJieSuanUI, press FanHui_Button for the map).
     public static class HairGameScene
     {
-        // Animation events of this scene (see AnimationEvents): none is needed.
-        public static readonly (string trigger, Type type, string method, float delay)[] Events = { };
+        // Animation events of this scene (see AnimationEvents): a hair that loses a part springs back
+        // at the end of its break clip.
+        public static readonly (string trigger, Type type, string method, float delay)[] Events =
+        {
+            ("TouFa_Duan_01", typeof(TouFaClass), "BaDuan", 0.3f),
+            ("TouFa_Duan_02", typeof(TouFaClass), "BaDuan", 0.3f),
+        };
 
         public static void Build()
         {

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,9 +13,6 @@ namespace Host
     // carries its inspector listener here, so that `press` meets the same state as a player's tap.
     public static class MapScene
     {
-        // Animation events of this scene (see AnimationEvents).
-        public static readonly (string trigger, Type type, string method, float delay)[] Events = { };
-
         private static readonly string[] guide =
         {
             "点击魔王造成伤害，打败魔王就能进入下一关。", "用钻石招募英雄，用经验升级英雄。",
