@@ -8,8 +8,17 @@ for project in Host/Host.csproj stubs/TimeServer/TimeServer.csproj; do
     out=$(dotnet build "$project" -nologo -v q 2>&1) || { echo "$out"; exit 1; }
 done
 port=${TIME_PORT:-18180}
-dotnet stubs/TimeServer/bin/Debug/net10.0/TimeServer.dll "$port" >/dev/null &
-server=$!
-trap 'kill $server 2>/dev/null' EXIT
-for i in $(seq 100); do (echo >"/dev/tcp/127.0.0.1/$port") 2>/dev/null && break; sleep 0.1; done
+log=$(mktemp)
+server=
+trap '[ -n "$server" ] && kill $server 2>/dev/null && wait $server 2>/dev/null; rm -f "$log"' EXIT
+# The server says when it listens; one that can't yet (the port's last server still going) is
+# started again.
+for i in $(seq 50); do
+    dotnet stubs/TimeServer/bin/Debug/net10.0/TimeServer.dll "$port" >"$log" 2>&1 &
+    server=$!
+    while kill -0 $server 2>/dev/null && ! grep -q "^TimeServer on" "$log"; do sleep 0.05; done
+    grep -q "^TimeServer on" "$log" && break
+    server=
+done
+[ -n "$server" ] || { echo "TimeServer could not listen on port $port:"; cat "$log"; exit 1; }
 TIME_URL="http://127.0.0.1:$port/" SAVE_DIR="${SAVE_DIR:-save}" dotnet Host/bin/Debug/net10.0/Host.dll

@@ -1222,7 +1222,7 @@ public class PlayerDataModel
     /// <summary>
     /// 读取存档，新玩家：100钻石，点击等级1，关卡1
     /// </summary>
-    public void Load()
+    private void Load()
     {
         exp = ObscuredPrefs.GetLong("EXP_Key", 0);
         baoShi = ObscuredPrefs.GetInt("BaoShi_Key", 100);

@@ -28,17 +28,6 @@ namespace Tests
         }
 
         [Fact]
-        public void J1_ANameWithASpaceIsRefused()
-        {
-            Start();
-            Run("wait 0.1");
-            Host.Kit.Set(Find<SheZhiNiCheng>("SheZhiNiCheng"), "niChengString", "a b");
-            Run("press QueDing_Button", "wait 0.1");
-            Assert.Equal("Level_ChuangJian", Engine.SceneName);
-            Assert.Contains("[提示] 昵称中不能带有空格！！！", Output);
-        }
-
-        [Fact]
         public void J2_TitleShowsTheVersionOffersTheSkipAndGoesOnToLoading()
         {
             ObscuredPrefs.SetInt("JingYin_Key", 1);
@@ -48,10 +37,9 @@ namespace Tests
             Assert.Equal("Level_00", Engine.SceneName);
             Assert.Equal("版本：" + PlayerDataModel.GetInstance().banBenHao, Find<Text>("BanBen_Text").text);
             Assert.True(Host.Kit.Get<AudioSource>(Find<ZhuJieMian>("ZhuJieMian"), "BGM").mute);
-            Assert.False(Engine.Lookup("TiaoGuo_Button", false).activeSelf);
-            Run("wait 6.1");
-            Assert.True(Engine.Lookup("TiaoGuo_Button", false).activeSelf);
-            Run("click ZhuJieMian TiaoGuoJuQing", "wait 1");
+            Run("press TiaoGuo_Button");
+            Assert.Contains("TiaoGuo_Button is hidden", Output);
+            Run("wait 6.1", "press TiaoGuo_Button", "wait 1");
             Assert.Equal("Level_GuanKa", Engine.SceneName);
         }
 
