@@ -155,6 +155,7 @@ public class SMShopShangPin : MonoBehaviour
         shangPinKey = JiaMi.Encrypt_New("ShenMiShangDian_" + shangPinID.ToString("00") + "Key", shangPinMiMa);
         kuCun= kuCunMax;    //库存归满
         ES2.Save(kuCun, shangPinKey);   //保存
+        GengXinXiXi();
     }
     /// <summary>
     /// 除去库存
@@ -416,6 +417,7 @@ public class SMShopShangPin : MonoBehaviour
             XuanZeGuanKa.Instens.SetTiShi_01("这个商品已经卖完！", 0f);
             sMShopManager.DuiBaiDongHua("这个商品已经卖完了，明天再补货～");
         }
+        GengXinXiXi();
     }
     /// <summary>
     /// 确定购买矿石
@@ -438,6 +440,7 @@ public class SMShopShangPin : MonoBehaviour
             XuanZeGuanKa.Instens.SetTiShi_01("这个商品已经卖完！", 0f);
             sMShopManager.DuiBaiDongHua("这个商品已经卖完了，明天再补货～");
         }
+        GengXinXiXi();
     }
     /// <summary>
     /// 打开提示

@@ -112,7 +112,7 @@ public class ZhaoMuManager : MonoBehaviour {
             }
             else
             {
-                guanKa = PlayerDataModel.GetInstance().GuanKaLevel - 1;//关卡上限
+                guanKa = Math.Max(1, PlayerDataModel.GetInstance().GuanKaLevel - 1);//关卡上限
             }
         }
         // Changing the stage always resets the difficulty to normal, because the elite unlock

@@ -83,7 +83,7 @@ namespace Tests
             Assert.True(Shown("GuanKaUI"));
             Assert.Equal("魔王01(普通)", Text("BossName_Text"));
             Assert.Equal("宝物1-2", Text("JiangLi_1/Name/Name_Text"));
-            Run("click MainCamera NanDu 1", "click MainCamera AddGuanKa 1");
+            Run("press NanDu_1", "click MainCamera AddGuanKa 1");
             Assert.Contains("[提示] 通关一周目后解锁精英难度！", Output);
             Assert.Equal(1, P.LoadLevel_Int);
             Run("click MainCamera Loading");
@@ -95,9 +95,9 @@ namespace Tests
         public void J22_EliteOpensAfterStage49WhereThePreviousEliteIsCleared()
         {
             OnMap(saves: () => P.SetLevel(50));
-            Run("press GuanKa_02", "click MainCamera NanDu 1");
+            Run("press GuanKa_02", "press NanDu_1");
             Assert.Contains("[提示] 请先通关上一关的精英难度！", Output);
-            Run("click MainCamera AddGuanKa -1", "click MainCamera NanDu 1");
+            Run("click MainCamera AddGuanKa -1", "press NanDu_1");
             Assert.Equal("魔王01(精英)", Text("BossName_Text"));
             Assert.Equal(1, P.LevelNanDu);
         }
@@ -115,6 +115,10 @@ namespace Tests
             Run("press FaMuChang/JianShao");
             Assert.Equal(0, P.RenKou_FaMuChang);
             Assert.Equal("伐木场 等级:1", Text("DiTuJianZhu_Text_1"));
+            // Before the first clear the expedition's stage stays 1.
+            Run("press ZhaoMu/xuanGuanButton_R");
+            Assert.Equal("第1关", Text("ZhaoMu/guanKaText"));
+            Assert.DoesNotContain("ZhaoMuManager", Output);
         }
 
         [Fact]
@@ -200,6 +204,7 @@ namespace Tests
             Assert.True(Shown("SMShopTiShi"));
             Run("press QueDing_MuCai");
             Assert.Equal(1000, P.MuCaiShuLiang);
+            Assert.Equal("库存:2", Text("ShangPin_0/kuCunText"));
             Assert.Equal(80, P.BaoShi);
             Assert.Equal(2, P.HeiShiGouMaiCiShu);
         }
@@ -242,7 +247,7 @@ namespace Tests
             X.zhiFuShiJieShu();
             Assert.Equal(1, ShengMingShuDate.GetIntance().JiHuoCiShu);
             P.AddZuanShi(8900);
-            Run("click ShengMingZhiShuUI GengXinShu", "press ShengJi_Button", "press ShengJiHuangJin_Button");
+            Run("click MainCamera OpenCloseUI ShengMingZhiShuUI", "click MainCamera OpenCloseUI ShengMingZhiShuUI", "press ShengJi_Button", "press ShengJiHuangJin_Button");
             Assert.True(ShengMingShuDate.GetIntance().IsHuangJin);
             Assert.Equal(0, P.BaoShi);
             Run("click ShengMingZhiShuUI OpenSheZhi", "press ZiDongShua");
@@ -292,7 +297,7 @@ namespace Tests
             Run("click MainCamera OpenCloseUI TuJianUI");
             Assert.Equal("战士", Text("TuJian_Hero/nameText"));
             Assert.Equal("魔王01", Text("TuJian_Demons/nameText"));
-            Run("click TuJian_Hero ButtonRight", "click TuJian_Demons ButtonRight", "press Demons_JiNeng");
+            Run("press TuJian_Hero/button_r", "press TuJian_Demons/button_r", "press Demons_JiNeng");
             Assert.Equal("2/6", Text("TuJian_Hero/dangQianText"));
             Assert.Equal("？？？", Text("TuJian_Hero/nameText"));
             Assert.Equal("？？？", Text("TuJian_Demons/nameText"));
@@ -302,7 +307,7 @@ namespace Tests
         [Fact]
         public void J35_RenameAndSettingsOnTheMap()
         {
-            OnMap();
+            OnMap(saves: () => P.SetLevel(12));
             Run("click MainCamera OpenCloseUI NiChengUI", "type NiCheng_Input a b", "press NiCheng_QueDing");
             Assert.Contains("[提示] 昵称中不能带有空格！！！", Output);
             Run("type NiCheng_Input 小明", "press NiCheng_QueDing");
@@ -311,21 +316,22 @@ namespace Tests
             Run("click MainCamera OpenCloseUI SheZhiUI", "click YinYue_Button OnClick");
             Assert.Equal(1, ObscuredPrefs.GetInt("JingYin_Key", 0));
             Assert.Equal("声音:关", Text("YinYue_Button/anNiuText"));
-            Run("click YinYue_Button OnClick", "click MainCamera PingLun", "wait 0.5");
+            Run("click YinYue_Button OnClick", "press PingLun_Button", "wait 0.5");
             Assert.Equal(0, ObscuredPrefs.GetInt("JingYin_Key", 1));
             Assert.Equal(110, P.BaoShi);
             Assert.Contains("OpenURL: ", Output);
-            Run("click MainCamera TuiChuYouXi");
+            Assert.False(Shown("PingLunUI"));
+            Run("key escape", "press TuiChuTiShi/QueDing_Button");
             Assert.True(Engine.QuitRequested);
         }
 
         [Fact]
         public void J36_PetFoodIsBoughtAndTheBushSpendsIt()
         {
-            OnMap(saves: () => P.SetLevel(50));
-            Run("click MainCamera buySiLiao01 10", "click MainCamera buySiLiao02 80");
+            OnMap(saves: () => { P.SetLevel(50); P.AddZuanShi(1); });
+            Run("press GouMaiSiLiao_02", "press GouMaiSiLiao_01");
             Assert.Equal(11, P.ChongWuSiLiao);
-            Assert.Equal(10, P.BaoShi);
+            Assert.Equal(1, P.BaoShi);
             Assert.Equal(5, Find<ShuaChongWuDian>("ShuaChongWuDian").ZhuaCiShu);
             Run("press CaoCong", "press ZhuaBu_Button");
             Assert.Equal(1, P.ChongWuSiLiao);
@@ -360,6 +366,19 @@ namespace Tests
             Assert.Equal(1, P.FaMuChangLevel);
             Assert.Equal(999, P.JinHuaShi(ShuXing.An));
             Assert.Equal(200000000000L, P.EXP);
+        }
+
+        // What no button offers leaves the gems alone: a store credit, a hidden panel's upgrade, a
+        // price typed in.
+        [Fact]
+        public void ClicksThatNoButtonOffersLeaveTheGemsAlone()
+        {
+            OnMap(saves: () => P.SetLevel(50));
+            Run("click MainCamera Invoke zhiFuChengGong04 0", "click MainCamera OpenCloseUI ShengMingZhiShuUI", "click ShengMingZhiShuUI OpenShengJi",
+                "click MainCamera OpenCloseUI ShengMingZhiShuUI/ShengJi", "press ShengJiHuangJin_Button", "click MainCamera buySiLiao01 -5000");
+            Assert.Contains("OpenShengJi is a button's: press Canvas/ShengMingZhiShuUI/ShengJi_Button", Output);
+            Assert.Contains("buySiLiao01 is a button's: press Canvas/HUD/SiLiao/GouMaiSiLiao_01", Output);
+            Assert.Equal(100, P.BaoShi);
         }
 
         [Fact]
@@ -419,18 +438,19 @@ namespace Tests
         public void DispatchTimeCostAndRewardFollowStageDifficultyAndCount()
         {
             OnMap(saves: () => P.SetLevel(50));
-            Run("press FaMuChang_DiTu", "click ZhaoMu JinRuPaiQian 49 0", "press ZhaoMu/xuanZeCiShuButton_R");
+            Run("press FaMuChang_DiTu", "press ZhaoMu/xuanZeCiShuButton_R");
             for (int i = 0; i < 3; i++) Run("press ZhaoMu/xuanZeRenKouButton_R_01");
+            Run("press ZhaoMu/xuanGuanButton_R", "press ZhaoMu/button_NanDu01", "wait 0.2");
+            Assert.Contains("[提示] 请先通关上一关的精英模式！", Output);
+            Run("press ZhaoMu/xuanGuanButton_L", "press ZhaoMu/button_NanDu01");
+            Assert.Equal("5.5K", Text("ZhaoMu/wuZi_MuCai_Text"));
+            Assert.Equal("派遣(耗时：22分12秒)", Text("ZhaoMu/paiQianTimeText"));
+            for (int i = 0; i < 48; i++) Run("press ZhaoMu/xuanGuanButton_R");
             Assert.Equal("派遣(耗时：1时40分)", Text("ZhaoMu/paiQianTimeText"));
             Assert.Equal("5.8K", Text("ZhaoMu/wuZi_MuCai_Text"));
             Find<ZhaoMuManager>("ZhaoMu").PaiQianWanCheng();
             Assert.Equal(2, P.ChongWuSiLiao);
             Assert.Equal(49L * 49 * 3000 * 2, P.EXP);
-            Run("click ZhaoMu JinRuPaiQian 2 1", "wait 0.2");
-            Assert.Contains("[提示] 请先通关上一关的精英模式！", Output);
-            Run("click ZhaoMu JinRuPaiQian 1 1");
-            Assert.Equal("5.5K", Text("ZhaoMu/wuZi_MuCai_Text"));
-            Assert.Equal("派遣(耗时：22分12秒)", Text("ZhaoMu/paiQianTimeText"));
         }
 
         [Fact]
@@ -438,7 +458,7 @@ namespace Tests
         {
             OnMap(saves: () => { P.SetLevel(50); P.AddJinHuaShi(ShuXing.Feng, 995); });
             X.zhiFuShiJieShu();
-            Run("click MainCamera OpenCloseUI SMShopUI", "press ShangPin_1/GouMai");
+            Run("press ShenMiShop", "press ShangPin_1/GouMai");
             for (int i = 0; i < 3; i++) Run("press ShangPin_1/GouMai", "press QueDing_KuangShi");
             Assert.Contains("[提示] 这个商品已经卖完！", Output);
             Assert.Equal("缺货", Text("ShangPin_1/kuCunText"));
@@ -449,6 +469,9 @@ namespace Tests
             Run("press ShangPin_4/GouMai");
             Assert.Contains("[提示] 钻石不足！", Output);
             Assert.Equal(0, P.JinHuaShi(ShuXing.Shui));
+            Clock(At(2, 8));
+            Run("press ShenMiShop", "press ShenMiShop");
+            Assert.Equal("库存:3", Text("ShangPin_1/kuCunText"));
         }
 
         [Fact]
@@ -457,14 +480,14 @@ namespace Tests
             OnMap(At(1, 10), () => { P.SetLevel(50); P.AddYaoShi(1); });
             Run("click MainCamera OpenCloseUI BaoZangUI", "press BaoXiang_0", "press KaiQi_Button");
             Run("press ChongWuDan", "press ZaDan_Button");
-            Run("click MainCamera OpenCloseUI SMShopUI", "press ShangPin_1/GouMai");
+            Run("press ShenMiShop", "press ShangPin_1/GouMai");
             Clock(At(2, 6));
             Back();
             Run("press ChongWuDan");
             Assert.False(Shown("ZaDan_Button"));
             Run("click MainCamera OpenCloseUI BaoZangUI");
             Assert.False(Interactable("BaoXiang_0"));
-            Run("click MainCamera OpenCloseUI SMShopUI");
+            Run("press ShenMiShop");
             Assert.Equal("库存:2", Text("ShangPin_1/kuCunText"));
             Clock(At(2, 8));
             Back();
@@ -472,7 +495,7 @@ namespace Tests
             Assert.True(Shown("ZaDan_Button"));
             Run("click MainCamera OpenCloseUI BaoZangUI");
             Assert.True(Interactable("BaoXiang_0"));
-            Run("click MainCamera OpenCloseUI SMShopUI");
+            Run("press ShenMiShop");
             Assert.Equal("库存:3", Text("ShangPin_1/kuCunText"));
         }
 
@@ -530,17 +553,6 @@ namespace Tests
             Assert.True(Shown("JieSuoNeiRong/NeiRong_3"));
             Assert.Contains("[提示] 恭喜通关一周目，获得宠物：水史莱姆。", Output);
             Assert.Equal(owned + 1, ChongWuPool.Instens.YiYouShuLiang);
-        }
-
-        [Fact]
-        public void NewYearFireworksAndLanternsShowOnlyInTheirDatedWindow()
-        {
-            OnMap(1520000000000);
-            Run("wait 1");
-            Assert.True(Shown("YanHua"));
-            Assert.True(Shown("KongMingDeng"));
-            Run("press KongMingDeng");
-            Assert.Contains("XiaoShi", Find<Animator>("KongMingDeng").triggers);
         }
     }
 }

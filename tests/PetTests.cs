@@ -41,13 +41,15 @@ namespace Tests
             Run("wait 0.1");
         }
 
-        // The capture from the map, up to the moment the pointer moves.
+        // The capture from the map's pet bush, up to the moment the pointer moves.
         private HRController Capture()
         {
             Map();
-            Run("click MainCamera GoChongWuSence TiShi", "wait 2.2");
+            P.AddSiLiao(10);
+            Run("press CaoCong", "press ZhuaBu_Button", "wait 2.3");
             Assert.True(Shown("XinShouTiShi"));
-            Run("click ChongWuManager CloseJiaoXue", "click ChongWuManager Realy", "wait 3.2");
+            Run("press Realy_Button", "wait 3.2");
+            Assert.False(Shown("XinShouTiShi"));
             return Find<HRController>("ZhuaBuUI");
         }
 
@@ -97,13 +99,15 @@ namespace Tests
             Tap(false);
             Tap(false);
             Assert.False(Shown("ZhuaBuUI"));
+            Assert.EndsWith("空心 空心 空心", Text("ZhiZhen_Text"));
             Run("wait 12");
             Assert.Contains("[提示] 很遗憾，宠物逃走了", Output);
             Assert.Equal(1, P.ChongWuShiBai);
             Assert.Equal("Level_GuanKa", Engine.SceneName);
             Assert.Equal(0, Pool.YiYouShuLiang);
 
-            Run("click MainCamera GoChongWuSence TiShi", "wait 0.1");
+            P.AddSiLiao(10);
+            Run("press CaoCong", "press ZhuaBu_Button", "wait 0.2");
             Assert.Equal(1, Get<int>(Manager, "shiBaiCiShu"));
         }
 
@@ -131,7 +135,7 @@ namespace Tests
             HRController hr = Capture();
             Set(Manager, "shiBaiCiShu", failures);
             Set(hr, "chongWuHP", Get<int>(hr, "chongWuHP_Max") * rate / 100);
-            Run("click ChongWuManager TimeOver 1", "wait 12");
+            Run("wait 43");
             Assert.Equal(caught ? 0 : 1, P.ChongWuShiBai);
             Assert.Equal(caught ? 1 : 0, Pool.YiYouShuLiang);
         }
@@ -150,16 +154,18 @@ namespace Tests
         public void J40_TheDenLevelsEvolvesAndCarriesAPetThatTheBattleBadgeShows()
         {
             Map();
+            Assert.False(Shown("ChongWu_Button"));
             Pool.ZhuBuChengGong(Pet(6));
             P.AddJingYan(1000); P.AddMuChai(500); P.AddKuangShi(500); P.AddSiLiao(5);
-            Run("click MainCamera OpenCloseUI ChongWuUI", "click ChongWuUI XuanZeShuXing 3");
+            Engine.LoadSceneNow("Level_GuanKa");
+            Run("wait 0.1", "press ChongWu_Button", "click ChongWuUI XuanZeShuXing 3");
             Assert.Equal("水史莱姆", Text("ChongWuUI/chongWuNameText"));
-            for (int i = 0; i < 4; i++) Run("click ChongWuUI LevelUp");
+            for (int i = 0; i < 4; i++) Run("press ChongWuUI/shengJiButton");
             Assert.Equal("等级:5/5", Text("ChongWuUI/chongWuLevelText"));
-            Run("click ChongWuUI JinHuaUp", "click ChongWuUI XieDaiButton");
+            Run("press ChongWuUI/jinHuaButton", "press ChongWuUI/xieDaiButton");
             Assert.Equal("强壮的水史莱姆", Text("ChongWuUI/chongWuNameText"));
             Assert.Same(Pet(6), Pool.XieDaiChongWu);
-            Run("click ChongWuUI OpenCloseShuoMing true", "click ChongWuShuoMing AddYeMian");
+            Run("press ChongWuUI/wenHaoButton", "click ChongWuShuoMing AddYeMian");
             Assert.Equal("2/3", Text("JiaoXue_YeShu"));
 
             P.LoadLevel_Int = 1;
@@ -238,7 +244,7 @@ namespace Tests
             Assert.Equal("冰火龙", Text("HeChengUI/chongWuNameText"));
             Run("press HeCheng_Button");
             Assert.True(Shown("HeChengTiShi"));
-            Run("click HeChengManager QueRenHeCheng");
+            Run("press HeChengTiShi/QueDing");
             Assert.Equal((70, 0, 1), (P.BaoShi, P.JinHuaShi(ShuXing.Huo), Pool.HeChengCiShu));
             Assert.Equal(1, Dragon.JinJie);
             Assert.Equal(new ChongWuClass[] { Dragon }, Pool.YiZhuaChongWu[ShuXing.Huo]);
@@ -251,7 +257,7 @@ namespace Tests
             Assert.False(Shown("HeChengChengGongUI"));
 
             Set(Dragon, "jinJie", 2);
-            Run("press GaoJiChongWu_0", "click HeChengManager FangShengTiShi", "click HeChengManager FangSheng", "wait 0.3");
+            Run("press GaoJiChongWu_0", "press FangSheng_Button", "press FangShengTiShi/QueDing", "wait 0.3");
             Assert.Equal((130, 20), (P.BaoShi, P.JinHuaShi(ShuXing.Huo)));
             Assert.Equal(0, Dragon.JinJie);
             Assert.DoesNotContain(Dragon, Pool.YiZhuaChongWu[ShuXing.Huo]);
@@ -266,6 +272,11 @@ namespace Tests
             Pool.ZhuBuChengGong(Pet(6));
             Run("click MainCamera OpenCloseUI HeChengManager", "press GaoJiChongWu_0", "press HeCheng_Button");
             Assert.Contains("[提示] 需要的宠物进化和等级未满！！", Output);
+            // Fusion and release go only through their prompts.
+            Run("click HeChengManager QueRenHeCheng", "press HeChengTiShi/QueDing", "click HeChengManager FangSheng");
+            Assert.Contains("QueRenHeCheng is a button's: press Canvas/HeChengManager/HeChengTiShi/QueDing", Output);
+            Assert.Contains("HeChengTiShi/QueDing is hidden", Output);
+            Assert.Contains("FangSheng is a button's: press Canvas/HeChengManager/FangShengTiShi/QueDing", Output);
             Full(Pet(6));
             Run("press HeCheng_Button");
             Assert.Contains("[提示] 钻石或进化石不足！！", Output);
@@ -295,10 +306,12 @@ namespace Tests
         {
             HairGame();
             int gems = P.BaoShi, hp = Get<int>(Find<TouFaClass>("TouFa_0"), "touFaHP");
-            Run("click Tou GameStart", "down TouFa_0", "wait 13", "up TouFa_0");
+            Run("press KaiShi_Button");
+            // Each part plucked springs the hair back; it is pressed again until it comes out.
+            for (int i = 0; i < hp; i++) Run("down TouFa_0", "wait 4.5", "up TouFa_0");
             Assert.False(Shown("TouFa_0"));
             Assert.Equal(gems + 5, P.BaoShi);
-            Run("wait 50");
+            Run("wait 60");
             Assert.Contains("[提示] 时间到！！", Output);
             Assert.True(Shown("JieSuanUI"));
             Assert.Equal((hp.ToString(), "1"), (Text("baMaoCiShuText"), Text("baMaoChengGongText")));
@@ -315,7 +328,7 @@ namespace Tests
             TouManager tou = Find<TouManager>("Tou");
             Run("down TouFa_0", "wait 5");
             Assert.Equal(0, tou.BaDuanCiShu);
-            Run("click Tou GameStart", "down TouFa_1", "wait 0.5", "up TouFa_1", "down TouFa_2", "wait 0.5", "exit TouFa_2", "wait 5");
+            Run("press KaiShi_Button", "down TouFa_1", "wait 0.5", "up TouFa_1", "down TouFa_2", "wait 0.5", "exit TouFa_2", "wait 5");
             Assert.Equal(0, tou.BaDuanCiShu);
             Run("wait " + (59.5f - Get<float>(tou, "daoJiShi")).ToString(CultureInfo.InvariantCulture));
             Assert.True(tou.IsStart);
@@ -332,7 +345,8 @@ namespace Tests
             PlayerData.GetInstance().SetPlayerName("勇者");
             P.SetLevel(50);
             ObscuredPrefs.SetInt("JieSuoNeiRong_Key", 3);
-            ES2.Save(11, JiaMi.Encrypt_New((string)PlayerData.GetInstance().PlayerKey + "水史莱姆_JinJieKey", "CWMIMA@9"));
+            // An edited save of the old, plain-named kind; the pet's Load moves it under its own key.
+            ES2.Save(11, "水史莱姆_JinJieKey");
             Start();
             Run("wait 0.1");
             Engine.LoadSceneNow("Level_GuanKa");
@@ -352,12 +366,14 @@ namespace Tests
         [Fact]
         public void ADailyBushCountOverTwentyInTheSaveWipesEverySave()
         {
-            PlayerData.GetInstance().SetPlayerName("勇者");
-            P.SetLevel(50);
-            ES2.Save(long.MaxValue, JiaMi.Encrypt_New("ShuaXinTime_Key", "OAKSUENF"));
-            ES2.Save(21, JiaMi.Encrypt_New("ZhuaChongCiShu_Key", "OAKSUENF"));
-            Start();
+            Map();
             Run("wait 2");
+            Engine.LoadSceneNow("Level_GuanKa");
+            Run("wait 0.1");
+            // Today's catches set past the cap and saved by the bush itself.
+            ShuaChongWuDian dian = Find<ShuaChongWuDian>("ShuaChongWuDian");
+            Set(dian, "zhuaCiShu", 20);
+            dian.AddCiShu();
             Engine.LoadSceneNow("Level_GuanKa");
             Run("wait 0.1");
             Assert.Equal("Level_ZuoBi", Engine.SceneName);

@@ -6,8 +6,8 @@ using static Host.Kit;
 namespace Host
 {
     // Level_BaMao, the hair game: the head "Tou" (TouManager) with five hairs TouFa_0..4
-    // (TouFaClass, OnButtonPressed: down/up/exit), the start panel YouXiKaiShiUI (click Tou
-    // GameStart), and the result panel JieSuanUI (BaMaoJieSuanUI, press FanHui_Button for the map).
+    // (TouFaClass, OnButtonPressed: down/up/exit), the start panel YouXiKaiShiUI (press
+    // KaiShi_Button), and the result panel JieSuanUI (BaMaoJieSuanUI, press FanHui_Button for the map).
     public static class HairGameScene
     {
         // Animation events of this scene (see AnimationEvents): a hair that loses a part springs back
@@ -25,10 +25,11 @@ namespace Host
             GameObject tiShi01 = TiShi("TiShi_01", canvas, "TiShi_01_Text");
             GameObject jieSuan = Obj("JieSuanUI", canvas, false);
             Add<BaMaoJieSuanUI>(jieSuan, "fanHuiButton", Btn("FanHui_Button", jieSuan));
-            GameObject tou = Obj("Tou", canvas);
-            Add<TouManager>(tou, "tiShiAnimator", tiShi.GetComponent<Animator>(), "tiShi_Text", tiShi.transform.Find("TiShi_Text").GetComponent<Text>(),
+            GameObject tou = Obj("Tou", canvas), kaiShi = Obj("YouXiKaiShiUI", canvas, false);
+            TouManager manager = Add<TouManager>(tou, "tiShiAnimator", tiShi.GetComponent<Animator>(), "tiShi_Text", tiShi.transform.Find("TiShi_Text").GetComponent<Text>(),
                 "tiShiAnimator01", tiShi01.GetComponent<Animator>(), "tiShi_Text01", tiShi01.transform.Find("TiShi_01_Text").GetComponent<Text>(),
-                "youXiKaiShiUI", Obj("YouXiKaiShiUI", canvas, false), "jieSuanUI", jieSuan);
+                "youXiKaiShiUI", kaiShi, "jieSuanUI", jieSuan);
+            Btn("KaiShi_Button", kaiShi).onClick.AddListener(manager.GameStart);
             Sprite[] one = Sprites(1);
             for (int i = 0; i < 5; i++)
             {

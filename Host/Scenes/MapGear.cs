@@ -9,7 +9,8 @@ namespace Host
     // and QuShua_Button, QuPaiQian_Button, QuDuanZao_Button. DuanZaoUI: DuanZaoManager with a page
     // Hero_H a hero, holding the forge panels DuanZao_H_Z. PiFuUI: PiFuUIManager with the skin
     // buttons PiFuAnNiuHH_PP (hero and skin from 01), PiFu_GouMai, PiFu_ZhuangBei. TuJianUI:
-    // TuJianManager, TuJian_Hero, TuJian_Demons.
+    // TuJianManager, TuJian_Hero and TuJian_Demons with their page buttons button_l, button_r and the
+    // bosses' difficulty tabs puTongImage, jingYingImage.
     public static class MapGear
     {
         public static void Build(GameObject canvas, GameObject camera, XuanZeGuanKa x)
@@ -49,12 +50,19 @@ namespace Host
             Add<TuJianManager>(tuJian, "jieShaoUIGO", jieShao, "jieShaoText", Label("JieShao_Text", jieShao), "jiNengUIGO", jiNeng,
                 "jiNengShuZuGO", Many<GameObject>("JiNeng", jiNeng, 3), "jiNengIconImage", Many<Image>("JiNeng_Icon", jiNeng, 3),
                 "jiNengNameText", Many<Text>("JiNeng_Name", jiNeng, 3), "jiNengShuoMingText", Many<Text>("JiNeng_ShuoMing", jiNeng, 3));
-            Make<TuJian_Hero>("TuJian_Hero", tuJian, "miaoShuButton", Btn("Hero_MiaoShu", tuJian),
+            TuJian_Hero hero = Make<TuJian_Hero>("TuJian_Hero", tuJian, "miaoShuButton", Btn("Hero_MiaoShu", tuJian),
                 "jiNengButton", Btn("Hero_JiNeng", tuJian), "jiNengImage", Many<Image>("Hero_JiNeng_Icon", tuJian, 3));
-            Make<TuJian_Demons>("TuJian_Demons", tuJian, "miaoShuButton", Btn("Demons_MiaoShu", tuJian),
+            hero.button_l.onClick.AddListener(hero.ButtonLife);
+            hero.button_r.onClick.AddListener(hero.ButtonRight);
+            TuJian_Demons demons = Make<TuJian_Demons>("TuJian_Demons", tuJian, "miaoShuButton", Btn("Demons_MiaoShu", tuJian),
                 "jiNengButton", Btn("Demons_JiNeng", tuJian), "jiNengImage", Many<Image>("Demons_JiNeng_Icon", tuJian, 3),
                 "diaoLuoGO", Many<GameObject>("Demons_DiaoLuo", tuJian, 2), "diaoLuoImage", Many<Image>("Demons_DiaoLuo_Icon", tuJian, 2),
                 "diaoLuoLvText", Many<Text>("Demons_DiaoLuo_Lv", tuJian, 2));
+            demons.button_l.onClick.AddListener(demons.ButtonLife);
+            demons.button_r.onClick.AddListener(demons.ButtonRight);
+            // The difficulty tabs, whose images mark the chosen one.
+            Get<Image>(demons, "puTongImage").GetComponent<Button>().onClick.AddListener(() => demons.XuanZeNanDu(0));
+            Get<Image>(demons, "jingYingImage").GetComponent<Button>().onClick.AddListener(() => demons.XuanZeNanDu(1));
         }
     }
 }

@@ -7,10 +7,11 @@ namespace Host
 {
     // Level_GuanKa, the map: XuanZeGuanKa on the MainCamera object with the HUD (Canvas/HUD), the
     // 49 stage buttons GuanKa_01..49 on the map (Canvas/DiTu), the stage panel GuanKaUI, the popups
-    // and the panels, hidden and tagged "Panel" (`click MainCamera OpenCloseUI <panel>` opens one and
-    // closes the others). MapSites, MapGear and MapShops build the panels of the sites, the gear and
-    // the shops; MapPets the pet panels. A button whose state the code sets (interactable, shown)
-    // carries its inspector listener here, so that `press` meets the same state as a player's tap.
+    // and the panels, hidden and tagged "Panel" (a button made with Opens opens its panel and closes
+    // the others; `click MainCamera OpenCloseUI <panel>` opens one that has no such button).
+    // MapSites, MapGear and MapShops build the panels of the sites, the gear and the shops; MapPets
+    // the pet panels. A button whose state the code sets (interactable, shown) carries its inspector
+    // listener here, so that `press` meets the same state as a player's tap.
     public static class MapScene
     {
         private static readonly string[] guide =
@@ -26,6 +27,12 @@ namespace Host
             return go;
         }
 
+        // A button that opens (or closes) a panel; its listener holds only the map and that panel.
+        public static void Opens(Button button, XuanZeGuanKa x, GameObject panel)
+        {
+            button.onClick.AddListener(() => x.OpenCloseUI(panel));
+        }
+
         public static void Build()
         {
             GameObject canvas = Obj("Canvas");
@@ -38,12 +45,14 @@ namespace Host
             GameObject diTu = Obj("DiTu", canvas);
             for (int i = 1; i <= 49; i++) Make<XuanGuanAnNiu>("GuanKa_" + i.ToString("00"), diTu, "guanKaID", i);
 
-            // The stage panel: NanDu 0|1, AddGuanKa ±1, Loading, CloseGuanKa on MainCamera.
+            // The stage panel: the difficulty buttons NanDu_0|1 (their images colour the chosen one);
+            // AddGuanKa ±1, Loading, CloseGuanKa on MainCamera.
             GameObject guanKa = Panel("GuanKaUI", canvas);
             GameObject xinShou = Obj("XinShouYinDao", canvas, false);
             GameObject jieSuo = Obj("JieSuoNeiRong", canvas, false);
             GameObject liXian = Obj("LiXianWuZi", canvas, false);
             GameObject siLiao = Obj("SiLiao", hud);
+            GameObject tuiChu = Obj("TuiChuTiShi", canvas, false), pingLun = Obj("PingLunUI", canvas, false);
             XuanZeGuanKa x = Add<XuanZeGuanKa>(camera,
                 "tiShiUI", TiShi("TiShi", canvas, "TiShi_Text"), "tiShiUI01", tiShi01,
                 "ExpText", Label("EXP_Text", hud), "zhanDouLiText", Label("ZhanDouLi_Text", hud),
@@ -57,7 +66,7 @@ namespace Host
                 "bossBestTimeText", Label("BossBestTime_Text", guanKa), "zuanShiGO", Obj("ShouTong_ZuanShi", guanKa),
                 "XiangKeGO", Obj("XiangKe", guanKa), "BeiKeGO", Obj("BeiKe", guanKa),
                 "jiangLiGO", Many<GameObject>("JiangLi", guanKa, 3), "nanDuButtonImage", Many<Image>("NanDu", guanKa, 2),
-                "TuiChuTiShiGO", Obj("TuiChuTiShi", canvas, false), "pingLunUIGO", Obj("PingLunUI", canvas, false),
+                "TuiChuTiShiGO", tuiChu, "pingLunUIGO", pingLun,
                 "UI_XinShouYinDaoGO", xinShou, "UI_JieSuoNeiRongGO", jieSuo, "neiRong", Many<GameObject>("NeiRong", jieSuo, 4),
                 "liXianWuZiGO", liXian, "kuCunTiShiGo", Obj("KuCunTiShi", liXian),
                 "liXianMuCaiGo", Obj("LiXianMuCai", liXian), "liXianKuangShiGO", Obj("LiXianKuangShi", liXian),
@@ -65,6 +74,21 @@ namespace Host
                 "chongWuYinYue", new[] { new AudioClip(), new AudioClip() },
                 "shuiShiLaiMu", Get<List<ChongWuClass>>(ChongWuPool.Instens, "suoYouChongWu")[ChongWuData.ShuiShiLaiMu]);
 
+            Image[] nanDu = Get<Image[]>(x, "nanDuButtonImage");
+            nanDu[0].GetComponent<Button>().onClick.AddListener(() => x.NanDu(0));
+            nanDu[1].GetComponent<Button>().onClick.AddListener(() => x.NanDu(1));
+            // The pet food on the HUD (from stage 50) with its two buy buttons at their prices.
+            Btn("GouMaiSiLiao_01", siLiao).onClick.AddListener(() => x.buySiLiao01(10));
+            Btn("GouMaiSiLiao_02", siLiao).onClick.AddListener(() => x.buySiLiao02(90));
+            // The rating prompt (after stage 11) and the exit prompt (Escape); each button closes its prompt.
+            Button pingLunButton = Btn("PingLun_Button", pingLun), juJue = Btn("JuJue_Button", pingLun), tuiChuButton = Btn("QueDing_Button", tuiChu);
+            pingLunButton.onClick.AddListener(x.PingLun);
+            juJue.onClick.AddListener(x.JuJue);
+            tuiChuButton.onClick.AddListener(x.TuiChuYouXi);
+            foreach (Button b in new[] { pingLunButton, juJue, tuiChuButton, Btn("QuXiao_Button", tuiChu) })
+            {
+                b.onClick.AddListener(() => b.transform.parent.gameObject.SetActive(false));
+            }
             Make<XinShouZhiNan>("XinShouZhiNan", xinShou, "iconSprite", Sprites(guide.Length), "neiRongString", guide);
             GameObject niCheng = Panel("NiChengUI", canvas);
             Set(x, "niChengUI", niCheng);
@@ -87,13 +111,13 @@ namespace Host
             Make<XinNianManager>("XinNian", diTu, "yanHuaGO", yanHua, "kongMingDengGO", deng);
             Add<YanHua>(yanHua, "shengYin", new[] { new AudioClip(), new AudioClip() }, "zuoBiao", Many<RectTransform>("ZuoBiao", diTu, 3));
             Add<KongMingDengManager>(deng, "kongMingDengButton", deng.AddComponent<Button>());
-            Make<DengMiUI>("DengMiUI", canvas).gameObject.SetActive(false);
+            Add<DengMiUI>(Panel("DengMiUI", canvas));
 
             // The pet bush CaoCong (moved daily from stage 50, hidden when today's catches are used) opens
             // ZhuaChongUI, whose ZhuaChong goes to Level_ChongWu.
             GameObject zhuaChong = Panel("ZhuaChongUI", canvas);
             Button caoCong = Btn("CaoCong", diTu);
-            caoCong.onClick.AddListener(() => x.OpenCloseUI(zhuaChong));
+            Opens(caoCong, x, zhuaChong);
             Make<ShuaChongWuDian>("ShuaChongWuDian", diTu, "caoCong", caoCong.gameObject,
                 "chongWuShuaXinDi", Many<RectTransform>("ShuaXinDi", diTu, 3));
             Button zhuaBu = Btn("ZhuaBu_Button", zhuaChong);

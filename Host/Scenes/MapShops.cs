@@ -44,7 +44,7 @@ namespace Host
                 "duiBai_HuanYing", new[] { "欢迎光临神秘商店～" }, "duiBai_DaiJi", new[] { "随便看看吧～" },
                 "duiBai_KuaJiang", new[] { "眼光真好！" });
             Button door = Btn("ShenMiShop", diTu);
-            door.onClick.AddListener(() => x.OpenCloseUI(shop));
+            MapScene.Opens(door, x, shop);
             Make<ShenMiShopDian>("ShenMiShopDian", diTu, "shenMiShopGO", door.gameObject,
                 "shenMiShopZuoBiao", Many<RectTransform>("ShenMiShopZuoBiao", diTu, 3));
 
@@ -68,7 +68,7 @@ namespace Host
             GameObject danUI = MapScene.Panel("ChongWuDanUI", canvas), danJieMian = Obj("ZhuJieMian", danUI);
             Dan dan = Make<Dan>("Dan", diTu, "danImage", Many<Image>("Dan_Image", diTu, 1));
             Button danButton = Btn("ChongWuDan", diTu);
-            danButton.onClick.AddListener(() => x.OpenCloseUI(danUI));
+            MapScene.Opens(danButton, x, danUI);
             Add<ChongWuDanManager>(danButton.gameObject, "zhuJieMianGO", danJieMian, "dianJiButton", danButton,
                 "jieShaoUIGO", Obj("JieShaoUI", danUI, false), "tiShiText", Label("TiShi_Text", danUI),
                 "dan", new[] { dan }, "zaDanButton", Btn("ZaDan_Button", danJieMian));

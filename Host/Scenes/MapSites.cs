@@ -8,9 +8,10 @@ namespace Host
     // The map's production sites, expedition and relics. On the map: the sites FaMuChang_DiTu (lumber,
     // ShengChanManager 1) and KuangShiChang_DiTu (ore, 2, open after stage 5), which open ShengChanUI,
     // and ZhaoMuDaTing, the expedition hall's countdown. ShengChanUI holds each site's part FaMuChang /
-    // KuangShiChang (ShengJi, ZengJia, JianShao) and the expedition ZhaoMu (ZhaoMuManager, its reward
-    // popup PaiQianChengGong). ShenQiUI holds the relics ShenQi_1..6 (ShenQiManager), each with the
-    // skill buttons JiNeng_1..3 (ShenQiJiNengButton, unlocked at relic levels 1, 5, 10).
+    // KuangShiChang (ShengJi, ZengJia, JianShao) and the expedition ZhaoMu (ZhaoMuManager, its cancel
+    // prompt QueRenQuXiao with QueDing and QuXiao, its reward popup PaiQianChengGong). ShenQiUI holds
+    // the relics ShenQi_1..6 (ShenQiManager), each with the skill buttons JiNeng_1..3
+    // (ShenQiJiNengButton, unlocked at relic levels 1, 5, 10).
     public static class MapSites
     {
         private static readonly string[] jiNeng = { "神器之力", "神器之技", "神器觉醒" };
@@ -33,10 +34,11 @@ namespace Host
             GameObject daTing = Obj("ZhaoMuDaTing", diTu);
             daTing.AddComponent<ZhaoMuDaTing>();
             GameObject zhaoMu = Obj("ZhaoMu", ui), chengGong = Obj("PaiQianChengGong", zhaoMu, false);
+            GameObject queRen = Obj("QueRenQuXiao", zhaoMu, false);
             ZhaoMuManager z = Add<ZhaoMuManager>(zhaoMu, "xuanZeGuanKaGO", camera, "zhaoMuDaTingGO", daTing,
                 "diaoLuoGO", Many<GameObject>("DiaoLuo", zhaoMu, 2), "diaoLuoSiLiaoGO", Obj("DiaoLuo_SiLiao", zhaoMu, false),
                 "paiQianButton", Btn("PaiQian_Button", zhaoMu), "quXiaoButton", Btn("QuXiao_Button", zhaoMu),
-                "shouHuoButton", Btn("ShouHuo_Button", zhaoMu), "queRenTiShiGO", Obj("QueRenQuXiao", zhaoMu, false),
+                "shouHuoButton", Btn("ShouHuo_Button", zhaoMu), "queRenTiShiGO", queRen,
                 "paiQianChengGongUI", chengGong,
                 "diaoLuoZhuangBei", Array.ConvertAll(Many<ZhuangBeiXianShi>("ZhuangBei", chengGong, 2), d => d.gameObject),
                 "diaoLuoEXP", Make<JiangLiEXPandZS>("EXP", chengGong).gameObject,
@@ -44,6 +46,8 @@ namespace Host
             z.paiQianButton.onClick.AddListener(z.PaiQian);
             z.quXiaoButton.onClick.AddListener(z.QuXiaoPaiQian);
             z.shouHuoButton.onClick.AddListener(z.PaiQianWanCheng);
+            Btn("QueDing", queRen).onClick.AddListener(z.QueRenQuXiao);
+            Btn("QuXiao", queRen).onClick.AddListener(z.CloseQuXiaoUI);
             z.xuanGuanButton_L.onClick.AddListener(() => z.AddGuanKa(-1));
             z.xuanGuanButton_R.onClick.AddListener(() => z.AddGuanKa(1));
             z.xuanZeCiShuButton_L.onClick.AddListener(() => z.AddCiShu(-1));
@@ -83,7 +87,7 @@ namespace Host
                 "shengChanYuanGong_Max", Label("YuanGong_Max_Text", part), "shengChanYuanGong", Label("YuanGong_Text", part),
                 "muCaiGO", Obj("WuZi_MuCai", part), "kuangShiGO", Obj("WuZi_KuangShi", part), "zuanShiGO", Obj("WuZi_ZuanShi", part),
                 "shengChanButton", Btn("ShengJi", part), "zengJiaButton", Btn("ZengJia", part), "jianShaoButton", Btn("JianShao", part));
-            diTuButton.onClick.AddListener(() => camera.GetComponent<XuanZeGuanKa>().OpenCloseUI(ui));
+            MapScene.Opens(diTuButton, camera.GetComponent<XuanZeGuanKa>(), ui);
             m.shengChanButton.onClick.AddListener(m.LeveUpShengChan);
             m.zengJiaButton.onClick.AddListener(() => m.AddYuanGong(1));
             m.jianShaoButton.onClick.AddListener(() => m.RemoveYuanGong(1));

@@ -8,7 +8,7 @@ using static Host.Kit;
 namespace Host
 {
     // Level_ChongWu, the pet capture: ChongWuManager picks a catchable pet; its tutorial
-    // (XinShouTiShi) asks the player to get ready (click ChongWuManager CloseJiaoXue / Realy); then
+    // (XinShouTiShi) asks the player to get ready (press Realy_Button); then
     // the timing game (ZhuaBuUI: HRController, the pointer HRSlider, the target HRHotRect, three
     // hearts) takes `mouse down`; the result panel JieSuanUI (with XinTiaoSheng) rolls the capture
     // and the scene goes back to the map. ZhiZhen_Text shows where the pointer and the target are.
@@ -34,16 +34,26 @@ namespace Host
             Make<Track>("ZhiZhen_Text", zhuaBu);
             GameObject jieSuan = Obj("JieSuanUI", canvas, false);
             Add<XinTiaoSheng>(jieSuan);
-            Make<ChongWuManager>("ChongWuManager", canvas, "chongWuYinYue", new[] { new AudioClip() },
+            GameObject xinShou = Obj("XinShouTiShi", canvas, false);
+            ChongWuManager m = Make<ChongWuManager>("ChongWuManager", canvas, "chongWuYinYue", new[] { new AudioClip() },
                 "tiShiAnimator", tiShi.GetComponent<Animator>(), "tiShi_Text", tiShi.transform.Find("TiShi_Text").GetComponent<Text>(),
-                "zhuaBuUI", zhuaBu, "xinShouTiShi", Obj("XinShouTiShi", canvas, false), "jieSuanUI", jieSuan,
+                "zhuaBuUI", zhuaBu, "xinShouTiShi", xinShou, "jieSuanUI", jieSuan,
                 "jieSuanText", Label("JieSuan_Text", jieSuan), "chongWuNameText", Label("ChongWuName_Text", canvas));
+            // The tutorial's one button closes it and gets ready.
+            Button realy = Btn("Realy_Button", xinShou);
+            realy.onClick.AddListener(m.CloseJiaoXue);
+            realy.onClick.AddListener(m.Realy);
         }
 
         // What the screen would draw: the pointer's and the target's places on the track (0..1)
-        // and the hearts.
+        // and the hearts, also as the run ends and the track is hidden.
         private class Track : MonoBehaviour
         {
+            private void OnDisable()
+            {
+                Update();
+            }
+
             private void Update()
             {
                 RectTransform zhiZhen = (RectTransform)transform.parent.Find("ZhiZhen");
