@@ -187,6 +187,7 @@ public class GameGUI : MonoBehaviour
     {
         PlayerPrefs.DeleteKey("BossHP_Key");
         PlayerPrefs.DeleteKey("BossTime_Float_Key");
+        Time.timeScale = 1; // 对白或技能选择暂停时离开，地图照常走
         PlayerDataModel.GetInstance().LoadLevel_Int = 0;
         PlayerDataModel.GetInstance().SaveLoadLevel();
         SceneManager.LoadScene("Level_Loading");

@@ -53,12 +53,12 @@ namespace Tests
         public void J5_TappingTheBossTakesHpAndGivesExp()
         {
             Enter();
-            Run("click Demons OnClick", "click Demons OnClick", "click Demons OnClick");
-            Assert.Equal("197/200", Text("Demons_HP_Text"));
+            Run("press Demons", "press Demons", "press Demons");
+            Assert.Equal("997/1K", Text("Demons_HP_Text"));
             Assert.Equal(3, P.EXP);
             Assert.Equal(43, P.TapCiShu);
             Assert.Equal(3, (long)P.tapShuChu);
-            Assert.Equal("197", PlayerPrefs.GetString("BossHP_Key", ""));
+            Assert.Equal("997", PlayerPrefs.GetString("BossHP_Key", ""));
         }
 
         [Fact]
@@ -68,7 +68,7 @@ namespace Tests
             Assert.True(Shown("Hero_01"));
             Assert.False(Shown("Hero_02"));
             Run("wait 4");
-            Assert.True(Boss.bossHP < 200);
+            Assert.True(Boss.bossHP < 1000);
             Assert.True(Hero1.HeroHP < 300);
             Assert.True(P.EXP > 0 && (long)P.hero01ShuChu > 0);
         }
@@ -76,7 +76,7 @@ namespace Tests
         [Fact]
         public void J7_KilledBossGivesTheChestTheRewardAndTheNextStageThenFightAgainAndBackToTheMap()
         {
-            Enter(heroLevel: 1);
+            Enter(heroLevel: 5);
             int gems = P.BaoShi;
             Run("wait 25");
             Assert.True(Boss.isDead);
@@ -89,7 +89,7 @@ namespace Tests
             Run("press ChongShua_Button", "wait 0.2");
             Assert.Equal("Level_01", Engine.SceneName);
             Assert.False(Boss.isDead);
-            Assert.Equal("200/200", Text("Demons_HP_Text"));
+            Assert.Equal("1K/1K", Text("Demons_HP_Text"));
             Assert.True(Boss.bossTime_Float < 1);
 
             Run("click GameManager FanHuiGuanKa", "wait 0.2");
@@ -101,32 +101,36 @@ namespace Tests
         public void J8_BuyHero1WithGemsThenLevelItWithExp()
         {
             Enter();
-            Run("click UP_Hero01 OnClick");
+            Run("press UP_Hero01/Button");
             Assert.Equal(90, P.BaoShi);
             Assert.True(Shown("Hero_01"));
             Assert.Equal("我是战士，让我站在最前面替你挡住魔王！", Text("DuiBai_Text"));
             Run("press Button_Next", "wait 1.1");
             Assert.Contains("[提示] 战士加入队伍", Output);
 
-            Run("click UP_Hero01 OnClick", "wait 0.1");
+            Run("press UP_Hero01/Button", "wait 0.1");
             Assert.Contains("[提示] 经验不足", Output);
             P.AddJingYan(20 - P.EXP);
-            Run("click UP_Hero01 OnClick");
+            Run("press UP_Hero01/Button");
             Assert.Equal(2, HeroPool.Instens.SuoYouHero[0].Level);
             Assert.Equal(0, P.EXP);
             Assert.Equal("2", Text("UP_Hero01/LV/LV_Text"));
         }
 
         [Fact]
-        public void J9_TapUpgradeCostsExp()
+        public void J9_TapUpgradeCostsExpDoublingEachLevel()
         {
             Enter();
-            P.AddJingYan(10);
-            Run("click UP_Tap OnClick");
+            P.AddJingYan(10 + 20);
+            Run("press UP_Tap/Button");
             Assert.Equal(2, P.TapLevel);
             Assert.Equal(4, P.TapDamage);
+            Assert.Equal("20", Text("UP_Tap/EXP/EXP_Text"));
+            Run("press UP_Tap/Button");
+            Assert.Equal(3, P.TapLevel);
             Assert.Equal(0, P.EXP);
-            Run("click UP_Tap OnClick", "wait 0.1");
+            Assert.Equal("40", Text("UP_Tap/EXP/EXP_Text"));
+            Run("press UP_Tap/Button", "wait 0.1");
             Assert.Contains("[提示] 经验不足", Output);
         }
 
@@ -134,13 +138,14 @@ namespace Tests
         public void J10_TappingAHeroHealsItAndFiveTapsBreakTheIce()
         {
             Enter(heroLevel: 1);
+            Assert.False(Shown("Hero_01/icon_BingDong_GO"));
             Hero1.HeroHP = 100;
-            Run("click Hero_01 OnClick");
+            Run("press Hero_01");
             Assert.Equal(102, Hero1.HeroHP);
             Hero1.heroIsBingDong_Bool = true;
-            for (int i = 0; i < 4; i++) Run("click Hero_01 OnClick");
+            for (int i = 0; i < 4; i++) Run("press Hero_01");
             Assert.True(Hero1.heroIsBingDong_Bool);
-            Run("click Hero_01 OnClick");
+            Run("press Hero_01");
             Assert.False(Hero1.heroIsBingDong_Bool);
         }
 
@@ -148,17 +153,19 @@ namespace Tests
         public void J11_HeroSkillWithoutRelicHitsAtOnceAndWithRelicOffersAChoice()
         {
             Enter(heroLevel: 1);
+            Run("wait 10.1");
             long hp = Boss.bossHP;
-            Run("click Hero_01 OpenJiNengXuanZe", "wait 0.6");
+            Run("press Hero_01/JiNeng_Button01", "wait 0.6");
             Assert.True(hp - Boss.bossHP >= 90);
+            Assert.False(Shown("Hero_01/JiNeng_Button01"));
 
             ObscuredPrefs.SetInt("ShenQi01Level_Key", 1);
             ZhuangBeiPool.Instens.ShenQi[0].Load();
             Hero1.GetHeroShuXing();
-            Run("click Hero_01 OpenJiNengXuanZe");
+            Run("wait 10", "press Hero_01/JiNeng_Button01");
             Assert.True(Hero1.UI_JiNengXuanZe.activeSelf);
             Assert.Equal(0f, Time.timeScale);
-            Run("click Hero_01 ShiFangJiNeng 2", "click Hero_01 CloseJiNengXuanZe");
+            Run("press Hero_01/UI_JiNengXuanZe/JiNeng_2", "press Hero_01/UI_JiNengXuanZe/GuanBi_Button");
             Assert.True(Hero1.heroIsKuangBao_Bool);
             Assert.Equal(1f, Time.timeScale);
         }
@@ -168,7 +175,7 @@ namespace Tests
         {
             Enter(heroLevel: 1);
             Kill(Hero1);
-            Run("click Hero_01 OnClick");
+            Run("press Hero_01");
             Assert.True(Shown("FuHuo"));
             Run("press FuHuo_Button");
             Assert.False(Hero1.heroIsDead_Bool);
@@ -188,15 +195,15 @@ namespace Tests
         public void J13_FreeGemsForAnAdThenACooldown()
         {
             Enter();
-            Run("click FreeZuanShi GuanKanGuangGao", "wait 0.1");
+            Run("press FreeZuanShi", "wait 0.1");
             Assert.Equal(105, P.BaoShi);
             Assert.Equal(1, PlayerPrefs.GetInt("BoFangCiShu_Key", 0));
             Assert.Equal("19", Text("GGCiShuXianShi/text"));
             Assert.Contains("[提示] 获得钻石 + 5", Output);
             Assert.Equal("稍等14分钟", Text("FreeZuanShi/Text"));
-            Run("click FreeZuanShi GuanKanGuangGao", "wait 0.1");
+            Run("press FreeZuanShi");
             Assert.Equal(105, P.BaoShi);
-            Assert.Contains("[提示] 广告还没有准备好", Output);
+            Assert.Contains("FreeZuanShi is not interactable", Output);
         }
 
         [Fact]
@@ -223,14 +230,19 @@ namespace Tests
             Enter();
             Run("wait 30.1");
             Assert.Contains("[提示] 紧急任务！！", Output);
-            for (int i = 0; i < 60; i++) Run("click Demons OnClick");
+            Run("press RenWu/Button_FangQi");
+            for (int i = 0; i < 60; i++) Run("press Demons");
+            Run("wait 1.1");
+            Assert.Equal(0, PlayerPrefs.GetInt("RenWuCiShu_Key", 0));
+            Run("wait 40");
+            for (int i = 0; i < 60; i++) Run("press Demons");
             Run("wait 1.1");
             Assert.Equal(1, PlayerPrefs.GetInt("RenWuCiShu_Key", 0));
             Assert.Matches(@"\[提示\] 获得(经验|钻石|盗贼钥匙)", Output);
 
-            for (int i = 0; i < 900; i++) P.AddTopCiShu();
+            for (int i = 0; i < 840; i++) P.AddTopCiShu();
             int gems = P.BaoShi;
-            Run("click GameManager OpenCloseUI ChengJiu", "click RenWu_ChangGui OnClick");
+            Run("click GameManager OpenCloseUI ChengJiu", "press RenWu_ChangGui/Button");
             Assert.Equal(gems + 1, P.BaoShi);
             Assert.Equal("0/1000", Text("RenWu_ChangGui/JinDu/JinDuText"));
         }
@@ -250,23 +262,31 @@ namespace Tests
         }
 
         [Fact]
-        public void J17_TheFirstBattleTutorialLeadsToTheUpgradeButtonsAndHero1()
+        public void J17_TheFirstBattleTutorialLeadsToTheUpgradeButtonsAndHero1AndEnds()
         {
             Enter(newPlayer: true);
+            Assert.False(Shown("Button_Next"));
             Run("wait 1.1");
             Assert.Equal(0f, Time.timeScale);
             Assert.StartsWith("哇哈哈哈", Text("DuiBai_Text"));
             for (int i = 0; i < 6; i++) Run("press Button_Next");
             Assert.Equal(1f, Time.timeScale);
             Assert.Equal("点击怪物，进行攻击！", Text("Text_TiShi"));
-            for (int i = 0; i < 15; i++) Run("click Demons OnClick");
+            Assert.False(Shown("Button_Next"));
+            for (int i = 0; i < 15; i++) Run("press Demons");
             Run("wait 0.1", "press Button_Next", "press Button_Next");
             Assert.True(Shown("GongNeng"));
-            Run("click UP_Tap OnClick");
-            for (int i = 0; i < 9; i++) Run("click Demons OnClick");
+            Run("press UP_Tap/Button");
+            for (int i = 0; i < 9; i++) Run("press Demons");
             Run("wait 0.1", "press Button_Next", "press Button_Next", "press Button_Next");
             Assert.Equal(1, HeroPool.Instens.SuoYouHero[0].Level);
             Assert.True(Shown("Hero_01"));
+
+            // Levelled at once, the warrior still meets the heal, the skill and level 3 before the boss falls.
+            Run("press UP_Hero01/Button", "wait 4.1", "press Button_Next", "press Hero_01", "wait 6.5", "press Button_Next",
+                "press Hero_01/JiNeng_Button01", "wait 2", "press UP_Hero01/Button", "wait 1.1", "press Button_Next", "press Button_Next");
+            Assert.Equal(1, PlayerPrefs.GetInt("DuiBai_Key", 0));
+            Assert.False(Boss.isDead);
         }
 
         [Fact]
@@ -288,7 +308,7 @@ namespace Tests
         public void J19_OutputRankingListsThisFightsTapAndHeroDamageBiggestFirst()
         {
             Enter(heroLevel: 1);
-            Run("click Demons OnClick", "wait 2.1", "click GameManager OpenCloseUI ShuChuLieBiao");
+            Run("press Demons", "wait 2.1", "click GameManager OpenCloseUI ShuChuLieBiao");
             Assert.Equal("点击输出：1", Text("ShuChu_tap/Text"));
             Assert.Equal("战士输出：" + (long)P.hero01ShuChu, Text("ShuChu_hero01/Text"));
             Assert.Equal(1, Engine.Lookup("ShuChu_hero01", false).transform.GetSiblingIndex());
@@ -301,7 +321,7 @@ namespace Tests
             ObscuredPrefs.SetInt("GuanKaLevel_Key", 11);
             ObscuredPrefs.SetInt("Hero06Level_Key", 1);
             Enter();
-            Run("click GameManager OpenCloseUI FuZhuangUI", "click FuZhuang_6_1 OnClick", "press GouMai_17", "wait 0.1", "press Button_ZhuangBei");
+            Run("click GameManager OpenCloseUI FuZhuangUI", "press FuZhuang_6_1", "press GouMai_17", "wait 0.1", "press Button_ZhuangBei");
             Assert.Contains("[提示] 皮肤购买成功", Output);
             Assert.Equal(0, P.BaoShi);
             Assert.Equal(1, HeroPool.Instens.SuoYouHero[5].PiFuXUanZe);
@@ -311,13 +331,18 @@ namespace Tests
         [Fact]
         public void J20_AReachedAchievementTierPaysGems()
         {
+            // All 49 stages cleared reach the stage card's last tier.
+            ObscuredPrefs.SetInt("GuanKaLevel_Key", 50);
+            PlayerPrefs.SetInt("CJ04_Level_Key", 3);
             Enter();
             for (int i = 0; i < 60; i++) P.AddTopCiShu();
             int gems = P.BaoShi;
-            Run("click GameManager OpenCloseUI ChengJiu", "wait 0.1", "click ChengJiu_01 OnClick", "wait 0.1");
+            Run("click GameManager OpenCloseUI ChengJiu", "wait 0.1", "press ChengJiu_01/Button", "wait 0.1");
             Assert.Equal(gems + 2, P.BaoShi);
             Assert.Equal(2, PlayerPrefs.GetInt("CJ01_Level_Key", 1));
             Assert.Contains("[提示] 获得宝石+2颗", Output);
+            Run("press ChengJiu_04/Button");
+            Assert.Equal(gems + 2 + 100, P.BaoShi);
         }
 
         // ---- the rules the jobs rest on ----
@@ -329,6 +354,30 @@ namespace Tests
             Assert.False(Boss.isDead);
             Assert.Equal(0, P.QianDaoJinDu);
             Assert.DoesNotContain("DeadDongHua", Host.Kit.Get<Animator>(Boss, "demonsAnimator").triggers);
+        }
+
+        [Fact]
+        public void TheSkillIsCastOnlyByPressingItsButtonWithAFullBar()
+        {
+            Enter(heroLevel: 1);
+            Run("click Hero_01 OpenJiNengXuanZe", "press Hero_01/JiNeng_Button01");
+            Assert.Contains("OpenJiNengXuanZe is a button's: press Canvas/Hero_01/JiNeng_Button01", Output);
+            Assert.Contains("Hero_01/JiNeng_Button01 is hidden", Output);
+            // A full bar waits for the player.
+            Run("wait 15");
+            Assert.True(Shown("Hero_01/JiNeng_Button01"));
+            Assert.True(Hero1.HeroNuQiTiao_Float >= 1);
+        }
+
+        [Fact]
+        public void LeavingAFightPausedByADialogueLeavesTheMapRunning()
+        {
+            Enter(newPlayer: true);
+            Run("wait 1.1");
+            Assert.Equal(0f, Time.timeScale);
+            Run("click GameManager FanHuiGuanKa", "wait 0.2");
+            Assert.Equal("Level_GuanKa", Engine.SceneName);
+            Assert.Equal(1f, Time.timeScale);
         }
 
         [Fact]
@@ -355,31 +404,17 @@ namespace Tests
         }
 
         [Fact]
-        public void TapUpgradeCostDoublesEachLevel()
-        {
-            Enter();
-            P.AddJingYan(10 + 20 + 39);
-            Run("click UP_Tap OnClick");
-            Assert.Equal("20", Text("UP_Tap/EXP/EXP_Text"));
-            Run("click UP_Tap OnClick");
-            Assert.Equal("40", Text("UP_Tap/EXP/EXP_Text"));
-            Run("click UP_Tap OnClick");
-            Assert.Equal(3, P.TapLevel);
-            Assert.Equal(39, P.EXP);
-        }
-
-        [Fact]
         public void ACarriedPetOfTheWinningElementDoublesDamageAndOfTheLosingOneHalvesIt()
         {
             ObscuredPrefs.SetInt("TapLevel_Key", 2);
             Enter(stage: 3);
-            Run("click Demons OnClick");
+            Run("press Demons");
             Assert.Equal(1800 - 4, Boss.bossHP);
             ChongWuPool.Instens.SuoYouChongWu.First(c => c.ShuXing == ShuXing.Shui).XieDaiChongWu();
-            Run("click Demons OnClick");
+            Run("press Demons");
             Assert.Equal(1800 - 4 - 8, Boss.bossHP);
             ChongWuPool.Instens.SuoYouChongWu.First(c => c.ShuXing == ShuXing.Feng).XieDaiChongWu();
-            Run("click Demons OnClick");
+            Run("press Demons");
             Assert.Equal(1800 - 4 - 8 - 2, Boss.bossHP);
         }
 
@@ -410,13 +445,13 @@ namespace Tests
             Enter(nanDu: 1);
             int gems = P.BaoShi;
             Boss.bossHP = 1;
-            Run("click Demons OnClick", "wait 2.5");
+            Run("press Demons", "wait 2.5");
             Assert.Equal(1, BossPool.Instens.SuoYouBoss[0].TongGuan);
             Assert.Equal(gems + 10, P.BaoShi);
             Assert.Equal(1, P.GuanKaLevel);
             Run("press ChongShua_Button", "wait 0.2");
             Boss.bossHP = 1;
-            Run("click Demons OnClick", "wait 2.5");
+            Run("press Demons", "wait 2.5");
             Assert.True(Shown("TongGuanJieMian"));
             Assert.Equal(gems + 10, P.BaoShi);
         }
@@ -428,7 +463,7 @@ namespace Tests
             P.RemoveZuanShi(P.BaoShi - 49);
             Run("click BuyZiDongTap BuyJiQiTap", "wait 1");
             Assert.Contains("[提示] 钻石不足！", Output);
-            Assert.Equal(200, Boss.bossHP);
+            Assert.Equal(1000, Boss.bossHP);
 
             P.AddZuanShi(1);
             Run("click BuyZiDongTap BuyJiQiTap");
@@ -457,14 +492,14 @@ namespace Tests
         public void AchievementTiersCountFromTheLastTargetAndPayOnce()
         {
             Enter();
-            Run("click GameManager OpenCloseUI ChengJiu", "wait 0.1", "click ChengJiu_01 OnClick");
+            Run("click GameManager OpenCloseUI ChengJiu", "wait 0.1", "press ChengJiu_01/Button");
             Assert.Equal(1, PlayerPrefs.GetInt("CJ01_Level_Key", 1));
             for (int i = 0; i < 1060; i++) P.AddTopCiShu();
             int gems = P.BaoShi;
-            Run("wait 0.1", "click ChengJiu_01 OnClick", "wait 0.1", "click ChengJiu_01 OnClick", "wait 0.1");
+            Run("wait 0.1", "press ChengJiu_01/Button", "wait 0.1", "press ChengJiu_01/Button", "wait 0.1");
             Assert.Equal(gems + 2 + 10, P.BaoShi);
             Assert.Equal("100/10K", Text("ChengJiu_01/JinDu/JinDuText"));
-            Run("click ChengJiu_01 OnClick");
+            Run("press ChengJiu_01/Button");
             Assert.Equal(gems + 12, P.BaoShi);
         }
 

@@ -39,6 +39,9 @@ namespace Host
                     "miaoShu", "第" + i + "关的魔王。",
                     "zuiSuTongGuan", new float[2]));
             }
+            // The first boss outlasts the tutorial (Take_01): the warrior's rage bar fills (10 s) and he
+            // reaches level 3 while it lives, however soon the player levels him.
+            Set(bosses[0], "hpMax_JB", new[] { 1000L, 20000L });
             return Add<BossPool>(pool, "suoYouBoss", bosses);
         }
     }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine.StandIn;
 using static Host.Kit;
@@ -18,6 +19,7 @@ namespace Host
     // ChengJiu (the achievement cards and RenWu_ChangGui), SheZhi (SheZhiMusic, SheZhiTeXiao),
     // ShuChuLieBiao and FuZhuangUI, the older skin panel of the hero slots (FuZhuangManager with
     // FuZhuang_H_P, hero H's skin P from 0, their buy buttons GouMai_N and Button_ZhuangBei).
+    // The buttons the code holds or finds carry the listener the inspector gave them (Wire).
     public static class BattleScene
     {
         // Animation events of this scene (see AnimationEvents): the chest comes out of the dead boss.
@@ -26,11 +28,12 @@ namespace Host
             ("DeadDongHua", typeof(DemonsManager), "BaoXiangChuXian", 1f),
         };
 
-        // One card of each achievement, with its tier targets (rewards 2, 10, 100 gems).
+        // One card of each achievement, with its tier targets (rewards 2, 10, 100 gems). A tier counts
+        // beyond the target before it, so the stage card's third tier (10 + 39) is all 49 stages.
         private static readonly (Type type, long[] targets)[] cards =
         {
             (typeof(ChengJiu_01), new long[] { 100, 1000, 10000 }), (typeof(ChengJiu_02), null), (typeof(ChengJiu_03), null),
-            (typeof(ChengJiu_04), new long[] { 1, 10, 49 }), (typeof(ChengJiu_05), new long[] { 10, 30, 99 }),
+            (typeof(ChengJiu_04), new long[] { 1, 10, 39 }), (typeof(ChengJiu_05), new long[] { 10, 30, 99 }),
             (typeof(ChengJiu_ChongWu), null), (typeof(ChengJiu_HeCheng), null), (typeof(ChengJiu_HeiShi), null),
             (typeof(ChengJiu_JingLing), null), (typeof(ChengJiu_LianHei), null), (typeof(ChengJiu_LianJi), new long[] { 10, 50, 100 }),
             (typeof(ChengJiu_MiMi), null), (typeof(ChengJiu_PaiQian), null), (typeof(ChengJiu_PiFu), null), (typeof(ChengJiu_ShenQi), null),
@@ -58,13 +61,13 @@ namespace Host
 
             // The boss, the hero slots and the elementals.
             GameObject demons = Obj("Demons", canvas);
-            demons.AddComponent<Button>();
             GameObject[] slots = Enumerable.Range(1, 6).Select(i => Obj("Hero_" + i.ToString("00"), canvas, false)).ToArray();
             GameObject[] yuanSu = Many<GameObject>("ShuiYuanSu", canvas, 6);
             GameObject fuHuo = Obj("FuHuo", canvas, false);
             Button fuHuoButton = Btn("FuHuo_Button", fuHuo);
-            Add<DemonsManager>(demons, "bossImageGO", Obj("Demons_Image", demons), "beiJingImage", beiJing.GetComponent<Image>(),
+            DemonsManager boss = Add<DemonsManager>(demons, "bossImageGO", Obj("Demons_Image", demons), "beiJingImage", beiJing.GetComponent<Image>(),
                 "hero01", slots[0], "hero02", slots[1], "hero03", slots[2], "hero04", slots[3], "hero05", slots[4], "hero06", slots[5]);
+            Wire(demons, boss);
             for (int i = 0; i < 12; i++)
             {
                 GameObject go = i < 6 ? slots[i] : yuanSu[i - 6];
@@ -75,6 +78,17 @@ namespace Host
                     "fuHuoTime", 30f, "buf_Du_Damage", 1L, "buf_TunShi_Damage", 1L, "shuiYuanSuGO", i == 5 ? yuanSu : new GameObject[0],
                     "JiNengName", jiNeng.Select(j => GetJiNengXinXi.Instens().JiNengName(j)).ToArray());
                 hero.UI_JiNengXuanZe.SetActive(false);
+                Wire(go, hero);
+                // The status icons show while their state lasts.
+                foreach (FieldInfo f in Engine.SerializedFields(typeof(HeroManager)).Where(f => f.Name.StartsWith("icon_"))) ((GameObject)f.GetValue(hero)).SetActive(false);
+                if (i >= 6) continue;
+                // A hero's skill button (shown when the rage bar is full) and the skill choice.
+                GameObject jiNengButton = Obj("JiNeng_Button01", go);
+                Set(hero, "jiNengButton01_GO", jiNengButton);
+                Wire(jiNengButton, hero, "OpenJiNengXuanZe");
+                Btn("JiNeng_1", hero.UI_JiNengXuanZe).onClick.AddListener(() => hero.ShiFangJiNeng(1));
+                Btn("JiNeng_2", hero.UI_JiNengXuanZe).onClick.AddListener(() => hero.ShiFangJiNeng(2));
+                Wire(Obj("GuanBi_Button", hero.UI_JiNengXuanZe), hero, "CloseJiNengXuanZe");
             }
             Obj("TX_Text", canvas);
 
@@ -82,17 +96,21 @@ namespace Host
             GameObject gongNengAnNiu = Obj("GongNeng", canvas, false);
             GameObject shengJi = Obj("ShengJi", gongNengAnNiu);
             GameObject gameManager = Obj("GameManager", canvas);
-            Make<UP_Tap>("UP_Tap", shengJi, "itemName", "麒麟臂", "itemCost_JiBen", 10L, "coefficient", 2L, "gameManagerGO", gameManager,
+            UP_Tap upTap = Make<UP_Tap>("UP_Tap", shengJi, "itemName", "麒麟臂", "itemCost_JiBen", 10L, "coefficient", 2L, "gameManagerGO", gameManager,
                 "shengJiGo", Make<UpgradePrompt>("ShengJi_TiShi", shengJi).gameObject);
+            Wire(Obj("Button", upTap.gameObject), upTap);
             for (int i = 1; i <= 6; i++)
             {
                 Heros hero = HeroPool.Instens.SuoYouHero[i - 1];
-                Make<UP_Heros>("UP_Hero" + i.ToString("00"), shengJi, "HeroCode", i, "HeroName", hero.ShengWuName, "jieSuoJiaGe", hero.NeedZuanShi,
+                UP_Heros up = Make<UP_Heros>("UP_Hero" + i.ToString("00"), shengJi, "HeroCode", i, "HeroName", hero.ShengWuName, "jieSuoJiaGe", hero.NeedZuanShi,
                     "HeroGo", slots[i - 1], "demonsGO", demons, "shengJiGo", Make<UpgradePrompt>("ShengJi_TiShi", shengJi).gameObject);
+                Wire(Obj("Button", up.gameObject), up);
             }
 
             // GameManager with GameGUI and their panels, the dialogue and the tutorial.
             GameObject duiBai = Make<DuiBaiManager>("DuiBai", canvas).gameObject;
+            // The dialogue box (with Button_Next) shows while a line does (AnimationEvents).
+            Obj("NeiRong", duiBai, false);
             GameObject take = Make<Take_01>("Take_01", canvas, "UPHero01GO", Engine.Lookup("UP_Hero01", false), "demonsGO", demons,
                 "hero01", slots[0], "GongNengAnNiu", gongNengAnNiu, "nextButtonGO", duiBai.transform.Find("NeiRong/Button_Next").gameObject,
                 "Canvas_GO", canvas).gameObject;
@@ -110,18 +128,21 @@ namespace Host
             TiShi("TiShi_01", canvas, "TiShi_01_Image/TiShi_01_Text");
             GameObject renWu = Make<RenWuManager>("RenWu", canvas, "gameManagerGo", gameManager, "demonsManagerGo", demons,
                 "hero01Go", slots[0], "hero02Go", slots[1], "hero03Go", slots[2], "hero04Go", slots[3], "hero05Go", slots[4], "hero06Go", slots[5]).gameObject;
+            Wire(Obj("Button_FangQi", renWu), renWu.GetComponent<RenWuManager>(), "RenWuShiBai");
 
             Make<BuyZiDongTap>("BuyZiDongTap", gongNengAnNiu, "jiaGe", 50);
             GameObject free = Obj("FreeZuanShi", gongNengAnNiu);
-            Add<FreeZuanShi>(free, "jieMianID", 2, "freenZuanShiButton", free.AddComponent<Button>());
+            Wire(free, Add<FreeZuanShi>(free, "jieMianID", 2, "freenZuanShiButton", free.AddComponent<Button>()), "GuanKanGuangGao");
             Make<GGCiShuXianShi>("GGCiShuXianShi", gongNengAnNiu);
             Make<ChongWuZhanDou>("ChongWuZhanDou", canvas);
 
             GameObject chengJiu = Obj("ChengJiu", gongNengAnNiu, false);
-            Make<RenWu_ChangGui>("RenWu_ChangGui", chengJiu, "gamemanagerGO", gameManager);
+            RenWu_ChangGui changGui = Make<RenWu_ChangGui>("RenWu_ChangGui", chengJiu, "gamemanagerGO", gameManager);
+            Wire(Obj("Button", changGui.gameObject), changGui);
             foreach (var (type, targets) in cards)
             {
                 Component card = Obj(type.Name, chengJiu).AddComponent(type);
+                Wire(Obj("Button", card.gameObject), card);
                 long[] t = targets ?? new long[] { 1, 10, 50 };
                 object[] values =
                 {
@@ -158,6 +179,7 @@ namespace Host
                     FuZhuangAnNiu anNiu = Make<FuZhuangAnNiu>("FuZhuang_" + h + "_" + p, fuZhuang, "fuZhuangGO", fuZhuang, "heroGO", slots[h - 1],
                         "fuZhuangId", p, "bianHaoID", id, "heroID", h, "gouMaiButtonID", id, "zhuangBeiButton", zhuangBeiButton);
                     gouMai[id - 1].onClick.AddListener(anNiu.GouMai);
+                    Wire(anNiu.gameObject, anNiu);
                 }
             }
             Add<FuZhuangManager>(fuZhuang, "buyButtonShuZu", gouMai);
@@ -170,6 +192,12 @@ namespace Host
                     if (((Array)f.GetValue(mb)).Length == 0) Set(mb, f.Name, Enumerable.Range(0, 4).Select(i => Engine.Asset(f.FieldType.GetElementType(), f.Name)).ToArray());
                 }
             }
+        }
+
+        // The button on go (added where missing) wired to METHOD of c, as the inspector wires it.
+        private static void Wire(GameObject go, Component c, string method = "OnClick")
+        {
+            go.GetComponent<Button>().onClick.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), c, method));
         }
     }
 }
