@@ -13,7 +13,6 @@ namespace Tests
     {
         public BattleTests()
         {
-            UnityEngine.Random.InitState(7);
             // The machine tap's end time lives in memory only; no test inherits one.
             Host.Kit.Set(PlayerDataModel.GetInstance(), "jiQiJieShuTime", 0f);
         }
@@ -311,8 +310,8 @@ namespace Tests
             Run("press Demons", "wait 2.1", "click GameManager OpenCloseUI ShuChuLieBiao");
             Assert.Equal("点击输出：1", Text("ShuChu_tap/Text"));
             Assert.Equal("战士输出：" + (long)P.hero01ShuChu, Text("ShuChu_hero01/Text"));
-            Assert.Equal(1, Engine.Lookup("ShuChu_hero01", false).transform.GetSiblingIndex());
-            Assert.Equal(2, Engine.Lookup("ShuChu_tap", false).transform.GetSiblingIndex());
+            Transform list = Engine.Lookup("ShuChuLieBiao", false).transform;
+            Assert.Equal(("ShuChu_hero01", "ShuChu_tap"), (list.GetChild(1).name, list.GetChild(2).name));
         }
 
         [Fact]

@@ -27,7 +27,6 @@ namespace Tests
         private void OnMap(long now = 0, Action saves = null)
         {
             Environment.SetEnvironmentVariable("TIME_URL", "http://127.0.0.1:1/");
-            UnityEngine.Random.InitState(3);
             PlayerData.GetInstance().SetPlayerName("勇者");
             saves?.Invoke();
             PlayerDataModel.Init();

@@ -35,14 +35,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public string ToString(string format) { return value.ToString(format); }
     }
 
-    public struct ObscuredBool
-    {
-        private bool value;
-
-        public static implicit operator ObscuredBool(bool v) { return new ObscuredBool { value = v }; }
-        public static implicit operator bool(ObscuredBool o) { return o.value; }
-        public override string ToString() { return value.ToString(); }
-    }
 
     public sealed class ObscuredString
     {

@@ -35,11 +35,6 @@ namespace UnityEngine
             return Engine.Instantiate(original);
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Engine.Instantiate(original);
-        }
-
         internal Object ShallowCopy()
         {
             return (Object)MemberwiseClone();
@@ -102,12 +97,6 @@ namespace UnityEngine
         {
             get { return owner != null ? owner.name : base.name; }
             set { if (owner != null) owner.name = value; else base.name = value; }
-        }
-
-        public string tag
-        {
-            get { return owner.tag; }
-            set { owner.tag = value; }
         }
 
         public T GetComponent<T>()
@@ -251,18 +240,12 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value, true); }
         }
 
         public Vector3 position
         {
             get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; }
             set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
-        }
-
-        public int childCount
-        {
-            get { return children.Count; }
         }
 
         public Transform GetChild(int index)
@@ -281,7 +264,6 @@ namespace UnityEngine
                 {
                     GameObject go = new GameObject(part);
                     go.transform.SetParent(t, false);
-                    Engine.Adopt(go);
                     next = go.transform;
                 }
                 t = next;
@@ -306,11 +288,6 @@ namespace UnityEngine
         public void Translate(Vector3 translation)
         {
             localPosition = localPosition + translation;
-        }
-
-        public int GetSiblingIndex()
-        {
-            return parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
         }
 
         public void SetSiblingIndex(int index)

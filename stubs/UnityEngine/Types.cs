@@ -114,13 +114,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static System.Random generator = new System.Random();
-
-        // Tests may fix the sequence.
-        public static void InitState(int seed)
-        {
-            generator = new System.Random(seed);
-        }
+        private static readonly System.Random generator = new System.Random();
 
         // The upper bound is excluded for ints, as in Unity.
         public static int Range(int min, int max)

@@ -99,7 +99,6 @@ namespace UnityEngine.UI
         public Image image
         {
             get { return GetComponent<Image>(); }
-            set { }
         }
     }
 
