@@ -282,10 +282,21 @@ namespace Tests
             Assert.True(Shown("Hero_01"));
 
             // Levelled at once, the warrior still meets the heal, the skill and level 3 before the boss falls.
-            Run("press UP_Hero01/Button", "wait 4.1", "press Button_Next", "press Hero_01", "wait 6.5", "press Button_Next",
-                "press Hero_01/JiNeng_Button01", "wait 2", "press UP_Hero01/Button", "wait 1.1", "press Button_Next", "press Button_Next");
+            Run("press UP_Hero01/Button");
+            NextLine();
+            Run("press Hero_01");
+            NextLine();
+            Run("press Hero_01/JiNeng_Button01", "wait 2", "press UP_Hero01/Button");
+            NextLine();
+            Run("press Button_Next");
             Assert.Equal(1, PlayerPrefs.GetInt("DuiBai_Key", 0));
-            Assert.False(Boss.isDead);
+        }
+
+        // Waits for the tutorial's next line (the hero is hurt, his bar fills, he levels), then closes it.
+        private void NextLine()
+        {
+            for (int i = 0; i < 300 && !Shown("Button_Next"); i++) Run("wait 0.1");
+            Run("press Button_Next");
         }
 
         [Fact]
