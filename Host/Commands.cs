@@ -119,10 +119,10 @@ namespace Host
                     Console.WriteLine(args[0] + " is not a panel of the map");
                     return;
                 }
-                Button button = ButtonOf(c, m, values);
-                if (button != null)
+                string[] buttons = ButtonsOf(c, m, values).Distinct().Select(b => Engine.PathOf(b.gameObject)).ToArray();
+                if (buttons.Length > 0)
                 {
-                    Console.WriteLine(method + " is a button's: press " + Engine.PathOf(button.gameObject));
+                    Console.WriteLine(method + " is a button's: press " + string.Join(" or ", buttons));
                     return;
                 }
                 try
@@ -138,10 +138,10 @@ namespace Host
             Console.WriteLine(name + " has no " + method + " for " + args.Length + " argument(s)");
         }
 
-        // The button in the scene whose listener calls this method of c (for this object, where
-        // the method takes one, as a button opens its own panel), or null: a button's method runs
-        // only when the button is pressed, in the state the game has it in.
-        private static Button ButtonOf(Component c, MethodInfo m, object[] values)
+        // The buttons in the scene whose listeners call this method of c (for this object, where
+        // the method takes one, as a button opens its own panel): a button's method runs only when
+        // the button is pressed, in the state the game has it in.
+        private static System.Collections.Generic.IEnumerable<Button> ButtonsOf(Component c, MethodInfo m, object[] values)
         {
             foreach (Button b in Engine.AllObjects().SelectMany(g => g.GetComponents<Button>()))
             {
@@ -150,10 +150,9 @@ namespace Host
                     object[] held = Held(d.Target).ToArray();
                     if (!held.Contains(c) && !held.Contains(c.gameObject)) continue;
                     if (Calls(d.Method).Any(x => x.Name == m.Name && x.DeclaringType == m.DeclaringType)
-                        && values.OfType<GameObject>().All(held.Contains)) return b;
+                        && values.OfType<GameObject>().All(held.Contains)) yield return b;
                 }
             }
-            return null;
         }
 
         // What a listener holds: its object, and what a lambda captured.

@@ -130,6 +130,7 @@ public class ShuaChongWuDian : MonoBehaviour
             if (TimeGetter.Instance.Time > shuaXinTime)
             {
                 JiSuanShuaXinTime();
+                SuiJiDiDian();
             }
             else
             {

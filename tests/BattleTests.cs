@@ -370,9 +370,10 @@ namespace Tests
         public void TheSkillIsCastOnlyByPressingItsButtonWithAFullBar()
         {
             Enter(heroLevel: 1);
-            Run("click Hero_01 OpenJiNengXuanZe", "press Hero_01/JiNeng_Button01");
+            Run("click Hero_01 OpenJiNengXuanZe", "press Hero_01/JiNeng_Button01", "click Hero_01 ShiFangJiNeng 2");
             Assert.Contains("OpenJiNengXuanZe is a button's: press Canvas/Hero_01/JiNeng_Button01", Output);
             Assert.Contains("Hero_01/JiNeng_Button01 is hidden", Output);
+            Assert.Contains("ShiFangJiNeng is a button's: press Canvas/Hero_01/UI_JiNengXuanZe/JiNeng_1 or Canvas/Hero_01/UI_JiNengXuanZe/JiNeng_2\n", Output);
             // A full bar waits for the player.
             Run("wait 15");
             Assert.True(Shown("Hero_01/JiNeng_Button01"));

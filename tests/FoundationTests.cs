@@ -25,6 +25,7 @@ namespace Tests
             Start();
             Run("wait 0.1");
             Assert.Equal("Level_00", Engine.SceneName);
+            Assert.DoesNotContain("Exception", Output);
         }
 
         [Fact]

@@ -337,6 +337,29 @@ namespace Tests
             Assert.Equal(4, Find<ShuaChongWuDian>("ShuaChongWuDian").ZhuaCiShu);
         }
 
+        // The bush is placed from stage 50 while catches are left, and again on the first map of a new day.
+        [Fact]
+        public void TheBushShowsFromStage50UntilTheDaysCatchesAreUsed()
+        {
+            OnMap();
+            Assert.False(Shown("CaoCong"));
+            P.SetLevel(50);
+            P.AddSiLiao(60);
+            for (int i = 0; i < 6; i++)
+            {
+                Back();
+                Run("press CaoCong", "press ZhuaBu_Button", "wait 0.2");
+            }
+            Back();
+            Assert.False(Shown("CaoCong"));
+            Assert.Equal(0, Find<ShuaChongWuDian>("ShuaChongWuDian").ZhuaCiShu);
+            Assert.Equal(10, P.ChongWuSiLiao);
+            Clock(At(2, 10));
+            Back();
+            Assert.True(Shown("CaoCong"));
+            Assert.Equal(5, Find<ShuaChongWuDian>("ShuaChongWuDian").ZhuaCiShu);
+        }
+
         [Fact]
         public void J37_GuidePagesRiddlesAndTheNewYearWindow()
         {
@@ -374,9 +397,10 @@ namespace Tests
         {
             OnMap(saves: () => P.SetLevel(50));
             Run("click MainCamera Invoke zhiFuChengGong04 0", "click MainCamera OpenCloseUI ShengMingZhiShuUI", "click ShengMingZhiShuUI OpenShengJi",
-                "click MainCamera OpenCloseUI ShengMingZhiShuUI/ShengJi", "press ShengJiHuangJin_Button", "click MainCamera buySiLiao01 -5000");
+                "click MainCamera OpenCloseUI ShengMingZhiShuUI/ShengJi", "press ShengJiHuangJin_Button", "click MainCamera buySiLiao01 -5000", "click MainCamera NanDu 1");
             Assert.Contains("OpenShengJi is a button's: press Canvas/ShengMingZhiShuUI/ShengJi_Button", Output);
             Assert.Contains("buySiLiao01 is a button's: press Canvas/HUD/SiLiao/GouMaiSiLiao_01", Output);
+            Assert.Contains("NanDu is a button's: press Canvas/GuanKaUI/NanDu_0 or Canvas/GuanKaUI/NanDu_1\n", Output);
             Assert.Equal(100, P.BaoShi);
         }
 

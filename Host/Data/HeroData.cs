@@ -41,6 +41,9 @@ namespace Host
                     "jiNeng", skills[i], "miaoShu", lines[i],
                     "shengWuSprite", Sprites(3), "shengWuTouXiang", Sprites(1)));
             }
+            // The elemental is a template whose sprites are only read; inactive, its Start never asks for a
+            // seventh relic.
+            heroes[6].gameObject.SetActive(false);
             return Add<HeroPool>(pool, "suoYouHero", heroes);
         }
     }

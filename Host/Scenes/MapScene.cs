@@ -113,10 +113,11 @@ namespace Host
             Add<KongMingDengManager>(deng, "kongMingDengButton", deng.AddComponent<Button>());
             Add<DengMiUI>(Panel("DengMiUI", canvas));
 
-            // The pet bush CaoCong (moved daily from stage 50, hidden when today's catches are used) opens
-            // ZhuaChongUI, whose ZhuaChong goes to Level_ChongWu.
+            // The pet bush CaoCong (hidden until ShuaChongWuDian places it from stage 50 while catches are
+            // left) opens ZhuaChongUI, whose ZhuaChong goes to Level_ChongWu.
             GameObject zhuaChong = Panel("ZhuaChongUI", canvas);
             Button caoCong = Btn("CaoCong", diTu);
+            caoCong.gameObject.SetActive(false);
             Opens(caoCong, x, zhuaChong);
             Make<ShuaChongWuDian>("ShuaChongWuDian", diTu, "caoCong", caoCong.gameObject,
                 "chongWuShuaXinDi", Many<RectTransform>("ShuaXinDi", diTu, 3));
