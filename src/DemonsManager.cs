@@ -995,7 +995,7 @@ public class DemonsManager : MonoBehaviour {
             FuJi = Pool.Instens.GetHerosDemageText;
             // 获取对象脚本
             Damage_Text getDemageText_Script = FuJi.GetComponent<Damage_Text>();
-            getDemageText_Script.ShuXingDemage(Color.red, "流血 :", PlayerDataModel.GetInstance().HeroHitBoss(hit));
+            getDemageText_Script.ShuXingDemage(Color.red, "流血 :", hit);
             // 子对象
             FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
             // 赋值位置

@@ -203,8 +203,8 @@ public class GameManager : MonoBehaviour {
     void OnApplicationFocus(bool hasFocus)
     {
         isPaused = !hasFocus;
-        DemonsManager dieSi = new DemonsManager();
-        if (hasFocus&& dieSi.isDead == false)
+        DemonsManager dieSi = GameObject.Find("Demons").GetComponent<DemonsManager>();
+        if (hasFocus&& dieSi.isDead == false && PlayerDataModel.GetInstance().TapCiShu > 0)
         {
             TimeSpan();
         }

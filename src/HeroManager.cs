@@ -445,9 +445,10 @@ public class HeroManager : MonoBehaviour
             heroSprite = HeroPool.Instens.SuoYouHero[6].ShengWuSprite[0];
             heroTouXiang = HeroPool.Instens.SuoYouHero[6].ShengWuTouXiang[0];
 
-            // Attack interval is 2 s reduced by the carried pet's speed bonus and scaled by hero
-            // 6's after-battle factor. Example: SpeedUp 0.25, factor 1 gives 2*(1-0.25)*1 = 1.5 s.
-            heroDamageCD = 2 * (1 - (ChongWuPool.Instens.XieDaiChongWu == null ? 0 : ChongWuPool.Instens.XieDaiChongWu.SpeedUp)) * HeroPool.Instens.SuoYouHero[5].ZhanHouJiaCheng;
+            // Attack interval is 2 s reduced by the carried pet's speed bonus and scaled by the
+            // elemental's own entry's factor, which its rage sets. Example: SpeedUp 0.25, factor 1
+            // gives 2*(1-0.25)*1 = 1.5 s.
+            heroDamageCD = 2 * (1 - (ChongWuPool.Instens.XieDaiChongWu == null ? 0 : ChongWuPool.Instens.XieDaiChongWu.SpeedUp)) * hero.ZhanHouJiaCheng;
             heroNuQiCD = 1000;
             // The base crit, dodge and effect-dodge chance is 0.1%, raised by the carried pet.
             // With no pet the bonus is 0.
@@ -531,11 +532,12 @@ public class HeroManager : MonoBehaviour
                 if (Advertisement.IsReady() || vungleADS.SDKIsOver)
                 {
                     gameGUI.OpenCloseUI(gameGUI.fuHuo);
-                    // Records which hero the revive panel is for. Each tap adds another listener
-                    // to the shared button, and the ID check lets only the listener for the
-                    // recorded hero revive.
+                    // Records which hero the revive panel is for. Each hero keeps one listener on
+                    // the shared button: the delegate uses only this hero's members, so the one
+                    // added by an earlier tap equals it and is removed first. The ID check lets
+                    // only the listener for the recorded hero revive.
                     GameManager.instance.HeroFuHuoID = heroID;
-                    fuHuoButton.onClick.AddListener(delegate
+                    UnityEngine.Events.UnityAction fuHuoJianTing = delegate
                     {
                         if (GameManager.instance.HeroFuHuoID == heroID)
                         {
@@ -545,7 +547,9 @@ public class HeroManager : MonoBehaviour
                         {
                             return;
                         }
-                    });
+                    };
+                    fuHuoButton.onClick.RemoveListener(fuHuoJianTing);
+                    fuHuoButton.onClick.AddListener(fuHuoJianTing);
                 }
                 else
                 {
@@ -1031,9 +1035,8 @@ public class HeroManager : MonoBehaviour
             }
             else
             {
-                // Random.Range with ints excludes its upper bound, so this picks index 0 to
-                // Count-2 and never the last hero in the list.
-                demonsManager.herosList[Random.Range(0, demonsManager.herosList.Count - 1)].GetComponent<HeroManager>().BossHitHero(PlayerDataModel.GetInstance().BossHitHero(demonsManager.bossDamage));
+                // A confused hero strikes a random ally other than itself.
+                PlayerList_01[Random.Range(0, PlayerList_01.Count)].GetComponent<HeroManager>().BossHitHero(PlayerDataModel.GetInstance().BossHitHero(demonsManager.bossDamage));
             }
         }
         else
@@ -1329,16 +1332,16 @@ public class HeroManager : MonoBehaviour
                 PlayerList_03.Add(demonsManager.herosList[i]);
             }
             PlayerList_03.Remove(this.gameObject);
-            // The boss list is never empty while this hero is alive, so confused hero 3 strikes an
-            // ally.
-            if (demonsManager.herosList.Count == 0)
+            // Alone, confused hero 3 still shoots the boss; otherwise it strikes a random ally
+            // other than itself.
+            if (demonsManager.herosList.Count == 1)
             {
                 GongJianHit();
                 Invoke("GongJianHit", 0.2f);
             }
             else
             {
-                demonsManager.herosList[Random.Range(0, demonsManager.herosList.Count - 1)].GetComponent<HeroManager>().BossHitHero(PlayerDataModel.GetInstance().BossHitHero(demonsManager.bossDamage));
+                PlayerList_03[Random.Range(0, PlayerList_03.Count)].GetComponent<HeroManager>().BossHitHero(PlayerDataModel.GetInstance().BossHitHero(demonsManager.bossDamage));
             }
         }
         else
@@ -1381,9 +1384,7 @@ public class HeroManager : MonoBehaviour
         }
         else
         {
-            // Non-crit arrows skip the defence division here, but the displayed number divides by
-            // it.
-            var x = PlayerDataModel.GetInstance().HeroHitBoss(heroDamage);
+            var x = PlayerDataModel.GetInstance().HeroHitBoss(heroDamage / demonsManager.FangYuJiaCheng);
             demonsManager.bossHP -= x;
             PlayerDataModel.GetInstance().AddJingYan(x);
             PlayerDataModel.GetInstance().AddHero03ShuChu(x);
@@ -1502,7 +1503,7 @@ public class HeroManager : MonoBehaviour
             }
             else
             {
-                demonsManager.herosList[Random.Range(0, demonsManager.herosList.Count - 1)].GetComponent<HeroManager>().BossHitHero(PlayerDataModel.GetInstance().BossHitHero(demonsManager.bossDamage));
+                PlayerList_04[Random.Range(0, PlayerList_04.Count)].GetComponent<HeroManager>().BossHitHero(PlayerDataModel.GetInstance().BossHitHero(demonsManager.bossDamage));
             }
         }
         else
@@ -1641,7 +1642,7 @@ public class HeroManager : MonoBehaviour
             else
             {
                 demonsManager.AddShengDun();
-                demonsManager.herosList[Random.Range(0, demonsManager.herosList.Count - 1)].GetComponent<HeroManager>().BossHitHero(PlayerDataModel.GetInstance().BossHitHero(demonsManager.bossDamage));
+                PlayerList_05[Random.Range(0, PlayerList_05.Count)].GetComponent<HeroManager>().BossHitHero(PlayerDataModel.GetInstance().BossHitHero(demonsManager.bossDamage));
             }
         }
         else
@@ -1779,7 +1780,7 @@ public class HeroManager : MonoBehaviour
             }
             else
             {
-                demonsManager.herosList[Random.Range(0, demonsManager.herosList.Count - 1)].GetComponent<HeroManager>().BossHitHero(PlayerDataModel.GetInstance().BossHitHero(demonsManager.bossDamage));
+                PlayerList_06[Random.Range(0, PlayerList_06.Count)].GetComponent<HeroManager>().BossHitHero(PlayerDataModel.GetInstance().BossHitHero(demonsManager.bossDamage));
             }
         }
         else
@@ -1904,7 +1905,7 @@ public class HeroManager : MonoBehaviour
             }
             else
             {
-                demonsManager.herosList[Random.Range(0, demonsManager.herosList.Count - 1)].GetComponent<HeroManager>().BossHitHero(PlayerDataModel.GetInstance().BossHitHero(demonsManager.bossDamage));
+                PlayerList_01[Random.Range(0, PlayerList_01.Count)].GetComponent<HeroManager>().BossHitHero(PlayerDataModel.GetInstance().BossHitHero(demonsManager.bossDamage));
             }
         }
         else
@@ -2616,6 +2617,7 @@ public class HeroManager : MonoBehaviour
                 break;
             case 4:
                 TX_BingDong_Animator.SetTrigger("TX_JieDong");
+                i_Buf_BingDong = 0;
                 heroIsBingDong_Bool = false;
                 icon_BingDong_GO.SetActive(false);
                 bingDongHP = 5;
@@ -2623,6 +2625,8 @@ public class HeroManager : MonoBehaviour
                 break;
             case 5:
                 TX_TunShi_Animator.SetTrigger("TX_XiaoChu");
+                i_Buf_TunShi = 0;
+                a_Buf_TunShi = 0;
                 heroIsTunShi_Bool = false;
                 tunShi_TiShi_GO.SetActive(false);
                 jiNengIsOver = true;

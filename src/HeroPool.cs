@@ -21,6 +21,7 @@ public class HeroPool : MonoBehaviour {
 
 
     void Awake() {
+        if (Instens != null && Instens != this) { Destroy(gameObject); return; }
         // Instance is set before the loads so that code run during Load can already reach the
         // pool.
         Instens = this;

@@ -227,6 +227,7 @@ public class UP_Heros : MonoBehaviour
             if (this.hero.HeroLevelUp())
             {
                 this.heroLevel++;
+                this.SetShuXing();
                 // A dead hero is not healed by leveling, so death is not undone here.
                 if (this.heroManager.heroIsDead_Bool == false)
                 {

@@ -70,6 +70,34 @@ namespace Tests
             Assert.True(Boss.bossHP < 1000);
             Assert.True(Hero1.HeroHP < 300);
             Assert.True(P.EXP > 0 && (long)P.hero01ShuChu > 0);
+
+            // A confused warrior strikes the other living hero, not itself.
+            ObscuredPrefs.SetInt("Hero03Level_Key", 1);
+            HeroPool.Instens.SuoYouHero[2].Load();
+            Enter(heroLevel: 1);
+            Assert.True(Shown("Hero_03"));
+            Hero1.heroIsHunLuan_Bool = true;
+            long hp = Hero1.HeroHP;
+            Run("wait 2.1");
+            Assert.Equal(hp, Hero1.HeroHP);
+
+            // Confused and alone, the archer still shoots the boss.
+            ObscuredPrefs.SetInt("Hero01Level_Key", 0);
+            HeroPool.Instens.SuoYouHero[0].Load();
+            Enter();
+            Find<HeroManager>("Hero_03").heroIsHunLuan_Bool = true;
+            long shot = (long)P.hero03ShuChu;
+            Run("wait 2.5");
+            Assert.True((long)P.hero03ShuChu > shot);
+
+            // Under the stage 6 boss's defence (x10) a plain arrow deals a tenth, as its number shows.
+            Run("click GameManager FanHuiGuanKa");
+            Enter(stage: 6);
+            Run("wait 15.3");
+            Assert.Equal(10, Boss.FangYuJiaCheng);
+            shot = (long)P.hero03ShuChu;
+            Run("wait 2.3");
+            Assert.InRange((long)P.hero03ShuChu - shot, 1, 2 * (long)HeroPool.Instens.SuoYouHero[2].Damage * 3 / 10);
         }
 
         [Fact]
@@ -114,6 +142,8 @@ namespace Tests
             Assert.Equal(2, HeroPool.Instens.SuoYouHero[0].Level);
             Assert.Equal(0, P.EXP);
             Assert.Equal("2", Text("UP_Hero01/LV/LV_Text"));
+            Assert.Equal("60", Text("UP_Hero01/GongJi/GongJi_Text"));
+            Assert.Equal("600", Text("UP_Hero01/HP/HP_Text"));
         }
 
         [Fact]
