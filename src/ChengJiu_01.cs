@@ -115,7 +115,7 @@ public class ChengJiu_01 : MonoBehaviour {
                 touXiangImage.sprite = touXiangSprite[0];
                 nameText.text = "【初级麒麟臂】";
                
-                neiRongText.text = "累计点击" + PlayerDataModel.humanReadableByteCount(zongMuBiao) + "次";
+                neiRongText.text = "累计点击" + PlayerDataModel.humanReadableByteCount(zongMuBiao01) + "次";
                 xingXingImage01.sprite = xingXingSprite[0];
                 xingXingImage02.sprite = xingXingSprite[0];
                 xingXingImage03.sprite = xingXingSprite[0];
@@ -154,7 +154,7 @@ public class ChengJiu_01 : MonoBehaviour {
 
                 jiangLi = 10;
                 jiangLiText.text = jiangLi.ToString();
-                // Later tiers count only the progress beyond the previous tier's target. For
+                // Later tiers count only the progress beyond the earlier tiers' targets. For
                 // example, with targets 100 and 500, 350 taps show as 250/500 in tier 2.
                 dangQian = PlayerDataModel.GetInstance().TapCiShu - zongMuBiao01;
                 zongMuBiao = zongMuBiao02;
@@ -181,7 +181,7 @@ public class ChengJiu_01 : MonoBehaviour {
 
                 jiangLi = 100;
                 jiangLiText.text = jiangLi.ToString();
-                dangQian = PlayerDataModel.GetInstance().TapCiShu - zongMuBiao02;
+                dangQian = PlayerDataModel.GetInstance().TapCiShu - zongMuBiao01 - zongMuBiao02;
                 zongMuBiao = zongMuBiao03;
                 jinDuText.text = PlayerDataModel.humanReadableByteCount(dangQian) + "/" + PlayerDataModel.humanReadableByteCount(zongMuBiao);
                 jinDuTiao.fillAmount = (float)dangQian / (float)zongMuBiao;
@@ -210,7 +210,7 @@ public class ChengJiu_01 : MonoBehaviour {
                 xingXingImage03.sprite = xingXingSprite[1];
 
                 jiangLi = 100;
-                dangQian = PlayerDataModel.GetInstance().TapCiShu - zongMuBiao02;
+                dangQian = PlayerDataModel.GetInstance().TapCiShu - zongMuBiao01 - zongMuBiao02;
                 jinDuText.text =  "已达成";
                 // The bar is still computed against the tier 3 target; the text shows the
                 // completed label instead of numbers.

@@ -110,7 +110,7 @@ public class ChengJiu_02 : MonoBehaviour {
                 touXiangImage.sprite = touXiangSprite[0];
                 nameText.text = "【好人】";
 
-                neiRongText.text = "观看" + zongMuBiao + "次广告";
+                neiRongText.text = "观看" + zongMuBiao01 + "次广告";
                 xingXingImage01.sprite = xingXingSprite[0];
                 xingXingImage02.sprite = xingXingSprite[0];
                 xingXingImage03.sprite = xingXingSprite[0];
@@ -178,8 +178,8 @@ public class ChengJiu_02 : MonoBehaviour {
                 jiangLi = jiangLi03;
                 jiangLiText.text = jiangLi.ToString();
 
-                // Tier 3 subtracts only the tier 2 target, not the sum of earlier targets.
-                dangQian = PlayerPrefs.GetInt("BoFangCiShu_Key", 0) - zongMuBiao02;
+                // Tier 3 counts the ads beyond the tier 1 and tier 2 targets together.
+                dangQian = PlayerPrefs.GetInt("BoFangCiShu_Key", 0) - zongMuBiao01 - zongMuBiao02;
 
                 zongMuBiao = zongMuBiao03;
                 jinDuText.text = dangQian + "/" + zongMuBiao;
@@ -209,7 +209,7 @@ public class ChengJiu_02 : MonoBehaviour {
 
                 jiangLi = jiangLi03;
 
-                dangQian = PlayerPrefs.GetInt("BoFangCiShu_Key", 0) - zongMuBiao02;
+                dangQian = PlayerPrefs.GetInt("BoFangCiShu_Key", 0) - zongMuBiao01 - zongMuBiao02;
 
                 jinDuText.text = "已达成";
                 // The fill is still computed against the tier 3 target, while the texts show the

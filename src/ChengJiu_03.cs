@@ -107,7 +107,7 @@ public class ChengJiu_03 : MonoBehaviour {
             case 1:
                 touXiangImage.sprite = touXiangSprite[0];
                 nameText.text = "【任务新手】";
-                neiRongText.text = "完成" + zongMuBiao + "次任务";
+                neiRongText.text = "完成" + zongMuBiao01 + "次任务";
                 xingXingImage01.sprite = xingXingSprite[0];
                 xingXingImage02.sprite = xingXingSprite[0];
                 xingXingImage03.sprite = xingXingSprite[0];
@@ -174,8 +174,8 @@ public class ChengJiu_03 : MonoBehaviour {
                 jiangLi = jiangLi03;
                 jiangLiText.text = jiangLi.ToString();
 
-                // Tier 3 subtracts only the tier 2 target.
-                dangQian = renWuManager.RenWuShuLiang - zongMuBiao02;
+                // Tier 3 counts the tasks beyond the tier 1 and tier 2 targets together.
+                dangQian = renWuManager.RenWuShuLiang - zongMuBiao01 - zongMuBiao02;
                 zongMuBiao = zongMuBiao03;
                 jinDuText.text = dangQian + "/" + zongMuBiao;
                 jinDuTiao.fillAmount = (float)dangQian / (float)zongMuBiao;
@@ -205,7 +205,7 @@ public class ChengJiu_03 : MonoBehaviour {
                 jiangLi = jiangLi03;
 
 
-                dangQian = renWuManager.RenWuShuLiang - zongMuBiao02;
+                dangQian = renWuManager.RenWuShuLiang - zongMuBiao01 - zongMuBiao02;
 
                 jinDuText.text =  "已达成";
                 // The fill is still computed against the tier 3 target; the text shows the

@@ -99,7 +99,7 @@ public class ChengJiu_04 : MonoBehaviour {
             case 1:
                 touXiangImage.sprite = touXiangSprite[0];
                 nameText.text = "【初心者】";
-                neiRongText.text = "通关第" + zongMuBiao + "个魔王";
+                neiRongText.text = "通关第" + zongMuBiao01 + "个魔王";
                 xingXingImage01.sprite = xingXingSprite[0];
                 xingXingImage02.sprite = xingXingSprite[0];
                 xingXingImage03.sprite = xingXingSprite[0];
@@ -166,8 +166,8 @@ public class ChengJiu_04 : MonoBehaviour {
                 jiangLi = jiangLi03;
                 jiangLiText.text = jiangLi.ToString();
 
-                // Tier 3 subtracts only the tier 2 target.
-                dangQian = PlayerDataModel.GetInstance().GuanKaLevel - 1 - zongMuBiao02;
+                // Tier 3 counts the bosses beyond the tier 1 and tier 2 targets together.
+                dangQian = PlayerDataModel.GetInstance().GuanKaLevel - 1 - zongMuBiao01 - zongMuBiao02;
                 zongMuBiao = zongMuBiao03;
                 jinDuText.text = dangQian + "/" + zongMuBiao;
                 jinDuTiao.fillAmount = (float)dangQian / (float)zongMuBiao;
@@ -196,7 +196,7 @@ public class ChengJiu_04 : MonoBehaviour {
 
                 jiangLi = jiangLi03;
 
-                dangQian = PlayerDataModel.GetInstance().GuanKaLevel - 1 - zongMuBiao02;
+                dangQian = PlayerDataModel.GetInstance().GuanKaLevel - 1 - zongMuBiao01 - zongMuBiao02;
                 jinDuText.text = "已达成";
                 // The fill is computed against the tier 3 target while the texts show completion.
                 jinDuTiao.fillAmount = (float)dangQian / (float)zongMuBiao03;

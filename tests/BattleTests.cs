@@ -341,8 +341,9 @@ namespace Tests
         [Fact]
         public void J20_AReachedAchievementTierPaysGems()
         {
-            // All 49 stages cleared reach the stage card's last tier.
-            ObscuredPrefs.SetInt("GuanKaLevel_Key", 50);
+            // All 49 stages cleared reach the stage card's last tier; 48 do not (the first two tiers
+            // take 11 of them).
+            ObscuredPrefs.SetInt("GuanKaLevel_Key", 49);
             PlayerPrefs.SetInt("CJ04_Level_Key", 3);
             Enter();
             for (int i = 0; i < 60; i++) P.AddTopCiShu();
@@ -352,6 +353,10 @@ namespace Tests
             Assert.Equal(2, PlayerPrefs.GetInt("CJ01_Level_Key", 1));
             Assert.Contains("[提示] 获得宝石+2颗", Output);
             Run("press ChengJiu_04/Button");
+            Assert.Equal("37/38", Text("ChengJiu_04/JinDu/JinDuText"));
+            Assert.Equal(gems + 2, P.BaoShi);
+            P.SetLevel(50);
+            Run("wait 0.1", "press ChengJiu_04/Button");
             Assert.Equal(gems + 2 + 100, P.BaoShi);
         }
 
@@ -509,7 +514,7 @@ namespace Tests
             int gems = P.BaoShi;
             Run("wait 0.1", "press ChengJiu_01/Button", "wait 0.1", "press ChengJiu_01/Button", "wait 0.1");
             Assert.Equal(gems + 2 + 10, P.BaoShi);
-            Assert.Equal("100/10K", Text("ChengJiu_01/JinDu/JinDuText"));
+            Assert.Equal("0/10K", Text("ChengJiu_01/JinDu/JinDuText"));
             Run("press ChengJiu_01/Button");
             Assert.Equal(gems + 12, P.BaoShi);
         }

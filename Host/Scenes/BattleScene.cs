@@ -29,11 +29,11 @@ namespace Host
         };
 
         // One card of each achievement, with its tier targets (rewards 2, 10, 100 gems). A tier counts
-        // beyond the target before it, so the stage card's third tier (10 + 39) is all 49 stages.
+        // beyond the targets before it, so the stage card's third tier (1 + 10 + 38) is all 49 stages.
         private static readonly (Type type, long[] targets)[] cards =
         {
             (typeof(ChengJiu_01), new long[] { 100, 1000, 10000 }), (typeof(ChengJiu_02), null), (typeof(ChengJiu_03), null),
-            (typeof(ChengJiu_04), new long[] { 1, 10, 39 }), (typeof(ChengJiu_05), new long[] { 10, 30, 99 }),
+            (typeof(ChengJiu_04), new long[] { 1, 10, 38 }), (typeof(ChengJiu_05), new long[] { 10, 30, 99 }),
             (typeof(ChengJiu_ChongWu), null), (typeof(ChengJiu_HeCheng), null), (typeof(ChengJiu_HeiShi), null),
             (typeof(ChengJiu_JingLing), null), (typeof(ChengJiu_LianHei), null), (typeof(ChengJiu_LianJi), new long[] { 10, 50, 100 }),
             (typeof(ChengJiu_MiMi), null), (typeof(ChengJiu_PaiQian), null), (typeof(ChengJiu_PiFu), null), (typeof(ChengJiu_ShenQi), null),
