@@ -108,7 +108,7 @@ public class ChengJiu_ShengChan : MonoBehaviour
 
     /// <summary>
     /// Sets the title for the current tier and reads the building's level, then draws the card.
-    /// Unlike the other cards, it only runs on Start and after a claim, not every frame.
+    /// It runs on Start, after a claim and every frame, so a building upgraded meanwhile shows at once.
     /// </summary>
     private void GetBaoWuGeShu()
     {
@@ -299,9 +299,8 @@ public class ChengJiu_ShengChan : MonoBehaviour
     }
     void LingQu()
     {
-        // The condition uses dangQian and zongMuBiao cached at the last redraw. Since this card is
-        // not refreshed each frame, building upgrades made after that redraw are not seen until
-        // the next refresh.
+        // The condition uses dangQian and zongMuBiao cached at the last redraw, which is the last
+        // frame.
         if (dangQian >= zongMuBiao && shengChanLevel > 0 && level <= 3)
         {
 
@@ -330,9 +329,10 @@ public class ChengJiu_ShengChan : MonoBehaviour
     }
 
     /// <summary>
-    /// Left empty on purpose: refreshes happen only on Start and after a claim.
+    /// Redraws the card from the building's current level.
     /// </summary>
     void Update()
     {
+        GetBaoWuGeShu();
     }
 }
