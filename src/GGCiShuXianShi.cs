@@ -28,5 +28,7 @@ public class GGCiShuXianShi : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         text.text = GuangGaoCiShu.GetIntance().GetGuangGaoShengYu().ToString();
+        //次数用完或重置后，图标和颜色也跟着变
+        Start();
     }
 }
