@@ -160,6 +160,7 @@ public class Dan : MonoBehaviour
         // day.
         color = new Color(UnityEngine.Random.Range(0, 1f), UnityEngine.Random.Range(0, 1f), UnityEngine.Random.Range(0, 1f));
         ES2.Save(color, danYanSe_Key_New);
+        SetColor();
         //刷新动画
         DongHua();
 

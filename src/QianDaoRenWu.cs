@@ -140,7 +140,7 @@ public class QianDaoRenWu : MonoBehaviour
             // 已经过了等待时间，是否完成任务
             PlayerDataModel.GetInstance().SetQianDaoDengDai(0);
         }
-        else if (PlayerDataModel.GetInstance().QianDaoTianShu == this.renWuTianShu && this.renWuShuLiang < this.renWuShuLiang_Max && TimeGetter.Instance.Time > PlayerDataModel.GetInstance().TimeQianDao_MuBiao)
+        else if (PlayerDataModel.GetInstance().QianDaoTianShu == this.renWuTianShu && this.renWuShuLiang < this.renWuShuLiang_Max && TimeGetter.Instance.Time >= PlayerDataModel.GetInstance().TimeQianDao_MuBiao)
         {
             this.wanChengZhuangTai = 2;
             // 已经过了等待时间，是否完成任务

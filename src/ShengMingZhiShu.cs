@@ -24,8 +24,8 @@ public class ShengMingZhiShu : MonoBehaviour
 
     private void Start()
     {
-        // The Animator must be fetched here before PlayDongHua runs, because Update can call
-        // PlayDongHua again later.
+        // The Animator is fetched here before PlayDongHua runs, because Update can call
+        // PlayDongHua again later; PlayDongHua fetches it itself when the panel calls it first.
         dongHua = gameObject.GetComponent<Animator>();
         PlayDongHua();
     }
@@ -33,6 +33,10 @@ public class ShengMingZhiShu : MonoBehaviour
     //播放动画
     public void PlayDongHua()
     {
+        // The panel's OnEnable can call this before Start has run, so the Animator is fetched here
+        // when it is still missing.
+        if (dongHua == null)
+            dongHua = gameObject.GetComponent<Animator>();
         // Sprite order is fixed: index 0 withered, 1 normal, 2 golden, so shuSprites needs at
         // least three entries.
         if (ShengMingShuDate.GetIntance().IsJiHuo)

@@ -230,9 +230,8 @@ public class TuJian_Demons : MonoBehaviour
         jiNengText.text = "？？？";
         diaoLuoText.text = "？？？";
         neiRong = "？？？";
-        // The first boss's skills are passed so the skill panel gets a non-null array. The shown
-        // text is still hidden.
-        jiNeng = BossPool.Instens.SuoYouBoss[0].BossJiNeng00;
+        // An empty list is passed, so an open skill panel shows no skills for a locked boss.
+        jiNeng = new JiNeng[0];
         if (tuJianManager.isOpenMiaoShuUI)
         {
             OpenMiaoShu();

@@ -83,8 +83,12 @@ public class TuJian_Hero : MonoBehaviour
             ZDLText.text = "战力：" + PlayerDataModel.humanReadableByteCount(x.HeroZDL);
             miaoShu = x.MiaoShu;
             jiNeng = x.JiNeng;
-            // Icons are only switched on here, never off. jiNengImage must have at least as many
-            // slots as the hero has skills.
+            // All icons are hidden first so that slots left over from a hero with more skills do not
+            // stay visible. jiNengImage must have at least as many slots as the hero has skills.
+            for (int i = 0; i < jiNengImage.Length; i++)
+            {
+                jiNengImage[i].gameObject.SetActive(false);
+            }
             for (int i = 0; i < jiNeng.Length; i++)
             {
                 jiNengImage[i].gameObject.SetActive(true);
@@ -116,8 +120,8 @@ public class TuJian_Hero : MonoBehaviour
             ZDLText.text = "？？？";
             // The real skill list is kept so that an open skill panel still receives an array.
             jiNeng = x.JiNeng;
-            // Only as many icons as this hero has skills are hidden.
-            for (int i = 0; i < jiNeng.Length; i++)
+            // Every icon is hidden, including slots left over from a hero with more skills.
+            for (int i = 0; i < jiNengImage.Length; i++)
             {
                 jiNengImage[i].gameObject.SetActive(false);
             }

@@ -28,8 +28,9 @@ public class YanHua : MonoBehaviour
     // Use this for initialization
     void OnEnable()
     {
-        // The launch cycle starts again on every enable. Calls already scheduled are not
-        // cancelled.
+        // The launch cycle starts again on every enable. Calls still scheduled from before the
+        // object was hidden are cancelled first, so only one cycle runs.
+        CancelInvoke();
         Invoke("FaShe", 0.5f);
     }
     //发射

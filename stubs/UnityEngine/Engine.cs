@@ -484,6 +484,11 @@ namespace UnityEngine.StandIn
             invocations.Add(new Invocation { target = mb, method = method, due = GameTime + time });
         }
 
+        public static void CancelInvoke(MonoBehaviour mb)
+        {
+            invocations.RemoveAll(i => i.target == mb);
+        }
+
         private static void RunInvokes()
         {
             foreach (Invocation i in invocations.Where(i => i.due <= GameTime).OrderBy(i => i.due).ToList())

@@ -130,6 +130,11 @@ namespace UnityEngine
             Engine.AddInvoke(this, methodName, time);
         }
 
+        public void CancelInvoke()
+        {
+            Engine.CancelInvoke(this);
+        }
+
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return Engine.StartCoroutine(this, routine);
