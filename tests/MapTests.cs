@@ -135,6 +135,8 @@ namespace Tests
             Assert.Equal(0, P.MuCaiShuLiang + P.KuangShiShuLiang);
             Assert.Equal(80, P.BaoShi);
             Assert.Equal("剑之神殿 等级:1", Text("DiTuJianZhu_Text_3"));
+            // A relic never upgraded adds no crit.
+            Assert.Equal("暴击机率增加：0.0%", Text("ShenQi_2/ShenQi/Mask/ShuXing/BaoJi/Text"));
             Run("wait 0.1", "press ShenQi_1/JiNeng_2");
             Assert.False(Shown("ShenQi_1/JiNeng_1/JieSuo_Text"));
             Assert.True(Shown("ShenQi_1/JiNeng_2/JieSuo_Text"));
