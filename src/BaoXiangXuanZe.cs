@@ -111,7 +111,8 @@ public class BaoXiangXuanZe : MonoBehaviour
         Load();
         //刷新是否已经开启
         ShiFoDaKai();
-        //添加点击事件监听
+        //添加点击事件监听（先移除上次添加的，避免重复）
+        myButton.onClick.RemoveListener(OnClick);
         myButton.onClick.AddListener(OnClick);
     }
 

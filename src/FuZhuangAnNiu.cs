@@ -157,12 +157,13 @@ public class FuZhuangAnNiu : MonoBehaviour {
                 }
                 else
                 {
-                    // A new listener is added on every click of an unequipped skin and never
-                    // removed, so one tap of the equip button can run several of these.
+                    // A listener is added on every click of an unequipped skin, so the earlier
+                    // ones (this or another skin button's) are removed first.
+                    zhuangBeiButton.onClick.RemoveAllListeners();
                     zhuangBeiButton.onClick.AddListener(delegate ()  //添加装备方法
                     {
                         // A listener only equips its own skin, checked by comparing xuanZeID to
-                        // bianHaoID, so listeners left from other skin buttons have no effect.
+                        // bianHaoID.
                         if (fuZhuangManager.xuanZeID == bianHaoID && isJieSuo == true)
                         {
                             ZhuangBei();

@@ -27,8 +27,9 @@ public class ShenQiJiNengButton : MonoBehaviour {
         Init();
         GetShenQiLevel();
         IsJieSuo();
-        // OnEnable runs each time the object is enabled, so this adds another listener on every
-        // re-enable.
+        // OnEnable runs each time the object is enabled, so the listener is removed before it is
+        // added again.
+        myButton.onClick.RemoveListener(OpenTiShi);
         myButton.onClick.AddListener(OpenTiShi);
     }
     private void Init()

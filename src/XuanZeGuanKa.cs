@@ -550,7 +550,7 @@ public class XuanZeGuanKa : MonoBehaviour
                         this.liXianKuangShiText.text = PlayerDataModel.humanReadableByteCount((long)value2);
                         this.liXianKuangShiGO.SetActive(true);
                         PlayerDataModel.GetInstance().AddKuangShi((long)value2);
-                        if (PlayerDataModel.GetInstance().KuangShiShuLiang == PlayerDataModel.GetInstance().KuangShiChangKuCun_Max)
+                        if (PlayerDataModel.GetInstance().KuangShiShuLiang == PlayerDataModel.GetInstance().KuangShiChangKuCun_Max || PlayerDataModel.GetInstance().MuCaiShuLiang == PlayerDataModel.GetInstance().FaMuChangKuCun_Max)
                         {
                             this.kuCunTiShiGo.SetActive(true);
                         }
@@ -576,6 +576,10 @@ public class XuanZeGuanKa : MonoBehaviour
         if (hasFocus)
         {
             this.TimeSpan();
+        }
+        else
+        {
+            this.GetTime();
         }
     }
 
@@ -766,7 +770,7 @@ public class XuanZeGuanKa : MonoBehaviour
     {
         if (PlayerDataModel.GetInstance().GuanKaLevel > 49)
         {
-            if (PlayerDataModel.GetInstance().BaoShi > price)
+            if (PlayerDataModel.GetInstance().BaoShi >= price)
             {
                 if (PlayerDataModel.GetInstance().ChongWuSiLiao < PlayerDataModel.GetInstance().ChongWuSiLiao_Max)
                 {
@@ -794,7 +798,7 @@ public class XuanZeGuanKa : MonoBehaviour
     {
         if (PlayerDataModel.GetInstance().GuanKaLevel > 49)
         {
-            if (PlayerDataModel.GetInstance().BaoShi > price)
+            if (PlayerDataModel.GetInstance().BaoShi >= price)
             {
                 if (PlayerDataModel.GetInstance().ChongWuSiLiao <= PlayerDataModel.GetInstance().ChongWuSiLiao_Max - 10)
                 {
@@ -1120,8 +1124,7 @@ public class XuanZeGuanKa : MonoBehaviour
     public void CloseChongWuSence()
     {
         this.BGM.DOFade(1f, 2.5f);
-        this.chongWuBGM.DOFade(0f, 2.5f);
-        this.StopChongWuBGM();
+        this.chongWuBGM.DOFade(0f, 2.5f).OnComplete(new TweenCallback(this.StopChongWuBGM));
         this.chongWuUI.SetActive(false);
     }
 

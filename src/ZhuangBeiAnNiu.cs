@@ -56,8 +56,9 @@ public class ZhuangBeiAnNiu : MonoBehaviour {
             iconImage.color = new Color(1, 1, 1, 1f);
         }
 
-        // The listener is added on every OnEnable without being removed, so each enable adds
-        // another call to OnClick.
+        // The listener is added on every OnEnable, so the earlier ones are removed first and each
+        // click calls OnClick once.
+        myButton.onClick.RemoveAllListeners();
         myButton.onClick.AddListener(() =>
         {
             OnClick();

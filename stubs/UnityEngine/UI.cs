@@ -16,6 +16,16 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
+        public void RemoveListener(UnityAction call)
+        {
+            listeners.Remove(call);
+        }
+
+        public void RemoveAllListeners()
+        {
+            listeners.Clear();
+        }
+
         public void Invoke()
         {
             foreach (UnityAction a in listeners.ToArray()) a();
