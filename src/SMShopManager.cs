@@ -192,9 +192,9 @@ public class SMShopManager : MonoBehaviour
         dangQianTime = TimeGetter.Instance.Time;
         int[] zhuanhuanTime = TimeGetter.Instance.ZhuanHuanTime(dangQianTime);
 
-        // The times are in milliseconds. Example: at 10:30:15 this gives (14*3600 + 29*60 + 15) *
-        // 1000 + 21600000 = 73755000 ms until the next reset.
-        long ziTime = ((24 - zhuanhuanTime[0]) * 3600 + (59 - zhuanhuanTime[1]) * 60 + zhuanhuanTime[2]) * 1000 + 21600000;
+        // The times are in milliseconds. Example: at 10:30:15 this gives (14*3600 - 30*60 - 15) *
+        // 1000 + 21600000 = 70185000 ms until the next reset (06:00 the next morning).
+        long ziTime = ((24 - zhuanhuanTime[0]) * 3600 - zhuanhuanTime[1] * 60 - zhuanhuanTime[2]) * 1000 + 21600000;
 
         chongZhiTime = dangQianTime + ziTime;
         // The reset time is saved after the items are reset. Reopening before it passes restores

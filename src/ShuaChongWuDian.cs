@@ -87,9 +87,9 @@ public class ShuaChongWuDian : MonoBehaviour
         dangQianTime = TimeGetter.Instance.Time;//获取当前服务器时间
         int[] sj = TimeGetter.Instance.ZhuanHuanTime(dangQianTime);
         // Milliseconds added to the current time, where sj holds hour, minute and second in that
-        // order. For example, at 10:20:30 this gives (14*3600 + 39*60 + 30)*1000 + 21600000 =
-        // 74370000.
-        long f = (((24 - sj[0]) * 3600 + (59 - sj[1]) * 60 + sj[2]) * 1000) + 6 * 3600 * 1000;
+        // order. For example, at 10:20:30 this gives (14*3600 - 20*60 - 30)*1000 + 21600000 =
+        // 70770000, which is 06:00 the next morning.
+        long f = (((24 - sj[0]) * 3600 - sj[1] * 60 - sj[2]) * 1000) + 6 * 3600 * 1000;
         shuaXinTime = dangQianTime + f;
         ES2.Save(shuaXinTime, chongZhiKey_New);
     }
