@@ -21,6 +21,11 @@ namespace UnityEngine.Events
             listeners.Remove(call);
         }
 
+        public void RemoveAllListeners()
+        {
+            listeners.Clear();
+        }
+
         public void Invoke()
         {
             foreach (UnityAction a in listeners.ToArray()) a();
