@@ -64,8 +64,8 @@ public class TimeGetter : MonoBehaviour
     {
         if (this.inited)
         {
-            // add delta time
-            this.time += Convert.ToInt64(UnityEngine.Time.deltaTime * 1000);
+            // add unscaled delta time: the real-world clock goes on while the game is paused
+            this.time += Convert.ToInt64(UnityEngine.Time.unscaledDeltaTime * 1000);
             this.shiJianShuZu = ZhuanHuanTime(time);
         }
         else
@@ -88,16 +88,19 @@ public class TimeGetter : MonoBehaviour
     IEnumerator GetWangLuoTime()
     {
 
-        WWW www = new WWW(timeUrl);
-        yield return www;
-
-        if (string.IsNullOrEmpty(www.error))
+        using (WWW www = new WWW(timeUrl))
         {
-            inited = true;
-            // The first two characters of the response are dropped before parsing. A response that
-            // does not parse as a number throws here, and inited has already been set to true.
-            string timeString = www.text.Substring(2);
-            time = Convert.ToInt64(timeString);
+            yield return www;
+
+            if (string.IsNullOrEmpty(www.error))
+            {
+                // The first two characters of the response are dropped before parsing. A response
+                // that does not parse as a number throws here, before inited is set, so a clock not
+                // yet set stays -1 and the retries go on.
+                string timeString = www.text.Substring(2);
+                time = Convert.ToInt64(timeString);
+                inited = true;
+            }
         }
 
     }
@@ -105,10 +108,10 @@ public class TimeGetter : MonoBehaviour
     // 时间类型转换
     public int[] ZhuanHuanTime(long tt)
     {
-        // The epoch is shifted by the device time zone, so Hour, Minute and Second are local clock
-        // values.
-        DateTime dtStart = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-        DateTime dtResult = dtStart.AddMilliseconds(Convert.ToDouble(tt));
+        // The time itself is shifted by the device time zone (with daylight saving at that date),
+        // so Hour, Minute and Second are local clock values.
+        DateTime dtStart = new System.DateTime(1970, 1, 1);
+        DateTime dtResult = TimeZone.CurrentTimeZone.ToLocalTime(dtStart.AddMilliseconds(Convert.ToDouble(tt)));
         int hour = dtResult.Hour;
         int minute = dtResult.Minute;
         int second = dtResult.Second;

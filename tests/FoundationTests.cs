@@ -1,4 +1,7 @@
 using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -62,11 +65,36 @@ namespace Tests
             Run("wait 1");
             Assert.Equal(-1, TimeGetter.Instance.Time);
 
+            // A server that answers with an empty page, not a time: the clock stays unset and asks
+            // again.
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            HttpListener page = new HttpListener();
+            page.Prefixes.Add(url);
+            page.Start();
+            Task.Run(() => { while (true) page.GetContext().Response.Close(); });
+            Host.Kit.Set(TimeGetter.Instance, "timeUrl", url);
+            Run("wait 10");
+            page.Close();
+            Assert.Equal(-1, TimeGetter.Instance.Time);
+
             Host.Kit.Set(TimeGetter.Instance, "timeUrl", "http://127.0.0.1:" + TimeServerPort + "/");
             Run("wait 10");
             long now = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             long first = TimeGetter.Instance.Time;
             Assert.InRange(first, now - 15000, now + 1000);
+            Run("wait 2");
+            Assert.InRange(TimeGetter.Instance.Time - first, 1900, 2100);
+
+            // The battle's first dialogue pauses the game (time scale 0); the clock goes on.
+            P.LoadLevel_Int = 1;
+            P.SaveLoadLevel();
+            Engine.LoadSceneNow("Level_Loading");
+            Run("wait 1.1");
+            Assert.Equal(0f, Time.timeScale);
+            first = TimeGetter.Instance.Time;
             Run("wait 2");
             Assert.InRange(TimeGetter.Instance.Time - first, 1900, 2100);
         }

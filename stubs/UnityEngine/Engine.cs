@@ -30,7 +30,7 @@ namespace UnityEngine.StandIn
         public static bool QuitRequested { get; set; }
 
         public static float TimeScale = 1f;
-        public static float GameTime, DeltaTime, RealTime;
+        public static float GameTime, DeltaTime, RealTime, UnscaledDeltaTime;
         public static int FrameCount;
 
         // Called after each scene is built, before it starts: the host links and fills it there.
@@ -70,7 +70,7 @@ namespace UnityEngine.StandIn
             SceneName = "";
             QuitRequested = false;
             TimeScale = 1f;
-            GameTime = DeltaTime = RealTime = 0f;
+            GameTime = DeltaTime = RealTime = UnscaledDeltaTime = 0f;
             FrameCount = 0;
             Input.Clear();
             Debug.last = null;
@@ -338,6 +338,7 @@ namespace UnityEngine.StandIn
         {
             if (pendingScene != null) LoadSceneNow(pendingScene);
             FrameCount++;
+            UnscaledDeltaTime = dt;
             RealTime += dt;
             DeltaTime = dt * TimeScale;
             GameTime += DeltaTime;

@@ -135,6 +135,11 @@ namespace UnityEngine
             get { return Engine.DeltaTime; }
         }
 
+        public static float unscaledDeltaTime
+        {
+            get { return Engine.UnscaledDeltaTime; }
+        }
+
         public static float time
         {
             get { return Engine.GameTime; }

@@ -4,7 +4,7 @@ using System.Net.Http;
 
 namespace UnityEngine
 {
-    public class WWW
+    public class WWW : IDisposable
     {
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
 
@@ -23,6 +23,11 @@ namespace UnityEngine
             {
                 error = e.GetBaseException().Message;
             }
+        }
+
+        // Nothing is held after the constructor: the reply was read whole.
+        public void Dispose()
+        {
         }
     }
 }
