@@ -103,6 +103,8 @@ public class ChongWuPool : MonoBehaviour
 
     private void Awake()
     {
+        // A copy from loading the pool's scene again goes; the kept pool stays Instens.
+        if (Instens != null && Instens != this) { Destroy(gameObject); return; }
         // Set in Awake so other scripts can use Instens from their own Start.
         Instens = this;
     }

@@ -66,6 +66,8 @@ public class MusicManager : MonoBehaviour
         // The integer Random.Range excludes the upper bound, so indices run 0 to 25 and are padded
         // to two digits, e.g. "BGM_ZD_07".
         musicSource.clip = Resources.Load<AudioClip>("Sounds/BGM/BGM_ZD_" + UnityEngine.Random.Range(0, 26).ToString("00"));
+        // The victory music turned looping off; background music loops again.
+        musicSource.loop = true;
         musicSource.Play();
     }
 
