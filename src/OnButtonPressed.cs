@@ -49,7 +49,7 @@ public class OnButtonPressed : MonoBehaviour, IPointerDownHandler, IPointerUpHan
         if (!isExit && !isBaDuan)
         {
             touFaClass.SongKai();
-            TouManager.Instens.BaDuan();
+            TouManager.Instens.SongKai();
         }
     }
 

@@ -307,6 +307,9 @@ namespace Tests
             HairGame();
             int gems = P.BaoShi, hp = Get<int>(Find<TouFaClass>("TouFa_0"), "touFaHP");
             Run("press KaiShi_Button");
+            // Let go in place before a part comes off: the head springs back as the hair does.
+            Run("down TouFa_1", "wait 0.5", "up TouFa_1");
+            Assert.Equal(new[] { "Tou_Ba", "Tou_SongKai" }, Find<Animator>("Tou").triggers);
             // Each part plucked springs the hair back; it is pressed again until it comes out.
             for (int i = 0; i < hp; i++) Run("down TouFa_0", "wait 4.5", "up TouFa_0");
             Assert.False(Shown("TouFa_0"));
