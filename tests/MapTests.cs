@@ -500,13 +500,13 @@ namespace Tests
         }
 
         [Fact]
-        public void ChestsEggAndShopResetAtSevenTheNextMorning()
+        public void ChestsEggAndShopResetAtSixTheNextMorning()
         {
             OnMap(At(1, 10), () => { P.SetLevel(50); P.AddYaoShi(1); });
             Run("click MainCamera OpenCloseUI BaoZangUI", "press BaoXiang_0", "press KaiQi_Button");
             Run("press ChongWuDan", "press ZaDan_Button");
             Run("press ShenMiShop", "press ShangPin_1/GouMai");
-            Clock(At(2, 6));
+            Clock(At(2, 5));
             Back();
             Run("press ChongWuDan");
             Assert.False(Shown("ZaDan_Button"));
@@ -514,7 +514,7 @@ namespace Tests
             Assert.False(Interactable("BaoXiang_0"));
             Run("press ShenMiShop");
             Assert.Equal("库存:2", Text("ShangPin_1/kuCunText"));
-            Clock(At(2, 8));
+            Clock(At(2, 6) + 1000);
             Back();
             Run("press ChongWuDan");
             Assert.True(Shown("ZaDan_Button"));
