@@ -66,7 +66,8 @@ namespace Tests
             Enter(heroLevel: 1);
             Assert.True(Shown("Hero_01"));
             Assert.False(Shown("Hero_02"));
-            Run("wait 4");
+            // Three of the boss's attacks, since the warrior dodges one in twenty.
+            Run("wait 10");
             Assert.True(Boss.bossHP < 1000);
             Assert.True(Hero1.HeroHP < 300);
             Assert.True(P.EXP > 0 && (long)P.hero01ShuChu > 0);
