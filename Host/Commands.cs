@@ -10,7 +10,7 @@ using static Host.Kit;
 
 namespace Host
 {
-    // The player's commands (DESIGN.md "The start").
+    // The player's commands (README.md lists them).
     public static class Commands
     {
         public const float Step = 1f / 30f;

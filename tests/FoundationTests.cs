@@ -10,11 +10,11 @@ using Xunit;
 
 namespace Tests
 {
-    // J1-J4: naming, title, loading, the network clock; then PlayerDataModel's rules.
+    // Naming, title, loading, the network clock; then PlayerDataModel's rules.
     public class FoundationTests : GameTest
     {
         [Fact]
-        public void J1_NewPlayerNamesHimselfAndASavedNameSkipsTheScreen()
+        public void NewPlayerNamesHimselfAndASavedNameSkipsTheScreen()
         {
             Start();
             Run("wait 1", "press SuiJi_Button", "click SheZhiNiCheng SetXingBie 1");
@@ -32,7 +32,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J2_TitleShowsTheVersionOffersTheSkipAndGoesOnToLoading()
+        public void TitleShowsTheVersionOffersTheSkipAndGoesOnToLoading()
         {
             ObscuredPrefs.SetInt("JingYin_Key", 1);
             PlayerData.GetInstance().SetPlayerName("勇者");
@@ -48,7 +48,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J3_LoadingGoesToTheMapWhenNoStageIsChosen()
+        public void LoadingGoesToTheMapWhenNoStageIsChosen()
         {
             PlayerData.GetInstance().SetPlayerName("勇者");
             Start();
@@ -58,7 +58,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J4_ClockIsMinusOneUntilTheServerAnswersThenCountsOnByFrameTime()
+        public void ClockIsMinusOneUntilTheServerAnswersThenCountsOnByFrameTime()
         {
             Environment.SetEnvironmentVariable("TIME_URL", "http://127.0.0.1:1/");
             Start();
