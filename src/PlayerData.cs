@@ -83,37 +83,37 @@ public class PlayerData {
         }
     }
 
-    public bool SetPlayerName(string n)
+    public bool SetPlayerName(string niCheng)
     {
         //禁止输入空格
-        if (n.IndexOf(" ") >= 0 || n == string.Empty)
+        if (niCheng.IndexOf(" ") >= 0 || niCheng == string.Empty)
         {
             return false;
         }
-        playerName = n;
+        playerName = niCheng;
         ObscuredPrefs.SetString(nameKey, playerName);
         return true;
 
     }
 
-    public bool SetXianShiName(string n)
+    public bool SetXianShiName(string niCheng)
     {
         //禁止输入空格
-        if (n.IndexOf(" ") >= 0 || n == string.Empty)
+        if (niCheng.IndexOf(" ") >= 0 || niCheng == string.Empty)
         {
             return false;
         }
 
-        xianShiName = n;
+        xianShiName = niCheng;
         ObscuredPrefs.SetString(xianShiNameKey, xianShiName);
         return true;
     }
 
-    public void SetXingBie(int x)
+    public void SetXingBie(int xingBie)
     {
-        playerXingBie = x;
+        playerXingBie = xingBie;
 
-        ObscuredPrefs.SetInt(xingBieKey, (int)playerXingBie);
+        ObscuredPrefs.SetInt(xingBieKey, playerXingBie);
         
     }
     public void Load()
