@@ -67,10 +67,10 @@ public class SheZhiNiCheng : MonoBehaviour {
         
     }
     //设置性别
-    public void SetXingBie(int x)
+    public void SetXingBie(int xingBie)
     {
-        // x must be a valid XingBie value from 0 to 2, matching the three xuanKuang frames.
-        PlayerData.GetInstance().SetXingBie((int)(XingBie)x);
+        // xingBie must be a valid XingBie value from 0 to 2, matching the three xuanKuang frames.
+        PlayerData.GetInstance().SetXingBie(xingBie);
         XuanKuang(); 
     }
 
