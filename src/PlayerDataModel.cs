@@ -62,15 +62,15 @@ public class PlayerDataModel
             return n.ToString();
         }
         string danWei = "KMBTPE";
-        double x = n;
+        double shuZhi = n;
         int i = -1;
-        while (x >= 1000 && i < danWei.Length - 1)
+        while (shuZhi >= 1000 && i < danWei.Length - 1)
         {
-            x /= 1000;
+            shuZhi /= 1000;
             i++;
         }
         //保留一位小数，多余的舍去
-        return (Math.Floor(x * 10) / 10).ToString("0.#") + danWei[i];
+        return (Math.Floor(shuZhi * 10) / 10).ToString("0.#") + danWei[i];
     }
 
     #region 经验
@@ -1023,8 +1023,8 @@ public class PlayerDataModel
         SetQianDaoDengDai(1);
 
         long now = TimeGetter.Instance.Time;
-        int[] t = TimeGetter.Instance.ZhuanHuanTime(now);
-        timeQianDao_MuBiao = now + ((24 - t[0]) * 3600 - t[1] * 60 - t[2]) * 1000L;
+        int[] shiJianShuZu = TimeGetter.Instance.ZhuanHuanTime(now);
+        timeQianDao_MuBiao = now + ((24 - shiJianShuZu[0]) * 3600 - shiJianShuZu[1] * 60 - shiJianShuZu[2]) * 1000L;
         PlayerPrefs.SetString("QianDaoMuBiaoTime_Key", timeQianDao_MuBiao.ToString());
     }
 
