@@ -10,14 +10,14 @@ namespace Host
     // fired shortly after the trigger that starts that animation ("(start)": when the scene starts).
     public static class AnimationEvents
     {
-        private static readonly (string trigger, Type type, string method, float delay)[] foundation =
+        private static readonly (string trigger, Type type, string method, float delay)[] titleScene =
         {
             ("(start)", typeof(ZhuJieMian), "StartGame", 8f),       // the title's story ends
             ("DongHua_TiaoGuo", typeof(ZhuJieMian), "StartGame", 0.5f), // the story skipped
         };
 
         // Each scene file keeps the rows of its own scene.
-        private static readonly (string trigger, Type type, string method, float delay)[] table = foundation
+        private static readonly (string trigger, Type type, string method, float delay)[] table = titleScene
             .Concat(BattleScene.Events).Concat(MapPets.Events).Concat(PetCaptureScene.Events).Concat(HairGameScene.Events).ToArray();
 
         // The clips that show or hide the animator's own object: the dialogue box comes and goes.
