@@ -505,10 +505,10 @@ public class XuanZeGuanKa : MonoBehaviour
 
     public void GetTime()
     {
-        ObscuredLong obscuredLong = TimeGetter.Instance.Time;
-        if (obscuredLong != -1L)
+        ObscuredLong xianZaiShiJian = TimeGetter.Instance.Time;
+        if (xianZaiShiJian != -1L)
         {
-            ObscuredPrefs.SetString(this.timeKey, obscuredLong.ToString());
+            ObscuredPrefs.SetString(this.timeKey, xianZaiShiJian.ToString());
         }
     }
 
@@ -516,11 +516,11 @@ public class XuanZeGuanKa : MonoBehaviour
     {
         if (TimeGetter.Instance.Time != -1L)
         {
-            ObscuredLong obscuredLong = TimeGetter.Instance.Time;
-            ObscuredLong obscuredLong2 = Convert.ToInt64(ObscuredPrefs.GetString(this.timeKey, "1500983977614"));
+            ObscuredLong xianZaiShiJian = TimeGetter.Instance.Time;
+            ObscuredLong liKaiShiJian = Convert.ToInt64(ObscuredPrefs.GetString(this.timeKey, "1500983977614"));
             if (PlayerDataModel.GetInstance().FaMuChangLevel > 0 || PlayerDataModel.GetInstance().KuangShiChangLevel > 0)
             {
-                if ((long)obscuredLong - (long)obscuredLong2 < 30000L)
+                if (xianZaiShiJian - liKaiShiJian < 30000L)
                 {
                     this.liXianWuZiGO.SetActive(false);
                 }
@@ -531,11 +531,11 @@ public class XuanZeGuanKa : MonoBehaviour
                 }
                 else
                 {
-                    double num = (double)(((long)obscuredLong - (long)obscuredLong2) / 1000L);
-                    ObscuredLong value = Convert.ToInt64(num / (double)(3f * ShengMingShuDate.GetIntance().ZiYuanCD) * (double)PlayerDataModel.GetInstance().RenKou_FaMuChang + (double)PlayerDataModel.GetInstance().JiaYuanLevel);
-                    this.liXianMuCaiText.text = PlayerDataModel.humanReadableByteCount((long)value);
+                    double liXianMiaoShu = (xianZaiShiJian - liKaiShiJian) / 1000L;
+                    ObscuredLong liXianMuCai = Convert.ToInt64(liXianMiaoShu / (3f * ShengMingShuDate.GetIntance().ZiYuanCD) * PlayerDataModel.GetInstance().RenKou_FaMuChang + PlayerDataModel.GetInstance().JiaYuanLevel);
+                    this.liXianMuCaiText.text = PlayerDataModel.humanReadableByteCount(liXianMuCai);
                     this.liXianMuCaiGo.SetActive(true);
-                    PlayerDataModel.GetInstance().AddMuChai((long)value);
+                    PlayerDataModel.GetInstance().AddMuChai(liXianMuCai);
                     if (PlayerDataModel.GetInstance().MuCaiShuLiang == PlayerDataModel.GetInstance().FaMuChangKuCun_Max)
                     {
                         this.kuCunTiShiGo.SetActive(true);
@@ -546,10 +546,10 @@ public class XuanZeGuanKa : MonoBehaviour
                     }
                     if (PlayerDataModel.GetInstance().KuangShiChangLevel > 0)
                     {
-                        ObscuredLong value2 = Convert.ToInt64(num / (double)(5f * ShengMingShuDate.GetIntance().ZiYuanCD) * (double)PlayerDataModel.GetInstance().RenKou_KuangChang + (double)PlayerDataModel.GetInstance().JiaYuanLevel);
-                        this.liXianKuangShiText.text = PlayerDataModel.humanReadableByteCount((long)value2);
+                        ObscuredLong liXianKuangShi = Convert.ToInt64(liXianMiaoShu / (5f * ShengMingShuDate.GetIntance().ZiYuanCD) * PlayerDataModel.GetInstance().RenKou_KuangChang + PlayerDataModel.GetInstance().JiaYuanLevel);
+                        this.liXianKuangShiText.text = PlayerDataModel.humanReadableByteCount(liXianKuangShi);
                         this.liXianKuangShiGO.SetActive(true);
-                        PlayerDataModel.GetInstance().AddKuangShi((long)value2);
+                        PlayerDataModel.GetInstance().AddKuangShi(liXianKuangShi);
                         if (PlayerDataModel.GetInstance().KuangShiShuLiang == PlayerDataModel.GetInstance().KuangShiChangKuCun_Max || PlayerDataModel.GetInstance().MuCaiShuLiang == PlayerDataModel.GetInstance().FaMuChangKuCun_Max)
                         {
                             this.kuCunTiShiGo.SetActive(true);
