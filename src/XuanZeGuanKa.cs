@@ -693,64 +693,58 @@ public class XuanZeGuanKa : MonoBehaviour
 
     public void JinHuaShi_Shui()
     {
-        int num = 5;
-        ShuXing x = ShuXing.Shui;
-        PlayerDataModel.GetInstance().AddJinHuaShi(x, num);
-        this.SetTiShi("获得+" + num.ToString() + "水之石！", 0f);
+        int shuLiang = 5;
+        PlayerDataModel.GetInstance().AddJinHuaShi(ShuXing.Shui, shuLiang);
+        this.SetTiShi("获得+" + shuLiang.ToString() + "水之石！", 0f);
     }
 
     public void JinHuaShi_Huo()
     {
-        int num = 5;
-        ShuXing x = ShuXing.Huo;
-        PlayerDataModel.GetInstance().AddJinHuaShi(x, num);
-        this.SetTiShi("获得+" + num.ToString() + "火之石！", 0f);
+        int shuLiang = 5;
+        PlayerDataModel.GetInstance().AddJinHuaShi(ShuXing.Huo, shuLiang);
+        this.SetTiShi("获得+" + shuLiang.ToString() + "火之石！", 0f);
     }
 
     public void JinHuaShi_Feng()
     {
-        int num = 5;
-        ShuXing x = ShuXing.Feng;
-        PlayerDataModel.GetInstance().AddJinHuaShi(x, num);
-        this.SetTiShi("获得+" + num.ToString() + "风之石！", 0f);
+        int shuLiang = 5;
+        PlayerDataModel.GetInstance().AddJinHuaShi(ShuXing.Feng, shuLiang);
+        this.SetTiShi("获得+" + shuLiang.ToString() + "风之石！", 0f);
     }
 
     public void JinHuaShi_Di()
     {
-        int num = 5;
-        ShuXing x = ShuXing.Di;
-        PlayerDataModel.GetInstance().AddJinHuaShi(x, num);
-        this.SetTiShi("获得+" + num.ToString() + "地之石！", 0f);
+        int shuLiang = 5;
+        PlayerDataModel.GetInstance().AddJinHuaShi(ShuXing.Di, shuLiang);
+        this.SetTiShi("获得+" + shuLiang.ToString() + "地之石！", 0f);
     }
 
     public void JinHuaShi_Guang()
     {
-        int num = 5;
-        ShuXing x = ShuXing.Guang;
-        PlayerDataModel.GetInstance().AddJinHuaShi(x, num);
-        this.SetTiShi("获得+" + num.ToString() + "光之石！", 0f);
+        int shuLiang = 5;
+        PlayerDataModel.GetInstance().AddJinHuaShi(ShuXing.Guang, shuLiang);
+        this.SetTiShi("获得+" + shuLiang.ToString() + "光之石！", 0f);
     }
 
     public void JinHuaShi_An()
     {
-        int num = 5;
-        ShuXing x = ShuXing.An;
-        PlayerDataModel.GetInstance().AddJinHuaShi(x, num);
-        this.SetTiShi("获得+" + num.ToString() + "暗之石！", 0f);
+        int shuLiang = 5;
+        PlayerDataModel.GetInstance().AddJinHuaShi(ShuXing.An, shuLiang);
+        this.SetTiShi("获得+" + shuLiang.ToString() + "暗之石！", 0f);
     }
 
     public void ZiYuan_MuCai()
     {
-        long num = 100000L;
-        PlayerDataModel.GetInstance().AddMuChai(num);
-        this.SetTiShi("获得+" + num.ToString() + "木材！", 0f);
+        long shuLiang = 100000L;
+        PlayerDataModel.GetInstance().AddMuChai(shuLiang);
+        this.SetTiShi("获得+" + shuLiang.ToString() + "木材！", 0f);
     }
 
     public void ZiYuan_KuangShi()
     {
-        long num = 100000L;
-        PlayerDataModel.GetInstance().AddKuangShi(num);
-        this.SetTiShi("获得+" + num.ToString() + "矿石！", 0f);
+        long shuLiang = 100000L;
+        PlayerDataModel.GetInstance().AddKuangShi(shuLiang);
+        this.SetTiShi("获得+" + shuLiang.ToString() + "矿石！", 0f);
     }
 
     public void Lmmmmmm()
