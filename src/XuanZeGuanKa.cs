@@ -441,14 +441,14 @@ public class XuanZeGuanKa : MonoBehaviour
 
     public void SetNiCheng()
     {
-        this.xingBieImage.sprite = this.xingBieSprit[(int)PlayerData.GetInstance().PlayerXingBie];
+        this.xingBieImage.sprite = this.xingBieSprit[PlayerData.GetInstance().PlayerXingBie];
         if (PlayerData.GetInstance().XianShiName == string.Empty)
         {
-            this.niChengText.text = (string)PlayerData.GetInstance().PlayerName;
+            this.niChengText.text = PlayerData.GetInstance().PlayerName;
         }
         else
         {
-            this.niChengText.text = (string)PlayerData.GetInstance().XianShiName;
+            this.niChengText.text = PlayerData.GetInstance().XianShiName;
         }
     }
 
@@ -997,7 +997,7 @@ public class XuanZeGuanKa : MonoBehaviour
         }
         else
         {
-            this.bossBestTimeText.text = "最速通关:" + Math.Round((double)this.bossBestTime, 2).ToString() + "秒";
+            this.bossBestTimeText.text = "最速通关:" + Math.Round(this.bossBestTime, 2).ToString() + "秒";
         }
         if (PlayerDataModel.GetInstance().LoadLevel_Int == 49)
         {
@@ -1041,7 +1041,7 @@ public class XuanZeGuanKa : MonoBehaviour
                 this.zuanShiGO.SetActive(true);
             }
         }
-        long x = PlayerDataModel.GetInstance().HeroHitBoss(100L);
+        PlayerDataModel.GetInstance().HeroHitBoss(100L);
         int xiangKe = PlayerDataModel.GetInstance().XiangKe;
         if (xiangKe != 0)
         {
@@ -1069,8 +1069,7 @@ public class XuanZeGuanKa : MonoBehaviour
     public void OpenCloseUI(GameObject gameObject)
     {
         this.CloseOtherWindows(gameObject);
-        bool value = !gameObject.activeSelf;
-        gameObject.SetActive(value);
+        gameObject.SetActive(!gameObject.activeSelf);
         this.diTuZuoBiao_Y = this.diTuTransform.localPosition.y;
         print(this.diTuZuoBiao_Y);
         ObscuredPrefs.SetFloat("DiTuZuoBiao_Key", this.diTuZuoBiao_Y);
