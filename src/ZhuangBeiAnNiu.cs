@@ -19,7 +19,7 @@ public class ZhuangBeiAnNiu : MonoBehaviour {
     [SerializeField]private int diaoLuoGuan;
     [SerializeField]private int nanDu;
 
-    private string name;
+    private string zhuangBeiName;
     private int level;
     private int levelMax;
     private GameObject levelGO;
@@ -91,7 +91,7 @@ public class ZhuangBeiAnNiu : MonoBehaviour {
                 ZhuangBei 戴高乐装备 = ZhuangBeiPool.Instens.Hero01ZhuangBei[baoWuID - 1];
                 level = 戴高乐装备.Level;
                 levelMax = 戴高乐装备.LevelMax;
-                name = 戴高乐装备.ZhuangBeiName;
+                zhuangBeiName = 戴高乐装备.ZhuangBeiName;
                 neiRong = 戴高乐装备.NeiRong();
                 zhuangBeiSprite = 戴高乐装备.ZhuangBeiSprite;
                 break;
@@ -99,7 +99,7 @@ public class ZhuangBeiAnNiu : MonoBehaviour {
                 ZhuangBei 玄玄装备 = ZhuangBeiPool.Instens.Hero02ZhuangBei[baoWuID - 1];
                 level = 玄玄装备.Level;
                 levelMax = 玄玄装备.LevelMax;
-                name = 玄玄装备.ZhuangBeiName;
+                zhuangBeiName = 玄玄装备.ZhuangBeiName;
                 neiRong = 玄玄装备.NeiRong();
                 zhuangBeiSprite = 玄玄装备.ZhuangBeiSprite;
                 break;
@@ -107,7 +107,7 @@ public class ZhuangBeiAnNiu : MonoBehaviour {
                 ZhuangBei 格芬获装备 = ZhuangBeiPool.Instens.Hero03ZhuangBei[baoWuID - 1];
                 level = 格芬获装备.Level;
                 levelMax = 格芬获装备.LevelMax;
-                name = 格芬获装备.ZhuangBeiName;
+                zhuangBeiName = 格芬获装备.ZhuangBeiName;
                 neiRong = 格芬获装备.NeiRong();
                 zhuangBeiSprite = 格芬获装备.ZhuangBeiSprite;
                 break;
@@ -115,7 +115,7 @@ public class ZhuangBeiAnNiu : MonoBehaviour {
                 ZhuangBei 武藤静装备 = ZhuangBeiPool.Instens.Hero04ZhuangBei[baoWuID - 1];
                 level = 武藤静装备.Level;
                 levelMax = 武藤静装备.LevelMax;
-                name = 武藤静装备.ZhuangBeiName;
+                zhuangBeiName = 武藤静装备.ZhuangBeiName;
                 neiRong = 武藤静装备.NeiRong();
                 zhuangBeiSprite = 武藤静装备.ZhuangBeiSprite;
                 break;
@@ -123,7 +123,7 @@ public class ZhuangBeiAnNiu : MonoBehaviour {
                 ZhuangBei 马克装备 = ZhuangBeiPool.Instens.Hero05ZhuangBei[baoWuID - 1];
                 level = 马克装备.Level;
                 levelMax = 马克装备.LevelMax;
-                name = 马克装备.ZhuangBeiName;
+                zhuangBeiName = 马克装备.ZhuangBeiName;
                 neiRong = 马克装备.NeiRong();
                 zhuangBeiSprite = 马克装备.ZhuangBeiSprite;
                 break;
@@ -131,7 +131,7 @@ public class ZhuangBeiAnNiu : MonoBehaviour {
                 ZhuangBei 小柴装备 = ZhuangBeiPool.Instens.Hero06ZhuangBei[baoWuID - 1];
                 level = 小柴装备.Level;
                 levelMax = 小柴装备.LevelMax;
-                name = 小柴装备.ZhuangBeiName;
+                zhuangBeiName = 小柴装备.ZhuangBeiName;
                 neiRong = 小柴装备.NeiRong();
                 zhuangBeiSprite = 小柴装备.ZhuangBeiSprite;
                 break;
@@ -168,7 +168,7 @@ public class ZhuangBeiAnNiu : MonoBehaviour {
         }
         else
         {
-            zhuangBeiManager.GengXinText(heroID, name+" (等级上限:" + levelMax + ")", neiRong,baoWuID, diaoLuoGuan, nanDu);
+            zhuangBeiManager.GengXinText(heroID, zhuangBeiName+" (等级上限:" + levelMax + ")", neiRong,baoWuID, diaoLuoGuan, nanDu);
         }
         xuanZeGO.SetActive(true);
     }

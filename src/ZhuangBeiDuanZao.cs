@@ -13,7 +13,7 @@ public class ZhuangBeiDuanZao : MonoBehaviour
     private ZhuangBei zhuangBei;
     public int heroID;
     public int baoWuID;
-    private string name;
+    private string zhuangBeiName;
     private int level;
     private GameObject levelGO;
     private int levelMax;
@@ -210,7 +210,7 @@ public class ZhuangBeiDuanZao : MonoBehaviour
     {
         level=zhuangBei.Level;
         levelMax=zhuangBei.LevelMax;
-        name = zhuangBei.ZhuangBeiName;
+        zhuangBeiName = zhuangBei.ZhuangBeiName;
         neiRong = zhuangBei.NeiRong();
     }
     private void GengXinNeiRong()
@@ -223,7 +223,7 @@ public class ZhuangBeiDuanZao : MonoBehaviour
         }
         else
         {
-            nameText.text = name;
+            nameText.text = zhuangBeiName;
             levelText.text = "等级:" + level.ToString();
             // The cap line previews the +10 gain that a successful forge gives.
             levelMaxText.text = "等级上限：" + levelMax.ToString()+" + 10";
@@ -239,7 +239,7 @@ public class ZhuangBeiDuanZao : MonoBehaviour
     {
         if (zhuangBei.DuanZao())
         {
-            xuanZeGuanKa.SetTiShi(name + "等级上限+10", 0.1f);
+            xuanZeGuanKa.SetTiShi(zhuangBeiName + "等级上限+10", 0.1f);
             GetNeiRong();
             GengXinNeiRong();
             GetTextColor();

@@ -41,10 +41,10 @@ public class ZhuangBeiManager : MonoBehaviour
     /// Buttons appear only when LoadLevel_Int is 0; forging also needs GuanKaLevel 8 and a known
     /// name, dispatch needs GuanKaLevel 15.
     /// </summary>
-    public void  GengXinText(int h, string name, string neiRong, int xuanZe, int d, int n)
+    public void  GengXinText(int h, string zhuangBeiName, string neiRong, int xuanZe, int d, int n)
     {
         heroID = h;
-        nameText.text = name;
+        nameText.text = zhuangBeiName;
         neiRongText.text = neiRong;
         xuanZeID = xuanZe;
         diaoLuoLevel = d;
@@ -53,7 +53,7 @@ public class ZhuangBeiManager : MonoBehaviour
         {
             quShuaButton.gameObject.SetActive(true);
             // "????" is the placeholder name for unknown gear, so forging is hidden for it.
-            if (PlayerDataModel.GetInstance().GuanKaLevel >= 8&&name!="????")
+            if (PlayerDataModel.GetInstance().GuanKaLevel >= 8&&zhuangBeiName!="????")
             {
                 duanZaoButton.gameObject.SetActive(true);
             }
