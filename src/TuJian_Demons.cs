@@ -112,23 +112,23 @@ public class TuJian_Demons : MonoBehaviour
     }
 
     //设置属性文本
-    private void SetWenBen(int x)
+    private void SetWenBen(int nanDu)
     {
         image.color = Color.white;
         nameText.text = boss.ShengWuName;
-        HPText.text = "血量：" + PlayerDataModel.humanReadableByteCount(boss.HpMax_JB[x]);
-        damageText.text = "攻击：" + PlayerDataModel.humanReadableByteCount(boss.Damage_JB[x]);
-        DamageCDText.text = "攻速：" + boss.DamageCD_JB[x] + "秒";
-        spellDamageText.text = "魔攻：" + PlayerDataModel.humanReadableByteCount(boss.SpellDamage_JB[x]);
-        shuXingText.text = "属性：" + boss.ShuXingString(boss.ShuXing_JB[x]);
-        JiNengCDText.text = "魔速：" + boss.SpellCD_JB[x] + "秒";
-        DuoBiText.text = "闪避：" + (boss.DuoBi_JB[x] * 100).ToString("0.00") + "%";
-        DuoBi_JiNengText.text = "魔闪：" + (boss.SpellDuoBi_JB[x] * 100).ToString("0.00") + "%";
+        HPText.text = "血量：" + PlayerDataModel.humanReadableByteCount(boss.HpMax_JB[nanDu]);
+        damageText.text = "攻击：" + PlayerDataModel.humanReadableByteCount(boss.Damage_JB[nanDu]);
+        DamageCDText.text = "攻速：" + boss.DamageCD_JB[nanDu] + "秒";
+        spellDamageText.text = "魔攻：" + PlayerDataModel.humanReadableByteCount(boss.SpellDamage_JB[nanDu]);
+        shuXingText.text = "属性：" + boss.ShuXingString(boss.ShuXing_JB[nanDu]);
+        JiNengCDText.text = "魔速：" + boss.SpellCD_JB[nanDu] + "秒";
+        DuoBiText.text = "闪避：" + (boss.DuoBi_JB[nanDu] * 100).ToString("0.00") + "%";
+        DuoBi_JiNengText.text = "魔闪：" + (boss.SpellDuoBi_JB[nanDu] * 100).ToString("0.00") + "%";
         jiNengText.text = "技能：";
         diaoLuoText.text = "掉落：";
         neiRong = boss.MiaoShu;
-        // Only 0 and 1 are handled. Any other x leaves jiNeng as it was from the last page.
-        switch (x)
+        // Only 0 and 1 are handled. Any other nanDu leaves jiNeng as it was from the last page.
+        switch (nanDu)
         {
             case 0:
                 jiNeng = boss.BossJiNeng00;
@@ -143,7 +143,7 @@ public class TuJian_Demons : MonoBehaviour
         {
             jiNengImage[i].gameObject.SetActive(false);
         }
-        if (x == 0)
+        if (nanDu == 0)
         {
             // jiNengImage must have at least as many slots as the boss has skills.
             for (int i = 0; i < boss.BossJiNeng00.Length; i++)
@@ -175,7 +175,7 @@ public class TuJian_Demons : MonoBehaviour
         {
             diaoLuoGO[i].SetActive(false);
         }
-        if (x == 0)
+        if (nanDu == 0)
         {
             // Pages 1 to 48 show the boss's own drop list at one shared rate. For example, a rate
             // of 0.125 displays as "12.5%".
@@ -251,12 +251,12 @@ public class TuJian_Demons : MonoBehaviour
     }
 
     //选择难度执行的方法
-    public void XuanZeNanDu(int y)
+    public void XuanZeNanDu(int nanDu)
     {
         // Panel text is refreshed before the tab highlights change. The full-alpha image marks the
         // active difficulty.
-        PanDuanImage(y);
-        if (y == 0)
+        PanDuanImage(nanDu);
+        if (nanDu == 0)
         {
             puTongImage.color = new Color(1, 1, 1, 1);
             jingYingImage.color = new Color(1, 1, 1, 0.5f);

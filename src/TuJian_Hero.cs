@@ -65,24 +65,24 @@ public class TuJian_Hero : MonoBehaviour
     //判断解锁状态
     private void PanDuanImage()
     {
-        Heros x = HeroPool.Instens.SuoYouHero[dangQianYe - 1];
+        Heros hero = HeroPool.Instens.SuoYouHero[dangQianYe - 1];
         // A hero counts as unlocked at level 1 or above.
-        if (x.Level >= 1)
+        if (hero.Level >= 1)
         {
             image.color = Color.white;
-            nameText.text = x.ShengWuName;
-            HPText.text = "血量：" + PlayerDataModel.humanReadableByteCount(x.HpMax);
-            damageText.text = "攻击：" + PlayerDataModel.humanReadableByteCount((long)x.Damage);
-            levelText.text = "等级：" + x.Level;
-            DamageCDText.text = "攻速：" + x.DamageCD.ToString("0.00") + "秒";
-            BaoJiText.text = "暴击：" + (x.BaoJi * 100).ToString("0.00") + "%";
-            JiNengCDText.text = "魔速：" + x.SpellCD.ToString("0.00") + "秒";
-            DuoBiText.text = "躲闪：" + (x.DuoBi * 100).ToString("0.00") + "%";
-            DuoBi_JiNengText.text = "魔闪：" + (x.SpellDuoBi * 100).ToString("0.00") + "%";
+            nameText.text = hero.ShengWuName;
+            HPText.text = "血量：" + PlayerDataModel.humanReadableByteCount(hero.HpMax);
+            damageText.text = "攻击：" + PlayerDataModel.humanReadableByteCount(hero.Damage);
+            levelText.text = "等级：" + hero.Level;
+            DamageCDText.text = "攻速：" + hero.DamageCD.ToString("0.00") + "秒";
+            BaoJiText.text = "暴击：" + (hero.BaoJi * 100).ToString("0.00") + "%";
+            JiNengCDText.text = "魔速：" + hero.SpellCD.ToString("0.00") + "秒";
+            DuoBiText.text = "躲闪：" + (hero.DuoBi * 100).ToString("0.00") + "%";
+            DuoBi_JiNengText.text = "魔闪：" + (hero.SpellDuoBi * 100).ToString("0.00") + "%";
             jiNengText.text = "技能：";
-            ZDLText.text = "战力：" + PlayerDataModel.humanReadableByteCount(x.HeroZDL);
-            miaoShu = x.MiaoShu;
-            jiNeng = x.JiNeng;
+            ZDLText.text = "战力：" + PlayerDataModel.humanReadableByteCount(hero.HeroZDL);
+            miaoShu = hero.MiaoShu;
+            jiNeng = hero.JiNeng;
             // All icons are hidden first so that slots left over from a hero with more skills do not
             // stay visible. jiNengImage must have at least as many slots as the hero has skills.
             for (int i = 0; i < jiNengImage.Length; i++)
@@ -119,7 +119,7 @@ public class TuJian_Hero : MonoBehaviour
             jiNengText.text = "？？？";
             ZDLText.text = "？？？";
             // The real skill list is kept so that an open skill panel still receives an array.
-            jiNeng = x.JiNeng;
+            jiNeng = hero.JiNeng;
             // Every icon is hidden, including slots left over from a hero with more skills.
             for (int i = 0; i < jiNengImage.Length; i++)
             {
