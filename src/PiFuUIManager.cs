@@ -184,14 +184,14 @@ public class PiFuUIManager : MonoBehaviour
     /// <summary>
     /// 通过别的皮肤选框调用，关闭其它皮肤选框。
     /// </summary>
-    /// <param name="p"></param>
-    public void CloseXuanKuang(GameObject p)
+    /// <param name="anNiuGO"></param>
+    public void CloseXuanKuang(GameObject anNiuGO)
     {
         for(int i = 0; i < piFuAnNiuArray.Length; i++)
         {
             // Matching is by name, so any button sharing the caller's name also keeps its frame
             // open.
-            if(piFuAnNiuArray[i].gameObject.name != p.name)
+            if(piFuAnNiuArray[i].gameObject.name != anNiuGO.name)
             {
                 piFuAnNiuArray[i].CloseXuanZe();
             }
@@ -207,17 +207,16 @@ public class PiFuUIManager : MonoBehaviour
     public int[] GetZhuangTai(int h, int p)
     {
         PiFu piFu = PiFuZuJian(h, p);
-        int a;
+        int yiZhuangBei;
         if (HeroPool.Instens.SuoYouHero[h].PiFuXUanZe == p)
         {
-            a = 1;
+            yiZhuangBei = 1;
         }
         else
         {
-            a = 0;
+            yiZhuangBei = 0;
         }
-        int[] z = { piFu.Level, a };
-        return z;
+        return new int[] { piFu.Level, yiZhuangBei };
     }
     /// <summary>
     /// 提供给英雄领取的皮肤属性使用。
@@ -228,7 +227,6 @@ public class PiFuUIManager : MonoBehaviour
     /// <returns></returns>
     public int GetJiaGe(int h, int p)
     {
-        PiFu piFu = PiFuZuJian(h, p);
-        return piFu.NeedZuanShi;
+        return PiFuZuJian(h, p).NeedZuanShi;
     }
 }
