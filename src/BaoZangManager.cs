@@ -32,9 +32,9 @@ public class BaoZangManager : MonoBehaviour
     /// <summary>
     /// 点击宝箱将点击的Id保存和宝箱回调
     /// </summary>
-    public void BaoXiangXuanZe(int x)
+    public void BaoXiangXuanZe(int id)
     {
-        xuanZe = x;
+        xuanZe = id;
         kaiQiButton.gameObject.SetActive(true);
         // xuanZe indexes suoYouBaoZang directly, so chest IDs must equal their array positions.
         PanDuanYaoShiShuLiangYanSe( suoYouBaoZang[xuanZe].NeedYaoShi);
@@ -42,7 +42,7 @@ public class BaoZangManager : MonoBehaviour
 
         for (int a = 0; a < suoYouBaoZang.Length; a++)
         {
-            if (a != x)
+            if (a != id)
             {
                 suoYouBaoZang[a].CloseXuanZeKuang();
             }
@@ -349,10 +349,10 @@ public class BaoZangManager : MonoBehaviour
 
 
     //钥匙数量颜色变化
-    void PanDuanYaoShiShuLiangYanSe(int s)
+    void PanDuanYaoShiShuLiangYanSe(int needYaoShi)
     {
-        yaoShuText.text = s.ToString();
-        if (PlayerDataModel.GetInstance().DaoZeiYaoShi < s)
+        yaoShuText.text = needYaoShi.ToString();
+        if (PlayerDataModel.GetInstance().DaoZeiYaoShi < needYaoShi)
         {
             yaoShuText.color = Color.red;
         }

@@ -445,13 +445,13 @@ public class SMShopShangPin : MonoBehaviour
     /// <summary>
     /// 打开提示
     /// </summary>
-    private void OpenTiShi(string n,int d)
+    private void OpenTiShi(string neiRong,int anNiuXuHao)
     {
-        // Every confirm button except index d is hidden, so only one confirm action can be active
-        // at a time.
+        // Every confirm button except index anNiuXuHao is hidden, so only one confirm action can be
+        // active at a time.
         for (int i = 0; i < queDingButtons.Length; i++)
         {
-            if (i == d)
+            if (i == anNiuXuHao)
             {
                 queDingButtons[i].gameObject.SetActive(true);
             }
@@ -460,7 +460,7 @@ public class SMShopShangPin : MonoBehaviour
                 queDingButtons[i].gameObject.SetActive(false);
             }
         }
-        tiShiNeiRongText.text = n;
+        tiShiNeiRongText.text = neiRong;
         tiShiUI.SetActive(true);
     }
     /// <summary>

@@ -13,10 +13,10 @@ public class ZhuangBeiXianShi : MonoBehaviour
     /// Exactly one of the three markers is shown: 0 unlock, 1 level up, 2 cap; any other value
     /// hides all three.
     /// </summary>
-    public void SetXianShi(int x)
+    public void SetXianShi(int zhuangTai)
     {
-        jieSuoGO.SetActive(x == 0);
-        shengJiGO.SetActive(x == 1);
-        shangXianGO.SetActive(x == 2);
+        jieSuoGO.SetActive(zhuangTai == 0);
+        shengJiGO.SetActive(zhuangTai == 1);
+        shangXianGO.SetActive(zhuangTai == 2);
     }
 }
