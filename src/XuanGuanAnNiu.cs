@@ -59,9 +59,9 @@ public class XuanGuanAnNiu:MonoBehaviour
             
             // guanKaID is 1-based while SuoYouBoss is 0-based, so level 1 reads index 0; an ID of
             // 0 or beyond the list would throw here.
-            int TongGuan = BossPool.Instens.SuoYouBoss[this.guanKaID -1].TongGuan;
+            int tongGuan = BossPool.Instens.SuoYouBoss[this.guanKaID -1].TongGuan;
             // Only a clear state of 1 gets purple; 0 and any other value share the same red.
-            switch (TongGuan)
+            switch (tongGuan)
             {
                 case 0:
                     this.anNiuImage.color = new Color(0.8f, 0, 0);

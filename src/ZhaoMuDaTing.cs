@@ -32,10 +32,10 @@ public class ZhaoMuDaTing : MonoBehaviour {
         long now = TimeGetter.Instance.Time;
         // The stored stamp and TimeGetter time are in milliseconds, so the difference is divided
         // by 1000 to get seconds.
-        long t1 = Convert.ToInt64(PlayerPrefs.GetString(timeKey, "1500983977614"));
+        long kaiShiShiJian = Convert.ToInt64(PlayerPrefs.GetString(timeKey, "1500983977614"));
         // Remaining seconds equal the stored total duration minus the elapsed time; for example,
         // 600 - (90000 / 1000) gives 510.
-        shiJianCha = PlayerDataModel.GetInstance().PaiQianTime - ((now - t1) / 1000);
+        shiJianCha = PlayerDataModel.GetInstance().PaiQianTime - ((now - kaiShiShiJian) / 1000);
         // Reaching zero or below moves the state to 2 (finished), which stops the countdown on the
         // next frame.
         if (shiJianCha <= 0)

@@ -409,10 +409,9 @@ public class ZhaoMuManager : MonoBehaviour {
             xuanZeGuanKa.SetTiShi("派遣成功！",0.1f);
             PlayerDataModel.GetInstance().SetPaiQianZhuangTai(1);
             PanDuanZhuangTai();
-            long time = TimeGetter.Instance.Time;
             // Same key as timeKey in ZhaoMuDaTing, which reads it back to compute the elapsed
             // time.
-            PlayerPrefs.SetString("Time_PaiQian_Key", time.ToString());
+            PlayerPrefs.SetString("Time_PaiQian_Key", TimeGetter.Instance.Time.ToString());
             zhaoMuDaTing.KaiShiTimeSpan();
         }
         else
@@ -447,8 +446,8 @@ public class ZhaoMuManager : MonoBehaviour {
     {
         // Experience is guanKa² × 3000 × ciShu, times 2400 on elite; for example, stage 5 with 2
         // repeats gives 150000 on normal.
-        long djexp = Convert.ToInt64( guanKa * guanKa * 3000L * ciShu*(nanDu == 0 ? 1 : 2400) );
-        diaoLuoEXP.GetComponent<JiangLiEXPandZS>().JiangLiExpShuLiang(djexp);
+        long jingYan = Convert.ToInt64( guanKa * guanKa * 3000L * ciShu*(nanDu == 0 ? 1 : 2400) );
+        diaoLuoEXP.GetComponent<JiangLiEXPandZS>().JiangLiExpShuLiang(jingYan);
         diaoLuoEXP.SetActive(true);
         if (guanKa == 49)
         {
