@@ -8,7 +8,7 @@ using static Host.Kit;
 
 namespace Tests
 {
-    // J21-J38: the map (Level_GuanKa) and its panels; then the rules those jobs rest on.
+    // The map (Level_GuanKa) and its panels; then the rules they rest on.
     public class MapTests : GameTest
     {
         private static XuanZeGuanKa X
@@ -57,7 +57,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J21_HudShowsTheSavesAndWorkersBringWoodAndOreUpToTheStorage()
+        public void HudShowsTheSavesAndWorkersBringWoodAndOreUpToTheStorage()
         {
             OnMap(saves: () => { P.AddFaMuChangLevel(); P.AddKuangShiChangLevel(); P.AddRenKou_FaMuChang(1); P.AddRenKou_KuangChang(1); P.AddMuChai(1058); });
             Assert.Equal("100", Text("BaoShi_Text"));
@@ -74,7 +74,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J22_StageButtonOpensTheStageAndLoadingStartsIt()
+        public void StageButtonOpensTheStageAndLoadingStartsIt()
         {
             OnMap();
             Run("press GuanKa_02", "press GuanKa_01");
@@ -91,7 +91,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J22_EliteOpensAfterStage49WhereThePreviousEliteIsCleared()
+        public void EliteOpensAfterStage49WhereThePreviousEliteIsCleared()
         {
             OnMap(saves: () => P.SetLevel(50));
             Run("press GuanKa_02", "press NanDu_1");
@@ -102,7 +102,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J23_SiteIsUpgradedAndWorkersGoInAndOut()
+        public void SiteIsUpgradedAndWorkersGoInAndOut()
         {
             OnMap();
             Run("press KuangShiChang_DiTu", "press FaMuChang_DiTu", "press FaMuChang/ShengJi", "press FaMuChang/ZengJia", "press FaMuChang/ZengJia", "wait 0.2");
@@ -121,7 +121,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J24_RelicIsUpgradedAndShowsItsSkillTips()
+        public void RelicIsUpgradedAndShowsItsSkillTips()
         {
             OnMap(saves: () =>
             {
@@ -146,7 +146,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J25_GearShowsWhatIsOwnedAndTheForgeRaisesItsCap()
+        public void GearShowsWhatIsOwnedAndTheForgeRaisesItsCap()
         {
             ObscuredPrefs.SetInt("Hero01BaoWu_01_Level_Key", 1);
             OnMap(saves: () => { P.SetLevel(8); P.AddMuChai(100); });
@@ -163,7 +163,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J26_ExpeditionRunsItsTimeAndPaysOnCollection()
+        public void ExpeditionRunsItsTimeAndPaysOnCollection()
         {
             OnMap(saves: () => { P.SetLevel(3); P.AddMuChai(120); P.AddKuangShi(100); });
             Run("press FaMuChang_DiTu", "press ZhaoMu/xuanGuanButton_R", "press ZhaoMu/xuanZeRenKouButton_R_01");
@@ -184,7 +184,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J27_SkinIsBoughtAndWornByTheHeroItBelongsTo()
+        public void SkinIsBoughtAndWornByTheHeroItBelongsTo()
         {
             OnMap(saves: () => P.SetLevel(11));
             Run("click MainCamera OpenCloseUI PiFuUI", "press PiFuAnNiu01_02", "press PiFu_GouMai", "press PiFu_ZhuangBei");
@@ -195,7 +195,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J28_MysteryShopSellsWithItsOverflowConfirmation()
+        public void MysteryShopSellsWithItsOverflowConfirmation()
         {
             OnMap(saves: () => { P.SetLevel(50); P.AddMuChai(100); });
             Assert.True(Shown("ShenMiShop"));
@@ -211,7 +211,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J29_ThiefChestOpensWithKeys()
+        public void ThiefChestOpensWithKeys()
         {
             OnMap(saves: () => P.AddYaoShi(3));
             Run("click MainCamera OpenCloseUI BaoZangUI");
@@ -225,7 +225,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J30_PetEggIsCrackedOnceADayForGems()
+        public void PetEggIsCrackedOnceADayForGems()
         {
             OnMap(saves: () => P.SetLevel(50));
             int owned = ChongWuPool.Instens.YiYouShuLiang;
@@ -237,7 +237,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J31_LifeTreeShowsItsStateAndItsPurchaseIsRefused()
+        public void LifeTreeShowsItsStateAndItsPurchaseIsRefused()
         {
             OnMap();
             Assert.Equal("枯萎的生命之树", Text("ShengMingZhiShu/shengMingShuName"));
@@ -256,7 +256,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J32_GemPacksAskTheStoreWhichAnswersUnpaid()
+        public void GemPacksAskTheStoreWhichAnswersUnpaid()
         {
             OnMap();
             Run("click MainCamera OpenCloseUI GouMaiUI");
@@ -275,7 +275,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J33_CheckInDayIsClaimedAfterItsTask()
+        public void CheckInDayIsClaimedAfterItsTask()
         {
             OnMap(saves: () => PlayerPrefs.SetInt("QianDaoJinDu_Key", 9));
             Run("click MainCamera OpenCloseUI QianDaoUI", "press QianDao_1/LingQu_Button");
@@ -291,7 +291,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J34_HandbookPagesHeroesAndBosses()
+        public void HandbookPagesHeroesAndBosses()
         {
             ObscuredPrefs.SetInt("Hero01Level_Key", 1);
             OnMap();
@@ -306,7 +306,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J35_RenameAndSettingsOnTheMap()
+        public void RenameAndSettingsOnTheMap()
         {
             OnMap(saves: () => P.SetLevel(12));
             Run("click MainCamera OpenCloseUI NiChengUI", "type NiCheng_Input a b", "press NiCheng_QueDing");
@@ -327,7 +327,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J36_PetFoodIsBoughtAndTheBushSpendsIt()
+        public void PetFoodIsBoughtAndTheBushSpendsIt()
         {
             OnMap(saves: () => { P.SetLevel(50); P.AddZuanShi(1); });
             Run("press GouMaiSiLiao_02", "press GouMaiSiLiao_01");
@@ -363,7 +363,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J37_GuidePagesRiddlesAndTheNewYearWindow()
+        public void GuidePagesRiddlesAndTheNewYearWindow()
         {
             OnMap(saves: () => P.SetLevel(2));
             Assert.True(Shown("XinShouYinDao"));
@@ -376,7 +376,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J38_HiddenDevButtonsGiveResourcesAndStages()
+        public void HiddenDevButtonsGiveResourcesAndStages()
         {
             OnMap();
             for (int i = 0; i < 50; i++) Run("click MainCamera Shan");
