@@ -222,7 +222,7 @@ public class ShengChanManager : MonoBehaviour {
         }
         GetWuZi(wuZi_MuCai, wuZi_KuangShi, wuZi_ZuanShi);
     }
-    public void AddYuanGong(int a)
+    public void AddYuanGong(int renShu)
     {
         int xianYouKongXianRenKou = PlayerDataModel.GetInstance().RenKou_KongXian;//现有空闲人口
         // With no idle workers nothing can be assigned, so it returns before touching either site.
@@ -241,7 +241,7 @@ public class ShengChanManager : MonoBehaviour {
                 {
                     XuanZeGuanKa.Instens.SetTiShi_01("宿舍人口已上限！！",0.1f);
                 }
-                PlayerDataModel.GetInstance().AddRenKou_FaMuChang(PlayerDataModel.GetInstance().PanDuanIntMin(xianYouKongXianRenKou, suSheYuShu,a));
+                PlayerDataModel.GetInstance().AddRenKou_FaMuChang(PlayerDataModel.GetInstance().PanDuanIntMin(xianYouKongXianRenKou, suSheYuShu,renShu));
                 break;
             case 2://矿石场
                 int suSheYuShu2 = PlayerDataModel.GetInstance().KuangShiChangSuShe_Max - PlayerDataModel.GetInstance().RenKou_KuangChang;//计算余数
@@ -249,12 +249,12 @@ public class ShengChanManager : MonoBehaviour {
                 {
                     XuanZeGuanKa.Instens.SetTiShi_01("宿舍人口已上限！！",0.1f);
                 }
-                PlayerDataModel.GetInstance().AddRenKou_KuangChang(PlayerDataModel.GetInstance().PanDuanIntMin(xianYouKongXianRenKou, suSheYuShu2, a));
+                PlayerDataModel.GetInstance().AddRenKou_KuangChang(PlayerDataModel.GetInstance().PanDuanIntMin(xianYouKongXianRenKou, suSheYuShu2, renShu));
                 break;
         }
         SetText();
     }
-    public void RemoveYuanGong(int a)
+    public void RemoveYuanGong(int renShu)
     {
         switch (shengChanID)
         {
@@ -262,11 +262,11 @@ public class ShengChanManager : MonoBehaviour {
                 int houTaiYouDuoShaoRenKou = PlayerDataModel.GetInstance().RenKou_FaMuChang;
                 // The removal amount is passed as a negative add, limited by PanDuanIntMin against
                 // the workers the site holds.
-                PlayerDataModel.GetInstance().AddRenKou_FaMuChang( - PlayerDataModel.GetInstance().PanDuanIntMin(houTaiYouDuoShaoRenKou,a));
+                PlayerDataModel.GetInstance().AddRenKou_FaMuChang( - PlayerDataModel.GetInstance().PanDuanIntMin(houTaiYouDuoShaoRenKou,renShu));
                 break;
             case 2://矿石场
                 int houTaiYouDuoShaoRenKou2 = PlayerDataModel.GetInstance().RenKou_KuangChang;
-                PlayerDataModel.GetInstance().AddRenKou_KuangChang(-PlayerDataModel.GetInstance().PanDuanIntMin(houTaiYouDuoShaoRenKou2, a));//-一旦减少的数字大于所拥有的数字，那既职减去所拥有的数量
+                PlayerDataModel.GetInstance().AddRenKou_KuangChang(-PlayerDataModel.GetInstance().PanDuanIntMin(houTaiYouDuoShaoRenKou2, renShu));//-一旦减少的数字大于所拥有的数字，那既职减去所拥有的数量
                 break;
         }
         SetText();

@@ -89,8 +89,8 @@ public class ZhaoMuManager : MonoBehaviour {
     /// <summary>
     /// 改变关卡数   
     /// </summary>
-    /// <param name="g"></param>
-    public void AddGuanKa(int g)
+    /// <param name="zengLiang"></param>
+    public void AddGuanKa(int zengLiang)
     {
         foreach (GameObject item in diaoLuoGO)
         {
@@ -98,7 +98,7 @@ public class ZhaoMuManager : MonoBehaviour {
         }
         // The stage is clamped to at least 1 and at most GuanKaLevel - 1, and never above 49; for
         // example, with GuanKaLevel 12, stepping past 11 stays at 11.
-        guanKa += g;
+        guanKa += zengLiang;
         if(guanKa <= 1)
         {
             guanKa = 1;
@@ -183,8 +183,8 @@ public class ZhaoMuManager : MonoBehaviour {
     /// <summary>
     /// 改变派遣人口
     /// </summary>
-    /// <param name="a"></param>
-    public void AddRenKou(int a)
+    /// <param name="renShu"></param>
+    public void AddRenKou(int renShu)
     {
         int renKou_KongXian = PlayerDataModel.GetInstance().RenKou_KongXian;
         if(renKou_KongXian == 0)
@@ -195,18 +195,18 @@ public class ZhaoMuManager : MonoBehaviour {
         {
             // The amount added is capped by the free population, so a request of 5 with 3 free
             // adds 3.
-            PlayerDataModel.GetInstance().AddRenKou_ZhaoMu(PlayerDataModel.GetInstance().PanDuanIntMin(new int[] { a, renKou_KongXian }));
+            PlayerDataModel.GetInstance().AddRenKou_ZhaoMu(PlayerDataModel.GetInstance().PanDuanIntMin(new int[] { renShu, renKou_KongXian }));
             renKou = PlayerDataModel.GetInstance().RenKou_ZhaoMu;
             SetWuZiAndText(nanDu);
         }  
     }
     //减少人口
-    public void RemoveRenKou(int a)
+    public void RemoveRenKou(int renShu)
     {
         int renKou_ZhaoMu = PlayerDataModel.GetInstance().RenKou_ZhaoMu;        
         // The amount removed is capped by the currently assigned troops, so the count cannot go
         // below zero from here.
-        PlayerDataModel.GetInstance().AddRenKou_ZhaoMu(-PlayerDataModel.GetInstance().PanDuanIntMin(new int[] { a, renKou_ZhaoMu }));
+        PlayerDataModel.GetInstance().AddRenKou_ZhaoMu(-PlayerDataModel.GetInstance().PanDuanIntMin(new int[] { renShu, renKou_ZhaoMu }));
         renKou = PlayerDataModel.GetInstance().RenKou_ZhaoMu;
         SetWuZiAndText(nanDu);
     }
@@ -215,11 +215,11 @@ public class ZhaoMuManager : MonoBehaviour {
     /// <summary>
     /// 改变派遣次数
     /// </summary>
-    /// <param name="c"></param>
-    public void AddCiShu(int c)
+    /// <param name="zengLiang"></param>
+    public void AddCiShu(int zengLiang)
     {
         // The repeat count is clamped to the range 1 to 10 and persisted.
-        ciShu += c;
+        ciShu += zengLiang;
         if (ciShu <= 1)
         {
             ciShu = 1;
