@@ -1078,12 +1078,12 @@ public class XuanZeGuanKa : MonoBehaviour
 
     public void CloseOtherWindows(GameObject _windows)
     {
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Panel");
-        for (int i = 0; i < array.Length; i++)
+        GameObject[] suoYouMianBan = GameObject.FindGameObjectsWithTag("Panel");
+        for (int i = 0; i < suoYouMianBan.Length; i++)
         {
-            if (!(array[i] == _windows))
+            if (!(suoYouMianBan[i] == _windows))
             {
-                array[i].SetActive(false);
+                suoYouMianBan[i].SetActive(false);
             }
         }
     }
