@@ -194,9 +194,9 @@ public class SMShopManager : MonoBehaviour
 
         // The times are in milliseconds. Example: at 10:30:15 this gives (14*3600 - 30*60 - 15) *
         // 1000 + 21600000 = 70185000 ms until the next reset (06:00 the next morning).
-        long ziTime = ((24 - zhuanhuanTime[0]) * 3600 - zhuanhuanTime[1] * 60 - zhuanhuanTime[2]) * 1000 + 21600000;
+        long juLiChongZhi = ((24 - zhuanhuanTime[0]) * 3600 - zhuanhuanTime[1] * 60 - zhuanhuanTime[2]) * 1000 + 21600000;
 
-        chongZhiTime = dangQianTime + ziTime;
+        chongZhiTime = dangQianTime + juLiChongZhi;
         // The reset time is saved after the items are reset. Reopening before it passes restores
         // the saved random item instead of drawing a new one.
         ES2.Save<long>(chongZhiTime, chongZhiTimeKey);
