@@ -441,14 +441,14 @@ public class XuanZeGuanKa : MonoBehaviour
 
     public void SetNiCheng()
     {
-        this.xingBieImage.sprite = this.xingBieSprit[(int)PlayerData.GetInstance().PlayerXingBie];
+        this.xingBieImage.sprite = this.xingBieSprit[PlayerData.GetInstance().PlayerXingBie];
         if (PlayerData.GetInstance().XianShiName == string.Empty)
         {
-            this.niChengText.text = (string)PlayerData.GetInstance().PlayerName;
+            this.niChengText.text = PlayerData.GetInstance().PlayerName;
         }
         else
         {
-            this.niChengText.text = (string)PlayerData.GetInstance().XianShiName;
+            this.niChengText.text = PlayerData.GetInstance().XianShiName;
         }
     }
 
@@ -505,10 +505,10 @@ public class XuanZeGuanKa : MonoBehaviour
 
     public void GetTime()
     {
-        ObscuredLong obscuredLong = TimeGetter.Instance.Time;
-        if (obscuredLong != -1L)
+        ObscuredLong xianZaiShiJian = TimeGetter.Instance.Time;
+        if (xianZaiShiJian != -1L)
         {
-            ObscuredPrefs.SetString(this.timeKey, obscuredLong.ToString());
+            ObscuredPrefs.SetString(this.timeKey, xianZaiShiJian.ToString());
         }
     }
 
@@ -516,11 +516,11 @@ public class XuanZeGuanKa : MonoBehaviour
     {
         if (TimeGetter.Instance.Time != -1L)
         {
-            ObscuredLong obscuredLong = TimeGetter.Instance.Time;
-            ObscuredLong obscuredLong2 = Convert.ToInt64(ObscuredPrefs.GetString(this.timeKey, "1500983977614"));
+            ObscuredLong xianZaiShiJian = TimeGetter.Instance.Time;
+            ObscuredLong liKaiShiJian = Convert.ToInt64(ObscuredPrefs.GetString(this.timeKey, "1500983977614"));
             if (PlayerDataModel.GetInstance().FaMuChangLevel > 0 || PlayerDataModel.GetInstance().KuangShiChangLevel > 0)
             {
-                if ((long)obscuredLong - (long)obscuredLong2 < 30000L)
+                if (xianZaiShiJian - liKaiShiJian < 30000L)
                 {
                     this.liXianWuZiGO.SetActive(false);
                 }
@@ -531,11 +531,11 @@ public class XuanZeGuanKa : MonoBehaviour
                 }
                 else
                 {
-                    double num = (double)(((long)obscuredLong - (long)obscuredLong2) / 1000L);
-                    ObscuredLong value = Convert.ToInt64(num / (double)(3f * ShengMingShuDate.GetIntance().ZiYuanCD) * (double)PlayerDataModel.GetInstance().RenKou_FaMuChang + (double)PlayerDataModel.GetInstance().JiaYuanLevel);
-                    this.liXianMuCaiText.text = PlayerDataModel.humanReadableByteCount((long)value);
+                    double liXianMiaoShu = (xianZaiShiJian - liKaiShiJian) / 1000L;
+                    ObscuredLong liXianMuCai = Convert.ToInt64(liXianMiaoShu / (3f * ShengMingShuDate.GetIntance().ZiYuanCD) * PlayerDataModel.GetInstance().RenKou_FaMuChang + PlayerDataModel.GetInstance().JiaYuanLevel);
+                    this.liXianMuCaiText.text = PlayerDataModel.humanReadableByteCount(liXianMuCai);
                     this.liXianMuCaiGo.SetActive(true);
-                    PlayerDataModel.GetInstance().AddMuChai((long)value);
+                    PlayerDataModel.GetInstance().AddMuChai(liXianMuCai);
                     if (PlayerDataModel.GetInstance().MuCaiShuLiang == PlayerDataModel.GetInstance().FaMuChangKuCun_Max)
                     {
                         this.kuCunTiShiGo.SetActive(true);
@@ -546,10 +546,10 @@ public class XuanZeGuanKa : MonoBehaviour
                     }
                     if (PlayerDataModel.GetInstance().KuangShiChangLevel > 0)
                     {
-                        ObscuredLong value2 = Convert.ToInt64(num / (double)(5f * ShengMingShuDate.GetIntance().ZiYuanCD) * (double)PlayerDataModel.GetInstance().RenKou_KuangChang + (double)PlayerDataModel.GetInstance().JiaYuanLevel);
-                        this.liXianKuangShiText.text = PlayerDataModel.humanReadableByteCount((long)value2);
+                        ObscuredLong liXianKuangShi = Convert.ToInt64(liXianMiaoShu / (5f * ShengMingShuDate.GetIntance().ZiYuanCD) * PlayerDataModel.GetInstance().RenKou_KuangChang + PlayerDataModel.GetInstance().JiaYuanLevel);
+                        this.liXianKuangShiText.text = PlayerDataModel.humanReadableByteCount(liXianKuangShi);
                         this.liXianKuangShiGO.SetActive(true);
-                        PlayerDataModel.GetInstance().AddKuangShi((long)value2);
+                        PlayerDataModel.GetInstance().AddKuangShi(liXianKuangShi);
                         if (PlayerDataModel.GetInstance().KuangShiShuLiang == PlayerDataModel.GetInstance().KuangShiChangKuCun_Max || PlayerDataModel.GetInstance().MuCaiShuLiang == PlayerDataModel.GetInstance().FaMuChangKuCun_Max)
                         {
                             this.kuCunTiShiGo.SetActive(true);
@@ -693,64 +693,58 @@ public class XuanZeGuanKa : MonoBehaviour
 
     public void JinHuaShi_Shui()
     {
-        int num = 5;
-        ShuXing x = ShuXing.Shui;
-        PlayerDataModel.GetInstance().AddJinHuaShi(x, num);
-        this.SetTiShi("获得+" + num.ToString() + "水之石！", 0f);
+        int shuLiang = 5;
+        PlayerDataModel.GetInstance().AddJinHuaShi(ShuXing.Shui, shuLiang);
+        this.SetTiShi("获得+" + shuLiang.ToString() + "水之石！", 0f);
     }
 
     public void JinHuaShi_Huo()
     {
-        int num = 5;
-        ShuXing x = ShuXing.Huo;
-        PlayerDataModel.GetInstance().AddJinHuaShi(x, num);
-        this.SetTiShi("获得+" + num.ToString() + "火之石！", 0f);
+        int shuLiang = 5;
+        PlayerDataModel.GetInstance().AddJinHuaShi(ShuXing.Huo, shuLiang);
+        this.SetTiShi("获得+" + shuLiang.ToString() + "火之石！", 0f);
     }
 
     public void JinHuaShi_Feng()
     {
-        int num = 5;
-        ShuXing x = ShuXing.Feng;
-        PlayerDataModel.GetInstance().AddJinHuaShi(x, num);
-        this.SetTiShi("获得+" + num.ToString() + "风之石！", 0f);
+        int shuLiang = 5;
+        PlayerDataModel.GetInstance().AddJinHuaShi(ShuXing.Feng, shuLiang);
+        this.SetTiShi("获得+" + shuLiang.ToString() + "风之石！", 0f);
     }
 
     public void JinHuaShi_Di()
     {
-        int num = 5;
-        ShuXing x = ShuXing.Di;
-        PlayerDataModel.GetInstance().AddJinHuaShi(x, num);
-        this.SetTiShi("获得+" + num.ToString() + "地之石！", 0f);
+        int shuLiang = 5;
+        PlayerDataModel.GetInstance().AddJinHuaShi(ShuXing.Di, shuLiang);
+        this.SetTiShi("获得+" + shuLiang.ToString() + "地之石！", 0f);
     }
 
     public void JinHuaShi_Guang()
     {
-        int num = 5;
-        ShuXing x = ShuXing.Guang;
-        PlayerDataModel.GetInstance().AddJinHuaShi(x, num);
-        this.SetTiShi("获得+" + num.ToString() + "光之石！", 0f);
+        int shuLiang = 5;
+        PlayerDataModel.GetInstance().AddJinHuaShi(ShuXing.Guang, shuLiang);
+        this.SetTiShi("获得+" + shuLiang.ToString() + "光之石！", 0f);
     }
 
     public void JinHuaShi_An()
     {
-        int num = 5;
-        ShuXing x = ShuXing.An;
-        PlayerDataModel.GetInstance().AddJinHuaShi(x, num);
-        this.SetTiShi("获得+" + num.ToString() + "暗之石！", 0f);
+        int shuLiang = 5;
+        PlayerDataModel.GetInstance().AddJinHuaShi(ShuXing.An, shuLiang);
+        this.SetTiShi("获得+" + shuLiang.ToString() + "暗之石！", 0f);
     }
 
     public void ZiYuan_MuCai()
     {
-        long num = 100000L;
-        PlayerDataModel.GetInstance().AddMuChai(num);
-        this.SetTiShi("获得+" + num.ToString() + "木材！", 0f);
+        long shuLiang = 100000L;
+        PlayerDataModel.GetInstance().AddMuChai(shuLiang);
+        this.SetTiShi("获得+" + shuLiang.ToString() + "木材！", 0f);
     }
 
     public void ZiYuan_KuangShi()
     {
-        long num = 100000L;
-        PlayerDataModel.GetInstance().AddKuangShi(num);
-        this.SetTiShi("获得+" + num.ToString() + "矿石！", 0f);
+        long shuLiang = 100000L;
+        PlayerDataModel.GetInstance().AddKuangShi(shuLiang);
+        this.SetTiShi("获得+" + shuLiang.ToString() + "矿石！", 0f);
     }
 
     public void Lmmmmmm()
@@ -1003,7 +997,7 @@ public class XuanZeGuanKa : MonoBehaviour
         }
         else
         {
-            this.bossBestTimeText.text = "最速通关:" + Math.Round((double)this.bossBestTime, 2).ToString() + "秒";
+            this.bossBestTimeText.text = "最速通关:" + Math.Round(this.bossBestTime, 2).ToString() + "秒";
         }
         if (PlayerDataModel.GetInstance().LoadLevel_Int == 49)
         {
@@ -1047,7 +1041,7 @@ public class XuanZeGuanKa : MonoBehaviour
                 this.zuanShiGO.SetActive(true);
             }
         }
-        long x = PlayerDataModel.GetInstance().HeroHitBoss(100L);
+        PlayerDataModel.GetInstance().HeroHitBoss(100L);
         int xiangKe = PlayerDataModel.GetInstance().XiangKe;
         if (xiangKe != 0)
         {
@@ -1075,8 +1069,7 @@ public class XuanZeGuanKa : MonoBehaviour
     public void OpenCloseUI(GameObject gameObject)
     {
         this.CloseOtherWindows(gameObject);
-        bool value = !gameObject.activeSelf;
-        gameObject.SetActive(value);
+        gameObject.SetActive(!gameObject.activeSelf);
         this.diTuZuoBiao_Y = this.diTuTransform.localPosition.y;
         print(this.diTuZuoBiao_Y);
         ObscuredPrefs.SetFloat("DiTuZuoBiao_Key", this.diTuZuoBiao_Y);
@@ -1085,12 +1078,12 @@ public class XuanZeGuanKa : MonoBehaviour
 
     public void CloseOtherWindows(GameObject _windows)
     {
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Panel");
-        for (int i = 0; i < array.Length; i++)
+        GameObject[] suoYouMianBan = GameObject.FindGameObjectsWithTag("Panel");
+        for (int i = 0; i < suoYouMianBan.Length; i++)
         {
-            if (!(array[i] == _windows))
+            if (!(suoYouMianBan[i] == _windows))
             {
-                array[i].SetActive(false);
+                suoYouMianBan[i].SetActive(false);
             }
         }
     }
