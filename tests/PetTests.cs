@@ -9,8 +9,8 @@ using static Host.Kit;
 
 namespace Tests
 {
-    // J39-J43: pet capture, the pet den, fusion and release, the hair game, the cheat wipe; then
-    // the rules those jobs rest on.
+    // Pet capture, the pet den, fusion and release, the hair game, the cheat wipe; then the rules
+    // these rest on.
     public class PetTests : GameTest
     {
         private static ChongWuPool Pool
@@ -76,7 +76,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J39_AGoodRunCatchesThePetAndGoesBackToTheMapWithItListed()
+        public void AGoodRunCatchesThePetAndGoesBackToTheMapWithItListed()
         {
             HRController hr = Capture();
             ChongWuClass pet = Get<ChongWuClass>(Manager, "chongWu");
@@ -151,7 +151,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J40_TheDenLevelsEvolvesAndCarriesAPetThatTheBattleBadgeShows()
+        public void TheDenLevelsEvolvesAndCarriesAPetThatTheBattleBadgeShows()
         {
             Map();
             Assert.False(Shown("ChongWu_Button"));
@@ -233,7 +233,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J41_FusingTwoFullPetsMakesTheDragonAndReleasingItRefundsTheCost()
+        public void FusingTwoFullPetsMakesTheDragonAndReleasingItRefundsTheCost()
         {
             Map();
             Full(Pet(4));
@@ -302,7 +302,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J42_ARoundOfTheHairGamePaysFiveGemsAPulledHairAndShowsTheResult()
+        public void ARoundOfTheHairGamePaysFiveGemsAPulledHairAndShowsTheResult()
         {
             HairGame();
             int gems = P.BaoShi, hp = Get<int>(Find<TouFaClass>("TouFa_0"), "touFaHP");
@@ -343,7 +343,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J43_APetPromotionOverTenInTheSaveWipesEverySave()
+        public void APetPromotionOverTenInTheSaveWipesEverySave()
         {
             PlayerData.GetInstance().SetPlayerName("勇者");
             P.SetLevel(50);
