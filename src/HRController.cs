@@ -83,9 +83,9 @@ public class HRController : MonoBehaviour
         }
     }
 
-    public void SetChongWuHP_Max(int i)
+    public void SetChongWuHP_Max(int hpMax)
     {
-        this.chongWuHP_Max = i;
+        this.chongWuHP_Max = hpMax;
     }
 
     public int ChengGongLv()
@@ -213,9 +213,7 @@ public class HRController : MonoBehaviour
             case Score.Perfect:
                 BQ_Le();
                 chongWuManager.HenBang();
-                // time_Max (30) is reused as the Perfect reward, so changing the time limit also
-                // changes this reward.
-                AddChengGongJiLv((int)(time_Max * ShengMingShuDate.GetIntance().ZhuaBuNengLi));
+                AddChengGongJiLv((int)(30 * ShengMingShuDate.GetIntance().ZhuaBuNengLi));
                 jieGuoText.text = "完美！";
                 jieGuoText.color = Color.yellow;
                 jieGuoText.GetComponent<Animator>().SetTrigger("WenZiDongHua");
@@ -320,9 +318,9 @@ public class HRController : MonoBehaviour
         }
     }
 
-    private void AddChongWuXin(int x)
+    private void AddChongWuXin(int xin)
     {
-        chongWuXin += x;
+        chongWuXin += xin;
         if (chongWuXin > 3)
         {
             chongWuXin = 3;
@@ -334,10 +332,10 @@ public class HRController : MonoBehaviour
         SetChongWuXin();
     }
 
-    private void AddChengGongJiLv(int a)
+    private void AddChengGongJiLv(int hp)
     {
         // Clamped to 0 through chongWuHP_Max, so a miss at 10 HP costs only 10.
-        chongWuHP += a;
+        chongWuHP += hp;
         if (chongWuHP > chongWuHP_Max)
         {
             chongWuHP = chongWuHP_Max;
