@@ -91,11 +91,11 @@ public class ChongWuManager : MonoBehaviour
         Invoke("GO", 1.5f);
     }
 
-    void SetTiShi(string neiRong, float a)
+    void SetTiShi(string neiRong, float delay)
     {
         tiShi_Text.text = neiRong;
-        // The text is set at once, but the popup animation starts after delay a.
-        Invoke("OpenTiShi", a);
+        // The text is set at once, but the popup animation starts after delay.
+        Invoke("OpenTiShi", delay);
     }
 
     void OpenTiShi()
@@ -116,15 +116,15 @@ public class ChongWuManager : MonoBehaviour
     }
 
     /// <summary>
-    /// a == 1 means time ran out; any other value shows the heartbreak message instead.
+    /// isTimeDao == 1 means time ran out; any other value shows the heartbreak message instead.
     /// </summary>
-    public void TimeOver(int a)
+    public void TimeOver(int isTimeDao)
     {
         // The fade takes 1.5s, the same as the wait before JieSuan.
         CloseChongWuBGM();
         PlayChongWuYinXiao(timeDao);
         hRSlider.ZhiZhenMove = false;
-        if(a == 1)
+        if(isTimeDao == 1)
         {
             SetTiShi("时间到！！", 0.3f);
         }
@@ -312,9 +312,9 @@ public class ChongWuManager : MonoBehaviour
         PlayChongWuYinXiao(shiBai);
     }
 
-    void PlayChongWuYinXiao(AudioClip a)
+    void PlayChongWuYinXiao(AudioClip yinXiao)
     {
-        chongWuYinXiao.clip = a;
+        chongWuYinXiao.clip = yinXiao;
         chongWuYinXiao.Play();
     }
 

@@ -115,20 +115,20 @@ public class TouManager : MonoBehaviour
     /// <summary>
     /// 设置提示
     /// </summary>
-    public void SetTiShi(string neiRong, float a)
+    public void SetTiShi(string neiRong, float delay)
     {
         tiShi_Text.text = neiRong;
-        Invoke("OpenTiShi", a);
+        Invoke("OpenTiShi", delay);
     }
     private void OpenTiShi()
     {
         tiShiAnimator.SetTrigger("TanRuTiShi");
     }
 
-    public void SetTiShi_01(string neiRong, float a)
+    public void SetTiShi_01(string neiRong, float delay)
     {
         tiShi_Text01.text = neiRong;
-        Invoke("OpenTiShi_01", a);
+        Invoke("OpenTiShi_01", delay);
     }
     private void OpenTiShi_01()
     {
