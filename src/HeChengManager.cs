@@ -108,10 +108,9 @@ public class HeChengManager : MonoBehaviour
         chongWuIconImage.sprite = chongWuClass.TouXiang;
         xingXing.SetActive(chongWuClass.JinJie == 10);
         chongWuXiYouDuText.text = chongWuClass.XiYouDu_String;
-        Text[] tt1 = { chongWuXiYouDuText };
-        Color cc1 = XuanZeGuanKa.Instens.XiYouColor(chongWuClass.XiYouDu);
-        chongWuKuangImage.color = cc1;
-        tt1[0].color = cc1;
+        Color xiYouColor = XuanZeGuanKa.Instens.XiYouColor(chongWuClass.XiYouDu);
+        chongWuKuangImage.color = xiYouColor;
+        chongWuXiYouDuText.color = xiYouColor;
         // Slots past the end of NeedChongWu are hidden. If NeedChongWu has more entries than there
         // are slots, the extra entries are not displayed.
         for (int i = 0; i < needChongWuGO.Length; i++)
@@ -153,14 +152,14 @@ public class HeChengManager : MonoBehaviour
         heChengButton.gameObject.SetActive(chongWuClass.JinJie < 10);
         // The range runs from the current rate to jiChengMax. For example, if the required pets'
         // DamageUp sums to 1000 and the rate is 0.05, the text reads "+ 50 ~ 150".
-        float jiChengLv = ShengMingShuDate.GetIntance().JiChengLv;
+        float jiChengMin = ShengMingShuDate.GetIntance().JiChengLv;
         chongWuDamageUpText.text = "英雄攻击提升：" +
             PlayerDataModel.humanReadableByteCount(chongWuClass.DamageUpJiChu) + " + " +
-            PlayerDataModel.humanReadableByteCount((long)(JiChengDamage() * jiChengLv)) + " ~ " +
+            PlayerDataModel.humanReadableByteCount((long)(JiChengDamage() * jiChengMin)) + " ~ " +
             PlayerDataModel.humanReadableByteCount((long)(JiChengDamage() * jiChengMax));
         chongWuHPUpText.text = "英雄血量提升：" +
             PlayerDataModel.humanReadableByteCount(chongWuClass.HPUpJiChu) + " + " +
-            PlayerDataModel.humanReadableByteCount((long)(JiChengHP() * jiChengLv)) + " ~ " +
+            PlayerDataModel.humanReadableByteCount((long)(JiChengHP() * jiChengMin)) + " ~ " +
             PlayerDataModel.humanReadableByteCount((long)(JiChengHP() * jiChengMax));
         //普攻
         if (chongWuClass.SpeedUp > 0 || (chongWuClass.SpeedUp < 0 &&
@@ -374,12 +373,12 @@ public class HeChengManager : MonoBehaviour
     private long JiChengDamage()
     {
         // Adds up DamageUp over all required pets. An empty NeedChongWu gives 0.
-        long a = 0;
+        long dUp = 0;
         for (int i = 0; i < chongWuClass.NeedChongWu.Length; i++)
         {
-            a += chongWuClass.NeedChongWu[i].DamageUp;
+            dUp += chongWuClass.NeedChongWu[i].DamageUp;
         }
-        return a;
+        return dUp;
     }
     /// <summary>
     /// 血量加成
@@ -387,12 +386,12 @@ public class HeChengManager : MonoBehaviour
     /// <returns></returns>
     private long JiChengHP()
     {
-        long a = 0;
+        long hUp = 0;
         for (int i = 0; i < chongWuClass.NeedChongWu.Length; i++)
         {
-            a += chongWuClass.NeedChongWu[i].HPUp;
+            hUp += chongWuClass.NeedChongWu[i].HPUp;
         }
-        return a;
+        return hUp;
     }
     /// <summary>
     /// 关闭合成界面
@@ -409,15 +408,15 @@ public class HeChengManager : MonoBehaviour
     {
         // Returns true only when every required pet reports IsBeiHeCheng. An empty NeedChongWu
         // returns true.
-        int a = 0;
+        int keHeChengShu = 0;
         for (int i = 0; i < chongWuClass.NeedChongWu.Length; i++)
         {
             if (chongWuClass.NeedChongWu[i].IsBeiHeCheng())
             {
-                a++;
+                keHeChengShu++;
             }
         }
-        if (a == chongWuClass.NeedChongWu.Length) { return true; }
+        if (keHeChengShu == chongWuClass.NeedChongWu.Length) { return true; }
         return false;
     }
     private void Start()
@@ -436,24 +435,24 @@ public class HeChengManager : MonoBehaviour
             if (chongWuClass.HeChengNeedZuanShi <= PlayerDataModel.GetInstance().BaoShi &&
                 chongWuClass.HeChengNeedJinHuaShi <= PlayerDataModel.GetInstance().JinHuaShi(chongWuClass.ShuXing))
             {
-                int a = 0;
+                int xieDaiShu = 0;
                 for (int i = 0; i < chongWuClass.NeedChongWu.Length; i++)
                 {
                     // The carried pet is compared by reference against each required pet. Any
                     // match blocks the combination.
                     if (ChongWuPool.Instens.XieDaiChongWu == chongWuClass.NeedChongWu[i])
                     {
-                        a++;
+                        xieDaiShu++;
                     }
                 }
-                if (a > 0)
+                if (xieDaiShu > 0)
                 {
                     XuanZeGuanKa.Instens.SetTiShi_01("请取消携带被合成的宠物！", 0);
                     return;
                 }
                 // If every required pet is at JinJie 10, the combination goes ahead at once.
                 // Otherwise a confirmation prompt is shown first.
-                if (IsJieJieMax()) 
+                if (IsJinJieMax()) 
                 {
                     QueRenHeCheng();
                 }
@@ -476,18 +475,18 @@ public class HeChengManager : MonoBehaviour
     /// <summary>
     /// 是不是都是满阶
     /// </summary>
-    private bool IsJieJieMax()
+    private bool IsJinJieMax()
     {
-        int a = 0;
+        int weiManJieShu = 0;
         for(int i=0;i< chongWuClass.NeedChongWu.Length; i++)
         {
             // Any required pet below JinJie 10 makes this return false.
             if(chongWuClass.NeedChongWu[i].JinJie < 10)
             {
-                a++;
+                weiManJieShu++;
             }
         }
-        if (a == 0) return true;
+        if (weiManJieShu == 0) return true;
         return false;
     }
     /// <summary>
@@ -502,10 +501,10 @@ public class HeChengManager : MonoBehaviour
         PlayerDataModel.GetInstance().RemoveJinHuaShi(chongWuClass.ShuXing, chongWuClass.HeChengNeedJinHuaShi);
         XuanZeGuanKa.Instens.SetTiShi("合成成功！！", 0);
         //这里继承率应该根据剩余宠物的生命数来决定
-        float jiChengLv = ShengMingShuDate.GetIntance().JiChengLv;
+        float jiChengMin = ShengMingShuDate.GetIntance().JiChengLv;
         // The float Random.Range includes both ends, so the rate falls between the current
         // JiChengLv and 0.15. The result is kept in the field and passed on to the success popup.
-        this.jiChengLv = Random.Range(jiChengLv, jiChengMax);
+        this.jiChengLv = Random.Range(jiChengMin, jiChengMax);
         // Currency is removed before the pool records the combination. The icons are refreshed
         // afterwards so they reflect the new pet states.
         ChongWuPool.Instens.HeChengChengGong(chongWuClass, this.jiChengLv);
@@ -542,11 +541,11 @@ public class HeChengManager : MonoBehaviour
     {
         // The refund is the combination cost multiplied by JinJie. For example, a cost of 100 gems
         // at JinJie 3 refunds 300. A pet at JinJie 0 would refund nothing.
-        int a = chongWuClass.HeChengNeedZuanShi * (chongWuClass.JinJie);
-        int b = chongWuClass.HeChengNeedJinHuaShi * (chongWuClass.JinJie);
+        int fanHuanZuanShi = chongWuClass.HeChengNeedZuanShi * (chongWuClass.JinJie);
+        int fanHuanJinHuaShi = chongWuClass.HeChengNeedJinHuaShi * (chongWuClass.JinJie);
         // The refund amounts and the element are taken before FangSheng, so they reflect the pet
         // as it was before release.
-        ShuXing s = chongWuClass.ShuXing;
+        ShuXing shuXing = chongWuClass.ShuXing;
         chongWuClass.FangSheng();
         fangShengTiShiGO.SetActive(false);
         CloseHeChengUI();
@@ -555,9 +554,9 @@ public class HeChengManager : MonoBehaviour
             heChengChongWuIcons[i].GetXinXi();
         }
         // Currency is added only after the pet is released and the panels have been updated.
-        PlayerDataModel.GetInstance().AddZuanShi(a);
-        PlayerDataModel.GetInstance().AddJinHuaShi(s, b);
-        XuanZeGuanKa.Instens.SetTiShi("放生成功，返回" + a.ToString() + "钻石，" + b.ToString() + chongWuClass.ShuXing_String + "之石", 0.2f);
+        PlayerDataModel.GetInstance().AddZuanShi(fanHuanZuanShi);
+        PlayerDataModel.GetInstance().AddJinHuaShi(shuXing, fanHuanJinHuaShi);
+        XuanZeGuanKa.Instens.SetTiShi("放生成功，返回" + fanHuanZuanShi.ToString() + "钻石，" + fanHuanJinHuaShi.ToString() + chongWuClass.ShuXing_String + "之石", 0.2f);
     }
     /// <summary>
     /// 打开合成提示界面
