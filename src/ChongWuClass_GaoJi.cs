@@ -65,17 +65,17 @@ public class ChongWuClass_GaoJi : ChongWuClass
     /// <summary>
     /// 合成高级宠物
     /// </summary>
-    public void HeCheng(float b)
+    public void HeCheng(float jiChengLv)
     {
         damegeUpKey_New = JiaMi.Encrypt_New(chongWuname[0] + "_DamegeUpKey", miMa);
         hpUpKey_New = JiaMi.Encrypt_New(chongWuname[0] + "_HpUpKey", miMa);
         // The source pets' bonuses are summed before XiaoChuChongWu resets them; moving that reset
         // earlier would add zeros.
         JinJieUp();
-        // b scales the sum, e.g. sources of 100 and 50 with b 0.5 add 75.
-        damegeUp += (long)(YongJiuDamane() * b);
+        // jiChengLv scales the sum, e.g. sources of 100 and 50 with jiChengLv 0.5 add 75.
+        damegeUp += (long)(YongJiuDamane() * jiChengLv);
         ES2.Save<long>(damegeUp, damegeUpKey_New);
-        hPUp += (long)(YongJiuHP() * b);
+        hPUp += (long)(YongJiuHP() * jiChengLv);
         ES2.Save<long>(hPUp, hpUpKey_New);
         XiaoChuChongWu();
     }

@@ -43,7 +43,7 @@ public class ChongWuPool : MonoBehaviour
         ES2.Save(heChengCiShu, heChengKey);
     }
 
-    long d;
+    long dUp;
     /// <summary>
     /// Sum of DamageUp over all captured pets, recomputed on each read; accumulating in a long
     /// keeps large totals from overflowing int.
@@ -52,31 +52,31 @@ public class ChongWuPool : MonoBehaviour
     {
         get
         {
-            d = 0;
+            dUp = 0;
             foreach (var a in yiZhuaChongWu.Keys)
             {
                 foreach(var b in yiZhuaChongWu[a])
                 {
-                    d += b.DamageUp;
+                    dUp += b.DamageUp;
                 }
             }
-            return d;
+            return dUp;
         }
     }
-    long h;
+    long hUp;
     public long chongWuHpUp
     {
         get
         {
-            h = 0;
+            hUp = 0;
             foreach (var a in yiZhuaChongWu.Keys)
             {
                 foreach (var b in yiZhuaChongWu[a])
                 {
-                    h += b.HPUp;
+                    hUp += b.HPUp;
                 }
             }
-            return h;
+            return hUp;
         }
     }
 
@@ -89,15 +89,15 @@ public class ChongWuPool : MonoBehaviour
         suoYouChongWu = new List<ChongWuClass>();
         keZhuaChongWu = new List<ChongWuClass>();
         heChengChongWu = new List<ChongWuClass_GaoJi>();
-        Dictionary<ShuXing, List<ChongWuClass>> A = new Dictionary<ShuXing, List<ChongWuClass>>();
-        A.Add(ShuXing.Wu, new List<ChongWuClass>());
-        A.Add(ShuXing.Feng, new List<ChongWuClass>());
-        A.Add(ShuXing.Shui, new List<ChongWuClass>());
-        A.Add(ShuXing.Huo, new List<ChongWuClass>());
-        A.Add(ShuXing.Di, new List<ChongWuClass>());
-        A.Add(ShuXing.Guang, new List<ChongWuClass>());
-        A.Add(ShuXing.An, new List<ChongWuClass>());
-        yiZhuaChongWu = A;
+        Dictionary<ShuXing, List<ChongWuClass>> yiZhua = new Dictionary<ShuXing, List<ChongWuClass>>();
+        yiZhua.Add(ShuXing.Wu, new List<ChongWuClass>());
+        yiZhua.Add(ShuXing.Feng, new List<ChongWuClass>());
+        yiZhua.Add(ShuXing.Shui, new List<ChongWuClass>());
+        yiZhua.Add(ShuXing.Huo, new List<ChongWuClass>());
+        yiZhua.Add(ShuXing.Di, new List<ChongWuClass>());
+        yiZhua.Add(ShuXing.Guang, new List<ChongWuClass>());
+        yiZhua.Add(ShuXing.An, new List<ChongWuClass>());
+        yiZhuaChongWu = yiZhua;
         xieDaiChongWu = new List<ChongWuClass>();
     }
 
@@ -134,7 +134,7 @@ public class ChongWuPool : MonoBehaviour
     /// </summary>
     public void ZhuBuChengGong(ChongWuClass c)
     {
-        int a = 0;
+        int yiYouShu = 0;
         foreach (var b in yiZhuaChongWu.Keys)
         {
             foreach(var v in yiZhuaChongWu[b])
@@ -142,12 +142,12 @@ public class ChongWuPool : MonoBehaviour
                 if (v == c)
                 {
                     v.JinJieUp();
-                    a++;
+                    yiYouShu++;
                 }
             }
         }
         // Not owned yet: level it once and file it under its element.
-        if(a == 0)
+        if(yiYouShu == 0)
         {
             c.JinJieUp();
             AddYiYouChongWu(c);
@@ -157,23 +157,23 @@ public class ChongWuPool : MonoBehaviour
     /// <summary>
     /// 合成宠物
     /// </summary>
-    public void HeChengChengGong(ChongWuClass_GaoJi c, float f)
+    public void HeChengChengGong(ChongWuClass_GaoJi c, float jiChengLv)
     {
-        int a = 0;
+        int yiYouShu = 0;
         foreach (var b in yiZhuaChongWu.Keys)
         {
             foreach (var v in yiZhuaChongWu[b])
             {
                 if (v == c)
                 {
-                    v.GetComponent<ChongWuClass_GaoJi>().HeCheng(f);
-                    a++;
+                    v.GetComponent<ChongWuClass_GaoJi>().HeCheng(jiChengLv);
+                    yiYouShu++;
                 }
             }
         }
-        if(a == 0)
+        if(yiYouShu == 0)
         {
-            c.HeCheng(f);
+            c.HeCheng(jiChengLv);
             AddYiYouChongWu(c);
         }
         // Ingredient pets lose their save and leave the owned lists after the result is granted.
