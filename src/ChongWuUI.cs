@@ -100,9 +100,9 @@ public class ChongWuUI : MonoBehaviour
     private GameObject chongWuYuLan;
 
     //更新属性
-    public void XuanZeShuXing(int s)
+    public void XuanZeShuXing(int shuXing)
     {
-        dangQianShuXing = s;
+        dangQianShuXing = shuXing;
         // Go back to the first page, because the old page index may be past the end of the new
         // element's list and would fail at the lookup below.
         dangQianYe = 0;

@@ -15,16 +15,16 @@ public class HeChengChengGongUI : MonoBehaviour
     /// <summary>
     /// 合成成功，让动画播放
     /// </summary>
-    /// <param name="c"></param>
-    /// <param name="j"></param>
-    public void HeChengChengGong(ChongWuClass_GaoJi c,float j)
+    /// <param name="chongWu"></param>
+    /// <param name="jiChengLv"></param>
+    public void HeChengChengGong(ChongWuClass_GaoJi chongWu,float jiChengLv)
     {
         
-        nameText.text = c.CWName;
-        chongWuShuXingImage.sprite = c.ShuXingSprite;
-        chongWuImage.sprite = c.JingLingTu;
-        // j is a fraction, so 0.1234 is shown as "12.34%".
-        jiChengText.text = "继承率:" + (j*100).ToString("0.00") + "%";
+        nameText.text = chongWu.CWName;
+        chongWuShuXingImage.sprite = chongWu.ShuXingSprite;
+        chongWuImage.sprite = chongWu.JingLingTu;
+        // jiChengLv is a fraction, so 0.1234 is shown as "12.34%".
+        jiChengText.text = "继承率:" + (jiChengLv*100).ToString("0.00") + "%";
         dongHuaIsOver = false;
         dongHua.SetTrigger("KaiShi");
     }

@@ -63,10 +63,10 @@ public class ShuaChongWuDian : MonoBehaviour
         SuiJiDiDian();
     }
     //删除相应次数
-    public void RemoveCiShu(int c)
+    public void RemoveCiShu(int ciShu)
     {
         zhuaChongKey_New = JiaMi.Encrypt_New("ZhuaChongCiShu_Key", zhuaChongMiMa);
-        zhuaCiShu -= c;
+        zhuaCiShu -= ciShu;
         // Clamped so that returning more than were used cannot leave a negative count.
         if (zhuaCiShu < 0)
         {
@@ -89,8 +89,8 @@ public class ShuaChongWuDian : MonoBehaviour
         // Milliseconds added to the current time, where sj holds hour, minute and second in that
         // order. For example, at 10:20:30 this gives (14*3600 - 20*60 - 30)*1000 + 21600000 =
         // 70770000, which is 06:00 the next morning.
-        long f = (((24 - sj[0]) * 3600 - sj[1] * 60 - sj[2]) * 1000) + 6 * 3600 * 1000;
-        shuaXinTime = dangQianTime + f;
+        long shengYuTime = (((24 - sj[0]) * 3600 - sj[1] * 60 - sj[2]) * 1000) + 6 * 3600 * 1000;
+        shuaXinTime = dangQianTime + shengYuTime;
         ES2.Save(shuaXinTime, chongZhiKey_New);
     }
 
