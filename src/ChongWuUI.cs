@@ -515,17 +515,17 @@ public class ChongWuUI : MonoBehaviour
 
 
     //需求信息写入
-    private void XuQiuNeiRong(long e, long m,long k,int s,int z)
+    private void XuQiuNeiRong(long needEXP, long needMuCai,long needKuangShi,int needSiLiao,int needZuanShi)
     {
         //如果经验为0
-        if (e == 0)
+        if (needEXP == 0)
         {
             exp.SetActive(false);
         }
         else
         {
-            exp.transform.GetChild(0).GetComponent<Text>().text =PlayerDataModel.humanReadableByteCount(e);
-            if(e> PlayerDataModel.GetInstance().EXP)
+            exp.transform.GetChild(0).GetComponent<Text>().text =PlayerDataModel.humanReadableByteCount(needEXP);
+            if(needEXP> PlayerDataModel.GetInstance().EXP)
             {
                 exp.transform.GetChild(0).GetComponent<Text>().color = Color.red;
             }
@@ -538,14 +538,14 @@ public class ChongWuUI : MonoBehaviour
         }
         
         //木材
-        if (m == 0)
+        if (needMuCai == 0)
         {
             muCai.SetActive(false);
         }
         else
         {
-            muCai.transform.GetChild(0).GetComponent<Text>().text = PlayerDataModel.humanReadableByteCount(m);
-            if (m > PlayerDataModel.GetInstance().MuCaiShuLiang)
+            muCai.transform.GetChild(0).GetComponent<Text>().text = PlayerDataModel.humanReadableByteCount(needMuCai);
+            if (needMuCai > PlayerDataModel.GetInstance().MuCaiShuLiang)
             {
                 muCai.transform.GetChild(0).GetComponent<Text>().color = Color.red;
             }
@@ -559,14 +559,14 @@ public class ChongWuUI : MonoBehaviour
 
 
         //矿石
-        if (k == 0)
+        if (needKuangShi == 0)
         {
             kuangShi.SetActive(false);
         }
         else
         {
-            kuangShi.transform.GetChild(0).GetComponent<Text>().text = PlayerDataModel.humanReadableByteCount(k);
-            if (k > PlayerDataModel.GetInstance().KuangShiShuLiang)
+            kuangShi.transform.GetChild(0).GetComponent<Text>().text = PlayerDataModel.humanReadableByteCount(needKuangShi);
+            if (needKuangShi > PlayerDataModel.GetInstance().KuangShiShuLiang)
             {
                 kuangShi.transform.GetChild(0).GetComponent<Text>().color = Color.red;
             }
@@ -579,14 +579,14 @@ public class ChongWuUI : MonoBehaviour
 
         
         //饲料
-        if (s == 0)
+        if (needSiLiao == 0)
         {
             siLiao.SetActive(false);
         }
         else
         {
-            siLiao.transform.GetChild(0).GetComponent<Text>().text = PlayerDataModel.humanReadableByteCount(s);
-            if (s > PlayerDataModel.GetInstance().ChongWuSiLiao)
+            siLiao.transform.GetChild(0).GetComponent<Text>().text = PlayerDataModel.humanReadableByteCount(needSiLiao);
+            if (needSiLiao > PlayerDataModel.GetInstance().ChongWuSiLiao)
             {
                 siLiao.transform.GetChild(0).GetComponent<Text>().color = Color.red;
             }
@@ -602,14 +602,14 @@ public class ChongWuUI : MonoBehaviour
 
         
         //钻石
-        if (z == 0)
+        if (needZuanShi == 0)
         {
             zuanShi.SetActive(false);
         }
         else
         {
-            zuanShi.transform.GetChild(0).GetComponent<Text>().text = PlayerDataModel.humanReadableByteCount(z);
-            if (z > PlayerDataModel.GetInstance().BaoShi)
+            zuanShi.transform.GetChild(0).GetComponent<Text>().text = PlayerDataModel.humanReadableByteCount(needZuanShi);
+            if (needZuanShi > PlayerDataModel.GetInstance().BaoShi)
             {
                 zuanShi.transform.GetChild(0).GetComponent<Text>().color = Color.red;
             }
