@@ -73,7 +73,7 @@ public class ChongWuClass_GaoJi : ChongWuClass
         // earlier would add zeros.
         JinJieUp();
         // jiChengLv scales the sum, e.g. sources of 100 and 50 with jiChengLv 0.5 add 75.
-        damegeUp += (long)(YongJiuDamane() * jiChengLv);
+        damegeUp += (long)(YongJiuDamage() * jiChengLv);
         ES2.Save<long>(damegeUp, damegeUpKey_New);
         hPUp += (long)(YongJiuHP() * jiChengLv);
         ES2.Save<long>(hPUp, hpUpKey_New);
@@ -84,7 +84,7 @@ public class ChongWuClass_GaoJi : ChongWuClass
     /// 计算需要的宠物的攻击力加成和
     /// </summary>
     /// <returns></returns>
-    private long YongJiuDamane()
+    private long YongJiuDamage()
     {
         dUp = 0;
         for (int i = 0; i < needChongWu.Length; i++)

@@ -14,17 +14,17 @@ public class ZhuaChongUI : MonoBehaviour
 
     private void Start()
     {
-        SetTextColer();
+        SetTextColor();
         this.zhuaBuButton.interactable = true;
     }
 
     private void OnEnable()
     {
-        SetTextColer();
+        SetTextColor();
         this.zhuaBuButton.interactable = true;
     }
 
-    private void SetTextColer()
+    private void SetTextColor()
     {
         // Red marks that the 10 feed needed for a catch is not available; this threshold must
         // match the one in ZhuaChong.
@@ -51,7 +51,7 @@ public class ZhuaChongUI : MonoBehaviour
             this.zhuaBuButton.interactable = false;
             PlayerDataModel.GetInstance().RemoveSiLiao(10);
             shuaChongDian.AddCiShu();
-            SetTextColer();
+            SetTextColor();
             // The short delay lets the text colour and button state update before GoChongWuSence
             // runs.
             Invoke("JianZiYuan", 0.1f);
