@@ -26,9 +26,9 @@ public class ChongWuPool : MonoBehaviour
         get
         {
             yiYouShuLiang = 0;
-            foreach (var a in yiZhuaChongWu.Keys)
+            foreach (var shuXing in yiZhuaChongWu.Keys)
             {
-                yiYouShuLiang += yiZhuaChongWu[a].Count;
+                yiYouShuLiang += yiZhuaChongWu[shuXing].Count;
             }
             return yiYouShuLiang;
         }
@@ -53,11 +53,11 @@ public class ChongWuPool : MonoBehaviour
         get
         {
             dUp = 0;
-            foreach (var a in yiZhuaChongWu.Keys)
+            foreach (var shuXing in yiZhuaChongWu.Keys)
             {
-                foreach(var b in yiZhuaChongWu[a])
+                foreach(var chongWu in yiZhuaChongWu[shuXing])
                 {
-                    dUp += b.DamageUp;
+                    dUp += chongWu.DamageUp;
                 }
             }
             return dUp;
@@ -69,11 +69,11 @@ public class ChongWuPool : MonoBehaviour
         get
         {
             hUp = 0;
-            foreach (var a in yiZhuaChongWu.Keys)
+            foreach (var shuXing in yiZhuaChongWu.Keys)
             {
-                foreach (var b in yiZhuaChongWu[a])
+                foreach (var chongWu in yiZhuaChongWu[shuXing])
                 {
-                    hUp += b.HPUp;
+                    hUp += chongWu.HPUp;
                 }
             }
             return hUp;
@@ -135,13 +135,13 @@ public class ChongWuPool : MonoBehaviour
     public void ZhuBuChengGong(ChongWuClass c)
     {
         int yiYouShu = 0;
-        foreach (var b in yiZhuaChongWu.Keys)
+        foreach (var shuXing in yiZhuaChongWu.Keys)
         {
-            foreach(var v in yiZhuaChongWu[b])
+            foreach(var chongWu in yiZhuaChongWu[shuXing])
             {
-                if (v == c)
+                if (chongWu == c)
                 {
-                    v.JinJieUp();
+                    chongWu.JinJieUp();
                     yiYouShu++;
                 }
             }
@@ -160,13 +160,13 @@ public class ChongWuPool : MonoBehaviour
     public void HeChengChengGong(ChongWuClass_GaoJi c, float jiChengLv)
     {
         int yiYouShu = 0;
-        foreach (var b in yiZhuaChongWu.Keys)
+        foreach (var shuXing in yiZhuaChongWu.Keys)
         {
-            foreach (var v in yiZhuaChongWu[b])
+            foreach (var chongWu in yiZhuaChongWu[shuXing])
             {
-                if (v == c)
+                if (chongWu == c)
                 {
-                    v.GetComponent<ChongWuClass_GaoJi>().HeCheng(jiChengLv);
+                    chongWu.GetComponent<ChongWuClass_GaoJi>().HeCheng(jiChengLv);
                     yiYouShu++;
                 }
             }
@@ -292,11 +292,11 @@ public class ChongWuPool : MonoBehaviour
     /// </summary>
     public void DeleteSave()
     {
-        foreach(var a in yiZhuaChongWu.Keys)
+        foreach(var shuXing in yiZhuaChongWu.Keys)
         {
-            foreach(var b in yiZhuaChongWu[a])
+            foreach(var chongWu in yiZhuaChongWu[shuXing])
             {
-                b.DeleteSave();
+                chongWu.DeleteSave();
             }
         }
     }

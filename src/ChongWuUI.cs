@@ -695,21 +695,21 @@ public class ChongWuUI : MonoBehaviour
 
 
     //开启说明
-    public void OpenCloseShuoMing(bool b)
+    public void OpenCloseShuoMing(bool isOpen)
     {
-        chongWuShuoMing.SetActive(b);
+        chongWuShuoMing.SetActive(isOpen);
     }
 
     //开启预览
-    public void OpenCloseYuLan(bool b)
+    public void OpenCloseYuLan(bool isOpen)
     {
-        if(b)
+        if(isOpen)
         {
             // The sprite is set only on opening, so closing keeps the last portrait and never
             // touches chongWuClass.
             chongWuYuLanImage.sprite = chongWuClass.JingLingTu;
         }
-        chongWuYuLan.SetActive(b);
+        chongWuYuLan.SetActive(isOpen);
     }
 
 
