@@ -213,7 +213,9 @@ public class HRController : MonoBehaviour
             case Score.Perfect:
                 BQ_Le();
                 chongWuManager.HenBang();
-                AddChengGongJiLv((int)(30 * ShengMingShuDate.GetIntance().ZhuaBuNengLi));
+                // time_Max (30) is reused as the Perfect reward, so changing the time limit also
+                // changes this reward.
+                AddChengGongJiLv((int)(time_Max * ShengMingShuDate.GetIntance().ZhuaBuNengLi));
                 jieGuoText.text = "完美！";
                 jieGuoText.color = Color.yellow;
                 jieGuoText.GetComponent<Animator>().SetTrigger("WenZiDongHua");
