@@ -48,7 +48,7 @@ public class ChengJiu_ChongWu : MonoBehaviour {
         level = PlayerPrefs.GetInt(levelKey,1);
 
         // Init must run first, because drawing uses the Image and Text references it finds.
-        GetShenQiLevel();
+        GetChengJiuLevel();
     }
 	
 	public void OnClick() {
@@ -69,7 +69,7 @@ public class ChengJiu_ChongWu : MonoBehaviour {
         buttonText = this.gameObject.transform.Find("Button/Text").GetComponent<Text>();
         buttonImage = this.gameObject.transform.Find("Button").GetComponent<Image>();
     }
-    private void GetShenQiLevel() {
+    private void GetChengJiuLevel() {
         
         chongWuGeShu = ChongWuPool.Instens.YiYouShuLiang;
         // With zero pets the card stays locked. dangQian then keeps its earlier value, and the
@@ -218,7 +218,7 @@ public class ChengJiu_ChongWu : MonoBehaviour {
             GameGUI.instance.SetTiShi("获得宝石+" + jiangLi + "颗", 0);
             // Redraws the card immediately, since nothing else refreshes it. Without this the
             // button would keep showing the old tier's state.
-            GetShenQiLevel();
+            GetChengJiuLevel();
         }
     }
 }

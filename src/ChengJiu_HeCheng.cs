@@ -48,7 +48,7 @@ public class ChengJiu_HeCheng : MonoBehaviour {
 
         // Drawing depends on the references looked up in Init and on the tier loaded just above,
         // so this call must stay after both.
-        GetShenQiLevel();
+        GetChengJiuLevel();
     }
 
     public void OnClick() {
@@ -69,7 +69,7 @@ public class ChengJiu_HeCheng : MonoBehaviour {
         buttonText = this.gameObject.transform.Find("Button/Text").GetComponent<Text>();
         buttonImage = this.gameObject.transform.Find("Button").GetComponent<Image>();
     }
-    private void GetShenQiLevel() {
+    private void GetChengJiuLevel() {
 
         heChengGeShu = ChongWuPool.Instens.HeChengCiShu;
         // No merges yet keeps the card locked, and LingQu refuses claims until the merge count is
@@ -213,7 +213,7 @@ public class ChengJiu_HeCheng : MonoBehaviour {
             GameGUI.instance.SetTiShi("获得宝石+" + jiangLi + "颗", 0);
             // The redraw moves the view to the next tier's target and reward. Without it, jiangLi
             // would stay at the claimed tier's value.
-            GetShenQiLevel();
+            GetChengJiuLevel();
         }
     }
 }

@@ -71,7 +71,7 @@ public class ChengJiu_HeiShi : MonoBehaviour {
 
         // A missing key starts the player at tier 1.
         level = PlayerPrefs.GetInt(levelKey, 1);
-        GetJingLingLevel();
+        GetChengJiuLevel();
     }
     public void OnClick() {
         LingQu();
@@ -96,7 +96,7 @@ public class ChengJiu_HeiShi : MonoBehaviour {
     /// Redraws the panel from the current count and tier. Runs every frame, so new purchases appear
     /// without any event.
     /// </summary>
-    void GetJingLingLevel() {
+    void GetChengJiuLevel() {
         heiShiCiShu = PlayerDataModel.GetInstance().HeiShiGouMaiCiShu;
 
         // A count of zero keeps the panel locked whatever the stored tier is.
@@ -209,7 +209,7 @@ public class ChengJiu_HeiShi : MonoBehaviour {
     // Update is called once per frame
     void Update() {
         // Refresh each frame; the switch and text writes repeat even when nothing changed.
-        GetJingLingLevel();
+        GetChengJiuLevel();
     }
 
     void LingQu() {
@@ -223,7 +223,7 @@ public class ChengJiu_HeiShi : MonoBehaviour {
             PlayerPrefs.SetInt(levelKey, level);
             PlayerDataModel.GetInstance().AddZuanShi(jiangLi);
             GameGUI.instance.SetTiShi("获得宝石+" + jiangLi + "颗", 0);
-            GetJingLingLevel();
+            GetChengJiuLevel();
         }
     }
 }

@@ -66,7 +66,7 @@ public class ChengJiu_LianHei : MonoBehaviour {
         level = PlayerPrefs.GetInt(levelKey, 1);
         // The only refresh before a claim, so failures added while the panel is open show up only
         // after it restarts or a claim succeeds.
-        GetShenQiLevel();
+        GetChengJiuLevel();
     }
     public void OnClick() {
         LingQu();
@@ -90,7 +90,7 @@ public class ChengJiu_LianHei : MonoBehaviour {
     /// <summary>
     /// Redraws from the failed-catch count; zero failures keeps the panel locked.
     /// </summary>
-    void GetShenQiLevel() {
+    void GetChengJiuLevel() {
         chongWuShiBaiShu = PlayerDataModel.GetInstance().ChongWuShiBai;
 
         if (chongWuShiBaiShu > 0) {
@@ -204,7 +204,7 @@ public class ChengJiu_LianHei : MonoBehaviour {
             PlayerDataModel.GetInstance().AddZuanShi(jiangLi);
             GameGUI.instance.SetTiShi("获得宝石+" + jiangLi + "颗", 0);
             // Refresh right away so the next tier's goal and reward replace the claimed one.
-            GetShenQiLevel();
+            GetChengJiuLevel();
         }
     }
 }

@@ -78,14 +78,14 @@ public class ChengJiu_LianJi : MonoBehaviour {
     public GameObject gameManagerGO;
 
     /// <summary>
-    /// Init must run before the first redraw, because GetJingLingLevel writes to the components it
+    /// Init must run before the first redraw, because GetChengJiuLevel writes to the components it
     /// looks up. The tier defaults to 1 on a first run.
     /// </summary>
     void Start()
     {
         Init();
         level = PlayerPrefs.GetInt(levelKey, 1);
-        GetJingLingLevel();
+        GetChengJiuLevel();
     }
 
     public void OnClick()
@@ -125,7 +125,7 @@ public class ChengJiu_LianJi : MonoBehaviour {
     /// shows "???". Tiers 1 to 3 compare the best combo with that tier's goal. Any level above 3
     /// shows the finished state.
     /// </summary>
-    void GetJingLingLevel ()
+    void GetChengJiuLevel ()
     {
         lianJiGeShu = PlayerDataModel.GetInstance().LianJiShu_Best;
 
@@ -265,7 +265,7 @@ public class ChengJiu_LianJi : MonoBehaviour {
     /// </summary>
     void Update ()
     {
-        GetJingLingLevel();
+        GetChengJiuLevel();
     }
 
     /// <summary>
@@ -284,7 +284,7 @@ public class ChengJiu_LianJi : MonoBehaviour {
 
             gameGUI.SetTiShi("获得宝石+" + jiangLi + "颗", 0);
 
-            GetJingLingLevel();
+            GetChengJiuLevel();
         }
     }
 }

@@ -69,7 +69,7 @@ public class ChengJiu_MiMi : MonoBehaviour {
     {
         Init();
         level = PlayerPrefs.GetInt(levelKey, 1);
-        GetJingLingLevel();
+        GetChengJiuLevel();
     }
 
     public void OnClick()
@@ -105,7 +105,7 @@ public class ChengJiu_MiMi : MonoBehaviour {
     /// While no secret has been found, the card stays locked. Levels 1 to 3 show that tier's goal
     /// and progress. Any higher level shows the finished card.
     /// </summary>
-    void GetJingLingLevel()
+    void GetChengJiuLevel()
     {
         miMiGeShu = PlayerDataModel.GetInstance().GameMiMiShuLiang;
 
@@ -241,7 +241,7 @@ public class ChengJiu_MiMi : MonoBehaviour {
     /// </summary>
     void Update()
     {
-        GetJingLingLevel();
+        GetChengJiuLevel();
     }
 
     /// <summary>
@@ -260,7 +260,7 @@ public class ChengJiu_MiMi : MonoBehaviour {
             // own.
             GameGUI.instance.SetTiShi("获得宝石+" + jiangLi + "颗", 0);
 
-            GetJingLingLevel();
+            GetChengJiuLevel();
         }
     }
 }

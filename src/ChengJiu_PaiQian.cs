@@ -79,7 +79,7 @@ public class ChengJiu_PaiQian : MonoBehaviour {
     {
         Init();
         level = PlayerPrefs.GetInt(levelKey, 1);
-        GetJingLingLevel();
+        GetChengJiuLevel();
     }
 
     public void OnClick()
@@ -117,7 +117,7 @@ public class ChengJiu_PaiQian : MonoBehaviour {
     /// With no dispatches the card is locked. Levels 1 to 3 track that tier's goal. Above 3 the
     /// card shows as finished.
     /// </summary>
-    void GetJingLingLevel()
+    void GetChengJiuLevel()
     {
         paiQianCiShu = PlayerDataModel.GetInstance().ZhaoMuCiShu;
 
@@ -255,7 +255,7 @@ public class ChengJiu_PaiQian : MonoBehaviour {
     /// </summary>
     void Update()
     {
-        GetJingLingLevel();
+        GetChengJiuLevel();
     }
 
     /// <summary>
@@ -274,7 +274,7 @@ public class ChengJiu_PaiQian : MonoBehaviour {
 
             gameGUI.SetTiShi("获得宝石+" + jiangLi + "颗", 0);
 
-            GetJingLingLevel();
+            GetChengJiuLevel();
         }
     }
 }

@@ -73,7 +73,7 @@ public class ChengJiu_ShengChan : MonoBehaviour
         }
 
 
-        GetBaoWuGeShu();
+        GetChengJiuLevel();
     }
 
     public void OnClick()
@@ -110,7 +110,7 @@ public class ChengJiu_ShengChan : MonoBehaviour
     /// Sets the title for the current tier and reads the building's level, then draws the card.
     /// It runs on Start, after a claim and every frame, so a building upgraded meanwhile shows at once.
     /// </summary>
-    private void GetBaoWuGeShu()
+    private void GetChengJiuLevel()
     {
 
         switch (shengChanID)
@@ -324,7 +324,7 @@ public class ChengJiu_ShengChan : MonoBehaviour
 
             PlayerDataModel.GetInstance().AddZuanShi(jiangLi);
             gameGUI.SetTiShi("获得宝石+" + jiangLi + "颗", 0);
-            GetBaoWuGeShu();
+            GetChengJiuLevel();
         }
     }
 
@@ -333,6 +333,6 @@ public class ChengJiu_ShengChan : MonoBehaviour
     /// </summary>
     void Update()
     {
-        GetBaoWuGeShu();
+        GetChengJiuLevel();
     }
 }

@@ -46,7 +46,7 @@ public class ChengJiu_ShengMingShu : MonoBehaviour
         // With no saved value, the card starts at tier 1. Each claim raises it by one.
         level = PlayerPrefs.GetInt(levelKey, 1);
 
-        GetJingLingLevel();
+        GetChengJiuLevel();
     }
 
     public void OnClick()
@@ -73,7 +73,7 @@ public class ChengJiu_ShengMingShu : MonoBehaviour
         buttonImage = gameObject.transform.Find("Button").GetComponent<Image>();
     }
 
-    private void GetJingLingLevel()
+    private void GetChengJiuLevel()
     {
         jiHuoCiShu = ShengMingShuDate.GetIntance().JiHuoCiShu;
 
@@ -200,7 +200,7 @@ public class ChengJiu_ShengMingShu : MonoBehaviour
     {
         // The card is redrawn every frame, so the activation count stays current for both the
         // display and LingQu.
-        GetJingLingLevel();
+        GetChengJiuLevel();
     }
 
 
@@ -218,7 +218,7 @@ public class ChengJiu_ShengMingShu : MonoBehaviour
 
             PlayerDataModel.GetInstance().AddZuanShi(jiangLi);
             GameGUI.instance.SetTiShi("获得宝石+" + jiangLi + "颗", 0);
-            GetJingLingLevel();
+            GetChengJiuLevel();
         }
     }
 }

@@ -51,7 +51,7 @@ public class ChengJiu_YaoShi : MonoBehaviour {
         
         // The chest count is read only here and after a claim, so chests opened while the screen
         // is open are not reflected right away.
-        GetShenQiLevel();
+        GetChengJiuLevel();
     }
 
     public void OnClick()
@@ -77,7 +77,7 @@ public class ChengJiu_YaoShi : MonoBehaviour {
     /// <summary>
     /// 得到开箱信息
     /// </summary>
-    private void GetShenQiLevel()
+    private void GetChengJiuLevel()
     {
         // The entry unlocks once at least one chest has been opened; until then it shows the
         // locked placeholders.
@@ -226,7 +226,7 @@ public class ChengJiu_YaoShi : MonoBehaviour {
 
             PlayerDataModel.GetInstance().AddZuanShi(jiangLi);//领取奖励
             GameGUI.instance.SetTiShi("获得宝石+" + jiangLi + "颗", 0);
-            GetShenQiLevel();
+            GetChengJiuLevel();
         }
     }
 }
