@@ -116,8 +116,7 @@ public class ChengJiu_HeiShi : MonoBehaviour {
                     jinDuText.text = dangQian.ToString() + "/" + zongMuBiao.ToString();
                     // Float cast avoids integer division; 3 of 5 gives 0.6. A goal of 0 gives
                     // infinity or NaN, so goals should be positive.
-                    float float01 = (float)dangQian / (float)zongMuBiao;
-                    jinDuTiao.fillAmount = float01;
+                    jinDuTiao.fillAmount = (float)dangQian / (float)zongMuBiao;
                     buttonImage.sprite = buttonSprite[0];
                     buttonText.text = "未达成";
                     // Button reads "claim" only once the count reaches the goal; the count is not
@@ -139,8 +138,7 @@ public class ChengJiu_HeiShi : MonoBehaviour {
                     dangQian = heiShiCiShu;
                     zongMuBiao = zongMuBiao02;
                     jinDuText.text = dangQian.ToString() + "/" + zongMuBiao.ToString();
-                    float float02 = (float)dangQian / (float)zongMuBiao;
-                    jinDuTiao.fillAmount = float02;
+                    jinDuTiao.fillAmount = (float)dangQian / (float)zongMuBiao;
                     buttonImage.sprite = buttonSprite[0];
                     buttonText.text = "未达成";
                     if (dangQian >= zongMuBiao) {
@@ -160,8 +158,7 @@ public class ChengJiu_HeiShi : MonoBehaviour {
                     dangQian = heiShiCiShu;
                     zongMuBiao = zongMuBiao03;
                     jinDuText.text = dangQian.ToString() + "/" + zongMuBiao.ToString();
-                    float float03 = (float)dangQian / (float)zongMuBiao;
-                    jinDuTiao.fillAmount = float03;
+                    jinDuTiao.fillAmount = (float)dangQian / (float)zongMuBiao;
                     buttonImage.sprite = buttonSprite[0];
                     buttonText.text = "未达成";
                     if (dangQian >= zongMuBiao) {
@@ -185,8 +182,7 @@ public class ChengJiu_HeiShi : MonoBehaviour {
                     jinDuText.text = "已达成";
                     // Always a full bar, unlike the other two panels, which divide the count by
                     // the tier-3 goal.
-                    float float04 = 1;
-                    jinDuTiao.fillAmount = float04;
+                    jinDuTiao.fillAmount = 1;
                     buttonImage.sprite = buttonSprite[2];
                     buttonText.text = "已达成";
                     break;
@@ -200,8 +196,7 @@ public class ChengJiu_HeiShi : MonoBehaviour {
             xingXingImage02.sprite = xingXingSprite[0];
             xingXingImage03.sprite = xingXingSprite[0];
             jiangLiText.text = "???";
-            float float99 = 0;
-            jinDuTiao.fillAmount = float99;
+            jinDuTiao.fillAmount = 0;
             buttonImage.sprite = buttonSprite[0];
             buttonText.text = "未解锁";
         }

@@ -123,8 +123,7 @@ public class ChengJiu_JingLing : MonoBehaviour {
                     zongMuBiao = zongMuBiao01;
                     jinDuText.text = dangQian.ToString() + "/" + zongMuBiao.ToString();
                     // Float division; 2 of 10 gives 0.2. Goals must be above zero.
-                    float float01 = (float)dangQian / (float)zongMuBiao;
-                    jinDuTiao.fillAmount = float01;
+                    jinDuTiao.fillAmount = (float)dangQian / (float)zongMuBiao;
                     buttonImage.sprite = buttonSprite[0];
                     buttonText.text = "未达成";
                     // The count is a running total, so a later tier can already be claimable right
@@ -146,8 +145,7 @@ public class ChengJiu_JingLing : MonoBehaviour {
                     dangQian = jingLingGeShu;
                     zongMuBiao = zongMuBiao02;
                     jinDuText.text = dangQian.ToString() + "/" + zongMuBiao.ToString();
-                    float float02 = (float)dangQian / (float)zongMuBiao;
-                    jinDuTiao.fillAmount = float02;
+                    jinDuTiao.fillAmount = (float)dangQian / (float)zongMuBiao;
                     buttonImage.sprite = buttonSprite[0];
                     buttonText.text = "未达成";
                     if (dangQian >= zongMuBiao) {
@@ -167,8 +165,7 @@ public class ChengJiu_JingLing : MonoBehaviour {
                     dangQian = jingLingGeShu;
                     zongMuBiao = zongMuBiao03;
                     jinDuText.text = dangQian.ToString() + "/" + zongMuBiao.ToString();
-                    float float03 = (float)dangQian / (float)zongMuBiao;
-                    jinDuTiao.fillAmount = float03;
+                    jinDuTiao.fillAmount = (float)dangQian / (float)zongMuBiao;
                     buttonImage.sprite = buttonSprite[0];
                     buttonText.text = "未达成";
                     if (dangQian >= zongMuBiao) {
@@ -192,8 +189,7 @@ public class ChengJiu_JingLing : MonoBehaviour {
                     jinDuText.text = "已达成";
                     // Count over the tier-3 goal, so with 30 catches against a goal of 20 the
                     // value is 1.5; Unity's Image.fillAmount clamps it to 1.
-                    float float04 = (float)dangQian / (float)zongMuBiao03;
-                    jinDuTiao.fillAmount = float04;
+                    jinDuTiao.fillAmount = (float)dangQian / (float)zongMuBiao03;
                     buttonImage.sprite = buttonSprite[2];
                     buttonText.text = "已达成";
                     break;
@@ -206,8 +202,7 @@ public class ChengJiu_JingLing : MonoBehaviour {
             xingXingImage02.sprite = xingXingSprite[0];
             xingXingImage03.sprite = xingXingSprite[0];
             jiangLiText.text = "???";
-            float float99 = 0;
-            jinDuTiao.fillAmount = float99;
+            jinDuTiao.fillAmount = 0;
             buttonImage.sprite = buttonSprite[0];
             buttonText.text = "未解锁";
         }

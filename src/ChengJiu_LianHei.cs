@@ -108,8 +108,7 @@ public class ChengJiu_LianHei : MonoBehaviour {
                     zongMuBiao = zongMuBiao01;
                     jinDuText.text = dangQian.ToString() + "/" + zongMuBiao.ToString();
                     // Float division; 4 of 10 gives 0.4. Goals must be above zero.
-                    float float01 = (float) dangQian / (float) zongMuBiao;
-                    jinDuTiao.fillAmount = float01;
+                    jinDuTiao.fillAmount = (float) dangQian / (float) zongMuBiao;
                     buttonImage.sprite = buttonSprite[0];
                     buttonText.text = "未达成";
                     if (dangQian >= zongMuBiao) {
@@ -129,8 +128,7 @@ public class ChengJiu_LianHei : MonoBehaviour {
                     dangQian = chongWuShiBaiShu;
                     zongMuBiao = zongMuBiao02;
                     jinDuText.text = dangQian.ToString() + "/" + zongMuBiao.ToString();
-                    float float02 = (float) dangQian / (float) zongMuBiao;
-                    jinDuTiao.fillAmount = float02;
+                    jinDuTiao.fillAmount = (float) dangQian / (float) zongMuBiao;
                     buttonImage.sprite = buttonSprite[0];
                     buttonText.text = "未达成";
                     if (dangQian >= zongMuBiao) {
@@ -150,8 +148,7 @@ public class ChengJiu_LianHei : MonoBehaviour {
                     dangQian = chongWuShiBaiShu;
                     zongMuBiao = zongMuBiao03;
                     jinDuText.text = dangQian.ToString() + "/" + zongMuBiao.ToString();
-                    float float03 = (float) dangQian / (float) zongMuBiao;
-                    jinDuTiao.fillAmount = float03;
+                    jinDuTiao.fillAmount = (float) dangQian / (float) zongMuBiao;
                     buttonImage.sprite = buttonSprite[0];
                     buttonText.text = "未达成";
                     if (dangQian >= zongMuBiao) {
@@ -174,8 +171,7 @@ public class ChengJiu_LianHei : MonoBehaviour {
                     jinDuText.text = "已达成";
                     // Count over the tier-3 goal, which can exceed 1; Unity's Image.fillAmount
                     // clamps it to 1.
-                    float float04 = (float) dangQian / (float) zongMuBiao03;
-                    jinDuTiao.fillAmount = float04;
+                    jinDuTiao.fillAmount = (float) dangQian / (float) zongMuBiao03;
                     buttonImage.sprite = buttonSprite[2];
                     buttonText.text = "已达成";
                     break;
@@ -188,8 +184,7 @@ public class ChengJiu_LianHei : MonoBehaviour {
             xingXingImage02.sprite = xingXingSprite[0];
             xingXingImage03.sprite = xingXingSprite[0];
             jiangLiText.text = "???";
-            float float99 = 0;
-            jinDuTiao.fillAmount = float99;
+            jinDuTiao.fillAmount = 0;
             buttonImage.sprite = buttonSprite[0];
             buttonText.text = "未解锁";
         }
