@@ -466,7 +466,7 @@ public class HeroManager : MonoBehaviour
             heroSprite = hero.HeroSprite;
             heroTouXiang = hero.HeroTouXiang;
             heroHPMax = hero.HpMax;
-            heroDamage = (long)hero.Damage;
+            heroDamage = hero.Damage;
             heroDamageCD = hero.DamageCD;
             heroNuQiCD = hero.SpellCD;
             heroBaoJi = hero.BaoJi;
@@ -497,7 +497,6 @@ public class HeroManager : MonoBehaviour
             }
             else if (image.fillAmount > 0.3 && image.fillAmount < 0.8)
             {
-                Color baseColor = image.color;
                 image.color = new Color(1, 0.5f, 0, 1);
             }
             else if (image.fillAmount <= 0.3)
@@ -507,13 +506,13 @@ public class HeroManager : MonoBehaviour
         }
     }
     /*12.按名称查找物体*/
-    private void FindGameObject(ref GameObject gameObject, string name)
+    private void FindGameObject(ref GameObject go, string name)
     {
         // A reference already set in the Inspector is kept; only an empty one is looked up by name
         // in the scene.
-        if (gameObject == null)
+        if (go == null)
         {
-            gameObject = GameObject.Find(name);
+            go = GameObject.Find(name);
         }
     }
     /*9.关闭复活*/
@@ -640,7 +639,7 @@ public class HeroManager : MonoBehaviour
     /// <summary>
     /// Heal from an ally or skill; shows floating text at the hero and caps HP at maximum.
     /// </summary>
-    public void HeroAddHP(long a)
+    public void HeroAddHP(long zhiLiaoLiang)
     {
         MusicManager.instance.PlaySingle_HuiFu_01(healingSound01);
 
@@ -650,10 +649,10 @@ public class HeroManager : MonoBehaviour
 
         FuJi = Pool.Instens.GetHerosDemageText;
         Damage_Text text = FuJi.GetComponent<Damage_Text>();
-        text.ShuXingDemage(Color.green, string.Empty, a);
+        text.ShuXingDemage(Color.green, string.Empty, zhiLiaoLiang);
         FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
         FuJi.GetComponent<RectTransform>().position = TX_HealingPosition;
-        heroHP += a;
+        heroHP += zhiLiaoLiang;
         if (heroHP > heroHPMax)
         {
             heroHP = heroHPMax;
@@ -661,12 +660,12 @@ public class HeroManager : MonoBehaviour
         SetTexts();
     }
     /*15.吸血*/
-    public void HeroXiXue(long x)
+    public void HeroXiXue(long xiXueLiang)
     {
         MusicManager.instance.PlaySingle_HuiFu_01(healingSound01);
-        zhiLiaoText.text = "吸血:" + PlayerDataModel.humanReadableByteCount(x);
+        zhiLiaoText.text = "吸血:" + PlayerDataModel.humanReadableByteCount(xiXueLiang);
         TX_ZhiLiao_Animator.SetTrigger("TX_ZhiLiao");
-        heroHP += x;
+        heroHP += xiXueLiang;
         if (heroHP > heroHPMax)
         {
             heroHP = heroHPMax;
@@ -963,9 +962,9 @@ public class HeroManager : MonoBehaviour
         hero_GongJi_Animator.SetTrigger("GongJi");
         MusicManager.instance.RandomizeSfx_PlayerHit(playSound_Hit);
         MusicManager.instance.PlaySingle_Hit_01(hitSound);
-        var a = Random.Range(0, 1000);
+        var suiJiShu = Random.Range(0, 1000);
         // Same inclusive roll as dodge. Crit 0.1 succeeds on 0 to 100.
-        if (a <= (heroBaoJi * 1000))
+        if (suiJiShu <= (heroBaoJi * 1000))
         {
             isBaoJi = true;
         }
@@ -1103,8 +1102,8 @@ public class HeroManager : MonoBehaviour
         hero_GongJi_Animator.SetTrigger("GongJi");
         MusicManager.instance.RandomizeSfx_PlayerHit(playSound_Hit);
 
-        var a = Random.Range(0, 1000);
-        if (a <= (heroBaoJi * 1000))
+        var suiJiShu = Random.Range(0, 1000);
+        if (suiJiShu <= (heroBaoJi * 1000))
         {
             isBaoJi = true;
         }
@@ -1122,19 +1121,19 @@ public class HeroManager : MonoBehaviour
             herosHP_List.Clear();
             // Fractions come from the six fixed slots, not the boss's list. Example: 300/1000
             // gives 0.3.
-            var i01 = (float)hero01.heroHP / hero01.heroHPMax;
-            var i02 = (float)hero02.heroHP / hero02.heroHPMax;
-            var i03 = (float)hero03.heroHP / hero03.heroHPMax;
-            var i04 = (float)hero04.heroHP / hero04.heroHPMax;
-            var i05 = (float)hero05.heroHP / hero05.heroHPMax;
-            var i06 = (float)hero06.heroHP / hero06.heroHPMax;
+            var hp01 = (float)hero01.heroHP / hero01.heroHPMax;
+            var hp02 = (float)hero02.heroHP / hero02.heroHPMax;
+            var hp03 = (float)hero03.heroHP / hero03.heroHPMax;
+            var hp04 = (float)hero04.heroHP / hero04.heroHPMax;
+            var hp05 = (float)hero05.heroHP / hero05.heroHPMax;
+            var hp06 = (float)hero06.heroHP / hero06.heroHPMax;
 
-            herosHP_List.Add(i01);
-            herosHP_List.Add(i02);
-            herosHP_List.Add(i03);
-            herosHP_List.Add(i04);
-            herosHP_List.Add(i05);
-            herosHP_List.Add(i06);
+            herosHP_List.Add(hp01);
+            herosHP_List.Add(hp02);
+            herosHP_List.Add(hp03);
+            herosHP_List.Add(hp04);
+            herosHP_List.Add(hp05);
+            herosHP_List.Add(hp06);
 
             float minHPvalue = 1f;
             int indexFlag = 0;
@@ -1365,8 +1364,8 @@ public class HeroManager : MonoBehaviour
     /// </summary>
     private void GongJianHit()
     {
-        var a = Random.Range(0, 1000);
-        if (a <= (heroBaoJi * 1000))
+        var suiJiShu = Random.Range(0, 1000);
+        if (suiJiShu <= (heroBaoJi * 1000))
         {
             isBaoJi = true;
         }
@@ -1436,8 +1435,8 @@ public class HeroManager : MonoBehaviour
         }
         else
         {
-            var a = Random.Range(0, 1000);
-            if (a <= (heroBaoJi * 1000))
+            var suiJiShu = Random.Range(0, 1000);
+            if (suiJiShu <= (heroBaoJi * 1000))
             {
                 isBaoJi = true;
             }
@@ -1572,8 +1571,8 @@ public class HeroManager : MonoBehaviour
         hero_GongJi_Animator.SetTrigger("GongJi");
         MusicManager.instance.RandomizeSfx_PlayerHit(playSound_Hit);
         MusicManager.instance.PlaySingle_Hit_05(hitSound);
-        var a = Random.Range(0, 1000);
-        if (a <= (heroBaoJi * 1000))
+        var suiJiShu = Random.Range(0, 1000);
+        if (suiJiShu <= (heroBaoJi * 1000))
         {
             isBaoJi = true;
         }
@@ -1592,8 +1591,8 @@ public class HeroManager : MonoBehaviour
             if (demonsManager.herosList.Count == 1)
             {
                 // Only one target exists here, so this always shields this hero.
-                var x = Random.Range(0, demonsManager.herosList.Count);
-                demonsManager.herosList[x].GetComponent<HeroManager>().AddShengDun();
+                var suoYin = Random.Range(0, demonsManager.herosList.Count);
+                demonsManager.herosList[suoYin].GetComponent<HeroManager>().AddShengDun();
                 if (isBaoJi)
                 {
                     long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
@@ -1714,8 +1713,8 @@ public class HeroManager : MonoBehaviour
         hero_GongJi_Animator.SetTrigger("GongJi");
         MusicManager.instance.RandomizeSfx_PlayerHit(playSound_Hit);
         MusicManager.instance.PlaySingle_Hit_06(hitSound);
-        var a = Random.Range(0, 1000);
-        if (a <= (heroBaoJi * 1000))
+        var suiJiShu = Random.Range(0, 1000);
+        if (suiJiShu <= (heroBaoJi * 1000))
         {
             isBaoJi = true;
         }
@@ -1839,8 +1838,8 @@ public class HeroManager : MonoBehaviour
         hero_GongJi_Animator.SetTrigger("GongJi");
         MusicManager.instance.RandomizeSfx_PlayerHit(playSound_Hit);
         MusicManager.instance.PlaySingle_Hit_01(hitSound);
-        var a = Random.Range(0, 1000);
-        if (a <= (heroBaoJi * 1000))
+        var suiJiShu = Random.Range(0, 1000);
+        if (suiJiShu <= (heroBaoJi * 1000))
         {
             isBaoJi = true;
         }
@@ -1959,8 +1958,7 @@ public class HeroManager : MonoBehaviour
     /*21.英雄技能函数*/
     public void HeroJiNeng()
     { 
-        var z = PlayerDataModel.GetInstance().HeroHitBoss((heroDamage * heroLevel) / demonsManager.FangYuJiaCheng);
-        jiNengDamage = z;
+        jiNengDamage = PlayerDataModel.GetInstance().HeroHitBoss((heroDamage * heroLevel) / demonsManager.FangYuJiaCheng);
         demonsManager.bossHP -= jiNengDamage;
         PlayerDataModel.GetInstance().AddJingYan(jiNengDamage);
         switch (heroID)
@@ -2166,10 +2164,10 @@ public class HeroManager : MonoBehaviour
         Time.timeScale = 1;
     }
     /// <summary>
-    /// x is 1 or 2 and indexes JiNengName[x-1]. It resets the gauge, then plays either the
+    /// xuanZe is 1 or 2 and indexes JiNengName[xuanZe-1]. It resets the gauge, then plays either the
     /// full-screen art or the small frame depending on the effects setting.
     /// </summary>
-    public void ShiFangJiNeng(int x)
+    public void ShiFangJiNeng(int xuanZe)
     {
         hero_GongJi_Animator.SetTrigger("GongJi");
         MusicManager.instance.RandomizeSfx_PlayerHit(playSound_Hit);
@@ -2179,12 +2177,12 @@ public class HeroManager : MonoBehaviour
         if (PlayerDataModel.GetInstance().IsTeXiao == 0)
         {
             teXieImage.sprite = heroSprite;
-            JiNengName_Text.text = JiNengName[x-1];
+            JiNengName_Text.text = JiNengName[xuanZe-1];
             teXie_Animator_01.SetTrigger("TeXie_01");
         }
         else
         {
-            jiNengKuangText.text = JiNengName[x - 1];
+            jiNengKuangText.text = JiNengName[xuanZe - 1];
             jiNengKuangDongHua.SetTrigger("TX_JiNengKuang");
         }
 
@@ -2195,7 +2193,7 @@ public class HeroManager : MonoBehaviour
         switch (heroID)
         {
             case 1:
-                switch (x)
+                switch (xuanZe)
                 {
                     case 1:
                         // Delayed calls go by method name, so renaming HeroJiNeng, PlayTeXiao,
@@ -2215,7 +2213,7 @@ public class HeroManager : MonoBehaviour
                 }
                 break;
             case 2:
-                switch (x)
+                switch (xuanZe)
                 {
                     case 1:
                         Invoke("PlayTeXiao", 0.1f);
@@ -2228,7 +2226,7 @@ public class HeroManager : MonoBehaviour
                 }
                 break;
             case 3:
-                switch (x)
+                switch (xuanZe)
                 {
                     case 1:
                         Invoke("PlayTeXiao", 0.1f);
@@ -2244,7 +2242,7 @@ public class HeroManager : MonoBehaviour
                 }
                 break;
             case 4:
-                switch (x)
+                switch (xuanZe)
                 {
                     case 1:
                         Invoke("PlayTeXiao", 0.1f);
@@ -2262,7 +2260,7 @@ public class HeroManager : MonoBehaviour
                 }
                 break;
             case 5:
-                switch (x)
+                switch (xuanZe)
                 {
                     case 1:
                         Invoke("PlayTeXiao", 0.1f);
@@ -2285,7 +2283,7 @@ public class HeroManager : MonoBehaviour
                 }
                 break;
             case 6:
-                switch (x)
+                switch (xuanZe)
                 {
                     case 1:
                         Invoke("PlayTeXiao", 0.1f);
@@ -2405,7 +2403,7 @@ public class HeroManager : MonoBehaviour
         }
         else
         {
-            var flag = 0;
+            var yiZhaoHuanShu = 0;
             for (int i = 0; i < shuiYuanSuGO.Length; i++)
             {
                 if (!shuiYuanSuGO[i].gameObject.activeSelf)
@@ -2414,10 +2412,10 @@ public class HeroManager : MonoBehaviour
                     shuiYuanSuGO[i].gameObject.SetActive(true);
                     return;
                 }
-                flag++;
+                yiZhaoHuanShu++;
             }
 
-            if (flag == 6)
+            if (yiZhaoHuanShu == 6)
             {
                 for (int i = 0; i < shuiYuanSuGO.Length; i++)
                 {
