@@ -213,7 +213,7 @@ public class DemonsManager : MonoBehaviour {
     float b_YunXuanTime;
     float b_BianYangTime;
     float b_FangYuTime;
-    float b_QuSane;
+    float b_QuSanTime;
     float i_GJ;
     float i_JN;
     float i_ShengDun;
@@ -256,14 +256,14 @@ public class DemonsManager : MonoBehaviour {
         }
         else if (PlayerDataModel.GetInstance().LoadLevel_Int > 34)
         {
-            int num = Random.Range(1, 5);
+            int suiJiShu = Random.Range(1, 5);
             // At levels above 34, a roll of 3 is remapped to 4, so 04 has twice the chance of 01
             // or 02.
-            if (num == 3)
+            if (suiJiShu == 3)
             {
-                num = 4;
+                suiJiShu = 4;
             }
-            beiJingSprite = Resources.Load<Sprite>("BeiJingSprites/BeiJing_" + num.ToString("00"));
+            beiJingSprite = Resources.Load<Sprite>("BeiJingSprites/BeiJing_" + suiJiShu.ToString("00"));
         }
         beiJingImage.GetComponent<Image>().sprite = beiJingSprite;
 
@@ -531,15 +531,15 @@ public class DemonsManager : MonoBehaviour {
     /// <summary>
     /// 判读GameObject是否为空，如果为空，则查找对应名称的GameObject赋值。
     /// </summary>
-    /// <param name="gameObject">游戏对象</param>
+    /// <param name="go">游戏对象</param>
     /// <param name="name">名称</param>
-	private void FindGameObject(ref GameObject gameObject, string name)
+	private void FindGameObject(ref GameObject go, string name)
     {
         // Only unassigned inspector fields are looked up by name, so inspector references take
         // priority.
-        if (gameObject == null)
+        if (go == null)
         {
-            gameObject = GameObject.Find(name);
+            go = GameObject.Find(name);
         }
     }
 
@@ -943,12 +943,12 @@ public class DemonsManager : MonoBehaviour {
         }
         if (bossIsQuSan == true)
         {
-            b_QuSane += Time.deltaTime;
-            buffQuSanImage.fillAmount = 1 - (b_QuSane / quSanTime);
-            if (b_QuSane >= quSanTime || isDead == true)
+            b_QuSanTime += Time.deltaTime;
+            buffQuSanImage.fillAmount = 1 - (b_QuSanTime / quSanTime);
+            if (b_QuSanTime >= quSanTime || isDead == true)
             {
                 BossQuSanOver();
-                b_QuSane = 0;
+                b_QuSanTime = 0;
             }
         }
     }
@@ -963,13 +963,13 @@ public class DemonsManager : MonoBehaviour {
         {
             // Bleed deals twice the first hero's base damage per tick, after HeroHitBoss scaling,
             // and credits hero 1's output.
-            long hit = PlayerDataModel.GetInstance().HeroHitBoss((long)HeroPool.Instens.SuoYouHero[0].Damage * 2);
+            long hit = PlayerDataModel.GetInstance().HeroHitBoss(HeroPool.Instens.SuoYouHero[0].Damage * 2);
             bossHP -= hit;
             PlayerDataModel.GetInstance().AddJingYan(hit);
             PlayerDataModel.GetInstance().AddHero01ShuChu(hit);
 
             // 确定当前对象的实际位置
-            Vector3 a = gameObject.GetComponent<RectTransform>().localPosition;
+            Vector3 texiePos = gameObject.GetComponent<RectTransform>().localPosition;
 
 
             // IsTeXiao equal to 0 means effects are enabled. The floating number is shown either
@@ -977,18 +977,18 @@ public class DemonsManager : MonoBehaviour {
             if (PlayerDataModel.GetInstance().IsTeXiao == 0)
             {
                 // 确定特效位置
-                buffLiuXueTeXiao.GetComponent<RectTransform>().localPosition = a;
+                buffLiuXueTeXiao.GetComponent<RectTransform>().localPosition = texiePos;
                 // 激活特效
                 buffLiuXueDongHua.SetTrigger("TX_ZhiLiao");
             }
 
             // 初始化伤害显示位置
-            Vector3 b = a;
+            Vector3 texieLocalPos = texiePos;
             // The floating text is offset randomly, 200 units left or right and 50 to 100 units
             // up, and placed in front of the boss on z so numbers do not stack.
-            b.x = b.x + Random.Range(-200f, 200f);
-            b.y = b.y + Random.Range(50f, 100f);
-            b.z -= 1;
+            texieLocalPos.x = texieLocalPos.x + Random.Range(-200f, 200f);
+            texieLocalPos.y = texieLocalPos.y + Random.Range(50f, 100f);
+            texieLocalPos.z -= 1;
 
 
             // 特效GO赋值，通过池子获取物体
@@ -999,7 +999,7 @@ public class DemonsManager : MonoBehaviour {
             // 子对象
             FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
             // 赋值位置
-            FuJi.GetComponent<RectTransform>().localPosition = b;
+            FuJi.GetComponent<RectTransform>().localPosition = texieLocalPos;
 
 
         }
@@ -1015,28 +1015,28 @@ public class DemonsManager : MonoBehaviour {
         {
             // Reflect is 20 times the fifth hero's base damage and credits hero 5's output.
             // HeroHitBoss is called for the HP, the experience and the display separately.
-            long hit = (long)HeroPool.Instens.SuoYouHero[4].Damage * 20;
+            long hit = HeroPool.Instens.SuoYouHero[4].Damage * 20;
             bossHP -= PlayerDataModel.GetInstance().HeroHitBoss(hit);
             PlayerDataModel.GetInstance().AddJingYan(PlayerDataModel.GetInstance().HeroHitBoss(hit));
             PlayerDataModel.GetInstance().AddHero05ShuChu(PlayerDataModel.GetInstance().HeroHitBoss(hit));
 
             // 确定当前对象的实际位置
-            Vector3 a = gameObject.GetComponent<RectTransform>().localPosition;
+            Vector3 texiePos = gameObject.GetComponent<RectTransform>().localPosition;
 
 
             if (PlayerDataModel.GetInstance().IsTeXiao == 0)
             {
                 // 确定特效位置
-                buffDunFanTeXiao.GetComponent<RectTransform>().localPosition = a;
+                buffDunFanTeXiao.GetComponent<RectTransform>().localPosition = texiePos;
                 // 激活特效
                 buffDunFanDongHua.SetTrigger("TX_DunFan");
             }
 
             // 初始化伤害显示位置
-            Vector3 b = a;
-            b.x = b.x + Random.Range(-200f, 200f);
-            b.y = b.y + Random.Range(50f, 100f);
-            b.z -= 1;
+            Vector3 texieLocalPos = texiePos;
+            texieLocalPos.x = texieLocalPos.x + Random.Range(-200f, 200f);
+            texieLocalPos.y = texieLocalPos.y + Random.Range(50f, 100f);
+            texieLocalPos.z -= 1;
 
             // 特效GO赋值，通过池子获取物体
             FuJi = Pool.Instens.GetHerosDemageText;
@@ -1046,7 +1046,7 @@ public class DemonsManager : MonoBehaviour {
             // 子对象
             FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
             // 赋值位置
-            FuJi.GetComponent<RectTransform>().localPosition = b;
+            FuJi.GetComponent<RectTransform>().localPosition = texieLocalPos;
         }
     }
 
@@ -1066,22 +1066,22 @@ public class DemonsManager : MonoBehaviour {
 
 
             // 确定当前对象的实际位置
-            Vector3 a = gameObject.GetComponent<RectTransform>().localPosition;
+            Vector3 texiePos = gameObject.GetComponent<RectTransform>().localPosition;
 
 
             if (PlayerDataModel.GetInstance().IsTeXiao == 0)
             {
                 // 确定特效位置
-                baoZhaTeXiao.GetComponent<RectTransform>().localPosition = a;
+                baoZhaTeXiao.GetComponent<RectTransform>().localPosition = texiePos;
                 // 激活特效
                 baoZhaDongHua.SetTrigger("TX_BaoZha");
             }
 
             // 初始化伤害显示位置
-            Vector3 b = a;
-            b.x = b.x + Random.Range(-200f, 200f);
-            b.y = b.y + Random.Range(50f, 100f);
-            b.z -= 1;
+            Vector3 texieLocalPos = texiePos;
+            texieLocalPos.x = texieLocalPos.x + Random.Range(-200f, 200f);
+            texieLocalPos.y = texieLocalPos.y + Random.Range(50f, 100f);
+            texieLocalPos.z -= 1;
 
             // 特效GO赋值，通过池子获取物体
             FuJi = Pool.Instens.GetHerosDemageText;
@@ -1091,7 +1091,7 @@ public class DemonsManager : MonoBehaviour {
             // 子对象
             FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
             // 赋值位置
-            FuJi.GetComponent<RectTransform>().localPosition = b;
+            FuJi.GetComponent<RectTransform>().localPosition = texieLocalPos;
         }
     }
 
@@ -1247,35 +1247,35 @@ public class DemonsManager : MonoBehaviour {
     /// <summary>
     /// 添加血量
     /// </summary>
-    public void AddHP(long a)
+    public void AddHP(long zhiLiaoLiang)
     {
         // Heals also pass through HeroHitBoss. The added HP is not clamped to bossHP_Max and is
         // not saved here.
-        bossHP += PlayerDataModel.GetInstance().HeroHitBoss(a);
+        bossHP += PlayerDataModel.GetInstance().HeroHitBoss(zhiLiaoLiang);
 
         // 确定当前对象的实际位置
-        Vector3 b = gameObject.GetComponent<RectTransform>().localPosition;
+        Vector3 texiePos = gameObject.GetComponent<RectTransform>().localPosition;
         if (PlayerDataModel.GetInstance().IsTeXiao == 0)
         {
             // 确定特效位置
-            TX_ZhiLiao.GetComponent<RectTransform>().localPosition = b;
+            TX_ZhiLiao.GetComponent<RectTransform>().localPosition = texiePos;
             // 激活特效
             zhiLiaoAnimator.SetTrigger("TX_ZhiLiao");
         }
         // 初始化伤害显示位置
-        Vector3 c = b;
-        c.x = c.x + Random.Range(-200f, 200f);
-        c.y = c.y + Random.Range(50f, 100f);
-        c.z -= 1;
+        Vector3 texieLocalPos = texiePos;
+        texieLocalPos.x = texieLocalPos.x + Random.Range(-200f, 200f);
+        texieLocalPos.y = texieLocalPos.y + Random.Range(50f, 100f);
+        texieLocalPos.z -= 1;
         // 特效GO赋值，通过池子获取物体
         FuJi = Pool.Instens.GetHerosDemageText;
         // 获取对象脚本
         Damage_Text getDemageText_Script = FuJi.GetComponent<Damage_Text>();
-        getDemageText_Script.ShuXingDemage(Color.green, "治疗 :", PlayerDataModel.GetInstance().HeroHitBoss(a));
+        getDemageText_Script.ShuXingDemage(Color.green, "治疗 :", PlayerDataModel.GetInstance().HeroHitBoss(zhiLiaoLiang));
         // 子对象
         FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
         // 赋值位置
-        FuJi.GetComponent<RectTransform>().localPosition = c;
+        FuJi.GetComponent<RectTransform>().localPosition = texieLocalPos;
     }
 
     /// <summary>
@@ -1617,8 +1617,8 @@ public class DemonsManager : MonoBehaviour {
     void JN_PiKan()
     {
         long hitDemage = PlayerDataModel.GetInstance().BossHitHero(bossJN_Damage);
-        // Sweep hits two heroes: the only one, both of two, or a random adjacent pair num and
-        // num-1, with index 0 pairing with 1.
+        // Sweep hits two heroes: the only one, both of two, or a random adjacent pair suiJiShu and
+        // suiJiShu-1, with index 0 pairing with 1.
         switch (herosList.Count)
         {
             case 1:
@@ -1630,23 +1630,23 @@ public class DemonsManager : MonoBehaviour {
                 break;
             default:
 
-                // Random.Range(int, int) excludes the upper bound, so num ranges from 0 to
+                // Random.Range(int, int) excludes the upper bound, so suiJiShu ranges from 0 to
                 // Count-1.
-                int num = Random.Range(0, herosList.Count);
-                if (num == 0)
+                int suiJiShu = Random.Range(0, herosList.Count);
+                if (suiJiShu == 0)
                 {
                     herosList[0].GetComponent<HeroManager>().BossHitHero(hitDemage);
                     herosList[1].GetComponent<HeroManager>().BossHitHero(hitDemage);
                 }
-                else if (num == herosList.Count)
+                else if (suiJiShu == herosList.Count)
                 {
                     herosList[herosList.Count].GetComponent<HeroManager>().BossHitHero(hitDemage);
                     herosList[herosList.Count - 1].GetComponent<HeroManager>().BossHitHero(hitDemage);
                 }
                 else
                 {
-                    herosList[num].GetComponent<HeroManager>().BossHitHero(hitDemage);
-                    herosList[num - 1].GetComponent<HeroManager>().BossHitHero(hitDemage);
+                    herosList[suiJiShu].GetComponent<HeroManager>().BossHitHero(hitDemage);
+                    herosList[suiJiShu - 1].GetComponent<HeroManager>().BossHitHero(hitDemage);
                 }
                 break;
         }
@@ -1747,9 +1747,9 @@ public class DemonsManager : MonoBehaviour {
     {
         long hitDemage = PlayerDataModel.GetInstance().BossHitHero(bossJN_Damage);
 
-        int num = Random.Range(0, herosList.Count);
-        herosList[num].GetComponent<HeroManager>().BossHitHero(hitDemage);
-        herosList[num].GetComponent<HeroManager>().Buf_KaiShi(4);
+        int suiJiShu = Random.Range(0, herosList.Count);
+        herosList[suiJiShu].GetComponent<HeroManager>().BossHitHero(hitDemage);
+        herosList[suiJiShu].GetComponent<HeroManager>().Buf_KaiShi(4);
     }
 
     void JN_TunShi_DanTi()
@@ -2105,11 +2105,11 @@ public class DemonsManager : MonoBehaviour {
     void SetHP()
     {
         // 更新血条显示
-        float HP1 = bossHP_Max;
-        float HP2 = bossHP;
+        float baseHP = bossHP_Max;
+        float currentHP = bossHP;
         // The fraction is computed in float, so for example 250 HP of 1000 fills a quarter of the
         // bar.
-        bossXueTiao_Float = HP2 / HP1;
+        bossXueTiao_Float = currentHP / baseHP;
         bossXueTiao_Image.fillAmount = 1 * bossXueTiao_Float;
         // 刷新显示字体
         Demons_HP_Text.text = PlayerDataModel.humanReadableByteCount(bossHP) + "/" + PlayerDataModel.humanReadableByteCount(bossHP_Max);
