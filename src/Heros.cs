@@ -140,7 +140,7 @@ public class Heros : ShengWuClass {
         get {
             // Experience cost doubles each level: base 100 costs 100 at level 1, 200 at level 2,
             // 400 at level 3. Level 0 costs nothing because it is bought with gems instead.
-            return level == 0 ? 0 : (long)(Mathf.Pow(2, level - 1) * (long)needExp_JiBen);
+            return level == 0 ? 0 : (long)(Mathf.Pow(2, level - 1) * needExp_JiBen);
         }
     }
     public int NeedZuanShi {
@@ -198,7 +198,7 @@ public class Heros : ShengWuClass {
         }
         // Experience levelling stops at 99, matching levelMax; the cost is read before level
         // changes so the player pays for the current level.
-        if (level > 0 && level < 99 && NeedExp <= PlayerDataModel.GetInstance().EXP) {
+        if (level > 0 && level < levelMax && NeedExp <= PlayerDataModel.GetInstance().EXP) {
             PlayerDataModel.GetInstance().RemoveJingYan(NeedExp);
             level++;
             ObscuredPrefs.SetInt("Hero" + heroId.ToString("00") + "Level_Key", level);

@@ -17,7 +17,7 @@ public class ShengWuClass : MonoBehaviour {
     [SerializeField]
     protected ObscuredInt level;    //修炼等级
     /// <summary>
-    /// Heros.HeroLevelUp stops at the same limit with its own literal 99, so change both together.
+    /// Heros.HeroLevelUp stops levelling at this limit.
     /// </summary>
     public const int levelMax = 99;
     [SerializeField]
