@@ -132,11 +132,11 @@ public class UP_Heros : MonoBehaviour
         this.needExp = this.hero.NeedExp;
         // This needs SetShuXing to have run first, because the description text uses UpCost and
         // Damage_JB.
-        this.isJieShuo();
+        this.PanDuanJieSuo();
         
     }
 
-    private void isJieShuo()
+    private void PanDuanJieSuo()
     {
         if (this.heroLevel >= 1)
         {
@@ -323,22 +323,22 @@ public class UP_Heros : MonoBehaviour
             case 1:
                 // Progress percentage toward level 30. For example, level 15 gives 50, and levels
                 // above 30 go past 100.
-                this.gameCenter.SubmitAchievements05((float)(this.heroLevel / 30f) * 100);
+                this.gameCenter.SubmitAchievements05((this.heroLevel / 30f) * 100);
                 break;
             case 2:
-                this.gameCenter.SubmitAchievements06((float)(this.heroLevel / 30f) * 100);
+                this.gameCenter.SubmitAchievements06((this.heroLevel / 30f) * 100);
                 break;
             case 3:
-                this.gameCenter.SubmitAchievements07((float)(this.heroLevel / 30f) * 100);
+                this.gameCenter.SubmitAchievements07((this.heroLevel / 30f) * 100);
                 break;
             case 4:
-                this.gameCenter.SubmitAchievements08((float)(this.heroLevel / 30f) * 100);
+                this.gameCenter.SubmitAchievements08((this.heroLevel / 30f) * 100);
                 break;
             case 5:
-                this.gameCenter.SubmitAchievements09((float)(this.heroLevel / 30f) * 100);
+                this.gameCenter.SubmitAchievements09((this.heroLevel / 30f) * 100);
                 break;
             case 6:
-                this.gameCenter.SubmitAchievements10((float)(this.heroLevel / 30f) * 100);
+                this.gameCenter.SubmitAchievements10((this.heroLevel / 30f) * 100);
                 break;
             default:
                 break;
