@@ -15,7 +15,7 @@ public class ShuChuLieBiao : MonoBehaviour
     public Text hero05Text;
     public Text hero06Text;
 
-    private long taoShuChu;
+    private long tapShuChu;
     private long hero01ShuChu;
     private long hero02ShuChu;
     private long hero03ShuChu;
@@ -47,15 +47,15 @@ public class ShuChuLieBiao : MonoBehaviour
 		/// </summary>
     public void SetText()
 		{
-        taoShuChu = (long)PlayerDataModel.GetInstance().tapShuChu;
-        hero01ShuChu = (long)PlayerDataModel.GetInstance().hero01ShuChu;
-        hero02ShuChu = (long)PlayerDataModel.GetInstance().hero02ShuChu;
-        hero03ShuChu = (long)PlayerDataModel.GetInstance().hero03ShuChu;
-        hero04ShuChu = (long)PlayerDataModel.GetInstance().hero04ShuChu;
-        hero05ShuChu = (long)PlayerDataModel.GetInstance().hero05ShuChu;
-        hero06ShuChu = (long)PlayerDataModel.GetInstance().hero06ShuChu;
+        tapShuChu = PlayerDataModel.GetInstance().tapShuChu;
+        hero01ShuChu = PlayerDataModel.GetInstance().hero01ShuChu;
+        hero02ShuChu = PlayerDataModel.GetInstance().hero02ShuChu;
+        hero03ShuChu = PlayerDataModel.GetInstance().hero03ShuChu;
+        hero04ShuChu = PlayerDataModel.GetInstance().hero04ShuChu;
+        hero05ShuChu = PlayerDataModel.GetInstance().hero05ShuChu;
+        hero06ShuChu = PlayerDataModel.GetInstance().hero06ShuChu;
 
-        tapText.text = "点击输出：" + PlayerDataModel.humanReadableByteCount(taoShuChu);
+        tapText.text = "点击输出：" + PlayerDataModel.humanReadableByteCount(tapShuChu);
         hero01Text.text = "战士输出：" + PlayerDataModel.humanReadableByteCount(hero01ShuChu);
         hero02Text.text = "牧师输出：" + PlayerDataModel.humanReadableByteCount(hero02ShuChu);
         hero03Text.text = "弓手输出：" + PlayerDataModel.humanReadableByteCount(hero03ShuChu);
@@ -70,7 +70,7 @@ public class ShuChuLieBiao : MonoBehaviour
 
         // Both lists must be filled in the same order, because a value and its row are paired only
         // by position.
-        shuChuList.Add(taoShuChu);
+        shuChuList.Add(tapShuChu);
         shuChuList.Add(hero01ShuChu);
         shuChuList.Add(hero02ShuChu);
         shuChuList.Add(hero03ShuChu);
@@ -87,18 +87,18 @@ public class ShuChuLieBiao : MonoBehaviour
         shuChuGOList.Add(hero06ShuChuGO);
 
         // Selection sort: each pass takes the largest remaining value and moves its row to sibling
-        // i + 1, leaving index 0 untouched. Because the comparison is strict and numA starts at 0,
+        // i + 1, leaving index 0 untouched. Because the comparison is strict and zuiDaShuChu starts at 0,
         // ties and all-zero remainders pick the earliest entry. With tap 5, warrior 9 and the rest
         // 0, the warrior lands at 1, tap at 2, then the others in list order.
         for(int i = 0; i < 7; i++)
         {
-            long numA = 0;
+            long zuiDaShuChu = 0;
             int pos = 0;
             for (int j = 0; j < shuChuList.Count; j++)
             {
-                if(shuChuList[j] > numA)
+                if(shuChuList[j] > zuiDaShuChu)
                 {
-                    numA = shuChuList[j];
+                    zuiDaShuChu = shuChuList[j];
                     pos = j;
                 }
             }
