@@ -134,14 +134,14 @@ public class DuiBaiManager : MonoBehaviour
         duiHuaText.text = neiRong;
     }
 
-    public void SetImage_JiaoSe(Sprite a)
+    public void SetImage_JiaoSe(Sprite jiaoSe)
     {
-        jiaoSe_Image.sprite = a;
+        jiaoSe_Image.sprite = jiaoSe;
     }
 
-    void SetImage_BeiJing(Sprite b)
+    void SetImage_BeiJing(Sprite beiJing)
     {
-        beiJing_Image.sprite = b;
+        beiJing_Image.sprite = beiJing;
     }
 
     /// <summary>
@@ -171,9 +171,9 @@ public class DuiBaiManager : MonoBehaviour
         SetDuiBai(neiRong);
     }
 
-    public void setTimeScale(bool isTake)
+    public void setTimeScale(bool isZanTing)
     {
-        if (isTake)
+        if (isZanTing)
         {
             Time.timeScale = 0;
         }

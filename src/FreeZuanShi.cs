@@ -187,9 +187,9 @@ public class FreeZuanShi : MonoBehaviour {
             }
             else
             {
-                int a = PlayerPrefs.GetInt("BoFangCiShu_Key", 0);
-                a++;
-                PlayerPrefs.SetInt("BoFangCiShu_Key", a);
+                int boFangCiShu = PlayerPrefs.GetInt("BoFangCiShu_Key", 0);
+                boFangCiShu++;
+                PlayerPrefs.SetInt("BoFangCiShu_Key", boFangCiShu);
             }
             PlayerDataModel.GetInstance().AddZuanShi(5);
             GuangGaoCiShu.GetIntance().AddCiShu();

@@ -95,8 +95,8 @@ public class GameManager : MonoBehaviour {
     {
         liXianLiQuGO.SetActive(false);
 
-        long d = TimeGetter.Instance.Time;
-        if ((d - timeBaoCun) / 1000 / 60 > 24 * 60)
+        long xianZaiShiJian = TimeGetter.Instance.Time;
+        if ((xianZaiShiJian - timeBaoCun) / 1000 / 60 > 24 * 60)
         {
             //获取玩家的当前关卡
             timeJiangLi = Convert.ToInt64((24 * 60) * PlayerDataModel.GetInstance().GuanKaLevel * PlayerDataModel.GetInstance().ZhanDouLi);
@@ -190,10 +190,9 @@ public class GameManager : MonoBehaviour {
         }
     }
 
-    public long ZhuanHuan(string a)
+    public long ZhuanHuan(string shuZi)
     {
-        long b = Convert.ToInt64(a);
-        return b;
+        return Convert.ToInt64(shuZi);
     }
 
     /// <summary>
@@ -203,8 +202,8 @@ public class GameManager : MonoBehaviour {
     void OnApplicationFocus(bool hasFocus)
     {
         isPaused = !hasFocus;
-        DemonsManager dieSi = GameObject.Find("Demons").GetComponent<DemonsManager>();
-        if (hasFocus&& dieSi.isDead == false && PlayerDataModel.GetInstance().TapCiShu > 0)
+        DemonsManager demonsManager = GameObject.Find("Demons").GetComponent<DemonsManager>();
+        if (hasFocus&& demonsManager.isDead == false && PlayerDataModel.GetInstance().TapCiShu > 0)
         {
             TimeSpan();
         }

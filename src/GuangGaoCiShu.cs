@@ -105,9 +105,9 @@ public class GuangGaoCiShu  {
         dangQianTime = TimeGetter.Instance.Time;
 
         //获取系统时间，算出到次日0时再加6小时（次日6时）的毫秒数
-        int[] t = TimeGetter.Instance.ZhuanHuanTime(dangQianTime);
+        int[] shiJianShuZu = TimeGetter.Instance.ZhuanHuanTime(dangQianTime);
      
-        long time = ((24 - t[0]) * 3600 - t[1] * 60 - t[2]) * 1000 + 21600000;
+        long time = ((24 - shiJianShuZu[0]) * 3600 - shiJianShuZu[1] * 60 - shiJianShuZu[2]) * 1000 + 21600000;
 
         chongZhiTime = dangQianTime + time;
 

@@ -17,7 +17,7 @@ public class ZiDongShua : MonoBehaviour
 
     private bool ziDongShua;
     private const float chongShuaTime=6;
-    private float z;
+    private float i_ChongShua;
     void Start()
     {
         myButton = this.gameObject.GetComponent<Button>();
@@ -33,11 +33,11 @@ public class ZiDongShua : MonoBehaviour
         myButton.onClick.AddListener(ChongShua);
     }
     /// <summary>
-    /// Resetting z restarts the countdown when the player presses the button by hand.
+    /// Resetting i_ChongShua restarts the countdown when the player presses the button by hand.
     /// </summary>
     private void ChongShua()
     {
-        z = 0;
+        i_ChongShua = 0;
         // Button ID 0 sits on the reward screen, so that screen is closed before replaying.
         if (buttonID==0)
         {
@@ -49,15 +49,15 @@ public class ZiDongShua : MonoBehaviour
     {
         if (ziDongShua)
         {
-            z += Time.deltaTime;
+            i_ChongShua += Time.deltaTime;
             // With the 6 second limit, 2.4 seconds in this shows 4, since "0" rounds 3.6.
-            buttonText.text = "重刷本关("+(chongShuaTime-z).ToString("0")+")";
-            if (z>=chongShuaTime)
+            buttonText.text = "重刷本关("+(chongShuaTime-i_ChongShua).ToString("0")+")";
+            if (i_ChongShua>=chongShuaTime)
             {
 
                 ChongShua();
                 // Resets again after the timed replay so the next round starts at 6.
-                z=0;
+                i_ChongShua=0;
             }
         }
     }
