@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J5-J20: the battle scene (Level_01); then the rules those jobs rest on.
+    // The battle scene's jobs (Level_01); then the rules those jobs rest on.
     public class BattleTests : GameTest
     {
         public BattleTests()
@@ -49,7 +49,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J5_TappingTheBossTakesHpAndGivesExp()
+        public void TappingTheBossTakesHpAndGivesExp()
         {
             Enter();
             Run("press Demons", "press Demons", "press Demons");
@@ -61,7 +61,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J6_HeroesAndBossFightEachOther()
+        public void HeroesAndBossFightEachOther()
         {
             Enter(heroLevel: 1);
             Assert.True(Shown("Hero_01"));
@@ -102,7 +102,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J7_KilledBossGivesTheChestTheRewardAndTheNextStageThenFightAgainAndBackToTheMap()
+        public void KilledBossGivesTheChestTheRewardAndTheNextStageThenFightAgainAndBackToTheMap()
         {
             Enter(heroLevel: 5);
             int gems = P.BaoShi;
@@ -126,7 +126,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J8_BuyHero1WithGemsThenLevelItWithExp()
+        public void BuyHero1WithGemsThenLevelItWithExp()
         {
             Enter();
             Run("press UP_Hero01/Button");
@@ -148,7 +148,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J9_TapUpgradeCostsExpDoublingEachLevel()
+        public void TapUpgradeCostsExpDoublingEachLevel()
         {
             Enter();
             P.AddJingYan(10 + 20);
@@ -165,7 +165,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J10_TappingAHeroHealsItAndFiveTapsBreakTheIce()
+        public void TappingAHeroHealsItAndFiveTapsBreakTheIce()
         {
             Enter(heroLevel: 1);
             Assert.False(Shown("Hero_01/icon_BingDong_GO"));
@@ -180,7 +180,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J11_HeroSkillWithoutRelicHitsAtOnceAndWithRelicOffersAChoice()
+        public void HeroSkillWithoutRelicHitsAtOnceAndWithRelicOffersAChoice()
         {
             Enter(heroLevel: 1);
             Run("wait 10.1");
@@ -201,7 +201,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J12_ADeadHeroRevivesAfterAnAdOrByWaiting()
+        public void ADeadHeroRevivesAfterAnAdOrByWaiting()
         {
             Enter(heroLevel: 1);
             Kill(Hero1);
@@ -222,7 +222,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J13_FreeGemsForAnAdThenACooldown()
+        public void FreeGemsForAnAdThenACooldown()
         {
             Enter();
             Run("press FreeZuanShi", "wait 0.1");
@@ -237,7 +237,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J14_TheMachineTapTapsTheBossUntilItsTimeIsOverAndIsNotSoldTwice()
+        public void TheMachineTapTapsTheBossUntilItsTimeIsOverAndIsNotSoldTwice()
         {
             Enter(stage: 5);
             Run("click BuyZiDongTap BuyJiQiTap", "wait 1");
@@ -255,7 +255,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J15_EmergencyQuestAndTheThousandTapsTask()
+        public void EmergencyQuestAndTheThousandTapsTask()
         {
             Enter();
             Run("wait 30.1");
@@ -278,7 +278,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J16_OfflineExpIsOfferedAfterFiveMinutesAndClaimed()
+        public void OfflineExpIsOfferedAfterFiveMinutesAndClaimed()
         {
             PlayerPrefs.SetString("LiXianJiangLi_Time_Key", (DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - 10 * 60000).ToString());
             Enter();
@@ -292,7 +292,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J17_TheFirstBattleTutorialLeadsToTheUpgradeButtonsAndHero1AndEnds()
+        public void TheFirstBattleTutorialLeadsToTheUpgradeButtonsAndHero1AndEnds()
         {
             Enter(newPlayer: true);
             Assert.False(Shown("Button_Next"));
@@ -331,7 +331,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J18_SoundEffectsAndWipeSettings()
+        public void SoundEffectsAndWipeSettings()
         {
             Enter();
             Run("click GameManager OpenCloseUI SheZhi", "click SheZhiMusic OnClick", "click SheZhiTeXiao OnClick");
@@ -346,7 +346,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J19_OutputRankingListsThisFightsTapAndHeroDamageBiggestFirst()
+        public void OutputRankingListsThisFightsTapAndHeroDamageBiggestFirst()
         {
             Enter(heroLevel: 1);
             Run("press Demons", "wait 2.1", "click GameManager OpenCloseUI ShuChuLieBiao");
@@ -357,7 +357,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J27_OlderSkinPanelBuysAndDressesTheHeroItNames()
+        public void OlderSkinPanelBuysAndDressesTheHeroItNames()
         {
             ObscuredPrefs.SetInt("GuanKaLevel_Key", 11);
             ObscuredPrefs.SetInt("Hero06Level_Key", 1);
@@ -370,7 +370,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J20_AReachedAchievementTierPaysGems()
+        public void AReachedAchievementTierPaysGems()
         {
             // All 49 stages cleared reach the stage card's last tier; 48 do not (the first two tiers
             // take 11 of them).
