@@ -988,17 +988,17 @@ public class HeroManager : MonoBehaviour
                 {
                     // Crit damage is attack * baoJiBeiShu divided by the boss defence factor.
                     // Example: 1000 * 3 / 2 = 1500 before HeroHitBoss.
-                    long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
-                    demonsManager.bossHP -= z;
-                    PlayerDataModel.GetInstance().AddJingYan(z);
-                    PlayerDataModel.GetInstance().AddHero01ShuChu(z);
+                    long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
+                    demonsManager.bossHP -= hit;
+                    PlayerDataModel.GetInstance().AddJingYan(hit);
+                    PlayerDataModel.GetInstance().AddHero01ShuChu(hit);
                 }
                 else
                 {
-                    long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
-                    demonsManager.bossHP -= z;
-                    PlayerDataModel.GetInstance().AddJingYan(z);
-                    PlayerDataModel.GetInstance().AddHero01ShuChu(z);
+                    long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
+                    demonsManager.bossHP -= hit;
+                    PlayerDataModel.GetInstance().AddJingYan(hit);
+                    PlayerDataModel.GetInstance().AddHero01ShuChu(hit);
                 }
                 Vector3 position = GameObject.Find("Demons_Image").GetComponent<RectTransform>().localPosition;
                 position.y += Random.Range(-200, 200);
@@ -1042,17 +1042,17 @@ public class HeroManager : MonoBehaviour
         {
             if (isBaoJi)
             {
-                long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
-                demonsManager.bossHP -= z;
-                PlayerDataModel.GetInstance().AddJingYan(z);
-                PlayerDataModel.GetInstance().AddHero01ShuChu(z);
+                long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
+                demonsManager.bossHP -= hit;
+                PlayerDataModel.GetInstance().AddJingYan(hit);
+                PlayerDataModel.GetInstance().AddHero01ShuChu(hit);
             }
             else
             {
-                long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
-                demonsManager.bossHP -= z;
-                PlayerDataModel.GetInstance().AddJingYan(z);
-                PlayerDataModel.GetInstance().AddHero01ShuChu(z);
+                long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
+                demonsManager.bossHP -= hit;
+                PlayerDataModel.GetInstance().AddJingYan(hit);
+                PlayerDataModel.GetInstance().AddHero01ShuChu(hit);
             }
             Vector3 position = GameObject.Find("Demons_Image").GetComponent<RectTransform>().localPosition;
             position.y += Random.Range(-200, 200);
@@ -1172,17 +1172,17 @@ public class HeroManager : MonoBehaviour
                         {
                             // Hero 2 attacks at a fifth of its attack. Example: 1000 / 5 * 3 / 1 =
                             // 600 on a crit.
-                            var x = PlayerDataModel.GetInstance().HeroHitBoss(((gongJiLi / 5) * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
-                            demonsManager.bossHP -= x;
-                            PlayerDataModel.GetInstance().AddJingYan(x);
-                            PlayerDataModel.GetInstance().AddHero02ShuChu(x);
+                            var hit = PlayerDataModel.GetInstance().HeroHitBoss(((gongJiLi / 5) * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
+                            demonsManager.bossHP -= hit;
+                            PlayerDataModel.GetInstance().AddJingYan(hit);
+                            PlayerDataModel.GetInstance().AddHero02ShuChu(hit);
                         }
                         else
                         {
-                            var x = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi / 5) / demonsManager.FangYuJiaCheng);
-                            demonsManager.bossHP -= x;
-                            PlayerDataModel.GetInstance().AddJingYan(x);
-                            PlayerDataModel.GetInstance().AddHero02ShuChu(x);
+                            var hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi / 5) / demonsManager.FangYuJiaCheng);
+                            demonsManager.bossHP -= hit;
+                            PlayerDataModel.GetInstance().AddJingYan(hit);
+                            PlayerDataModel.GetInstance().AddHero02ShuChu(hit);
                         }
                         Vector3 position = GameObject.Find("Demons_Image").GetComponent<RectTransform>().localPosition;
                         position.y += Random.Range(-200, 200);
@@ -1221,17 +1221,17 @@ public class HeroManager : MonoBehaviour
                     MusicManager.instance.PlaySingle_Hit_02(hitSound);
                     if (isBaoJi)
                     {
-                        var x = PlayerDataModel.GetInstance().HeroHitBoss(((gongJiLi / 5) * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
-                        demonsManager.bossHP -= x;
-                        PlayerDataModel.GetInstance().AddJingYan(x);
-                        PlayerDataModel.GetInstance().AddHero02ShuChu(x);
+                        var hit = PlayerDataModel.GetInstance().HeroHitBoss(((gongJiLi / 5) * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
+                        demonsManager.bossHP -= hit;
+                        PlayerDataModel.GetInstance().AddJingYan(hit);
+                        PlayerDataModel.GetInstance().AddHero02ShuChu(hit);
                     }
                     else
                     {
-                        var x = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi / 5) / demonsManager.FangYuJiaCheng);
-                        demonsManager.bossHP -= x;
-                        PlayerDataModel.GetInstance().AddJingYan(x);
-                        PlayerDataModel.GetInstance().AddHero02ShuChu(x);
+                        var hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi / 5) / demonsManager.FangYuJiaCheng);
+                        demonsManager.bossHP -= hit;
+                        PlayerDataModel.GetInstance().AddJingYan(hit);
+                        PlayerDataModel.GetInstance().AddHero02ShuChu(hit);
                     }
                     Vector3 position = GameObject.Find("Demons_Image").GetComponent<RectTransform>().localPosition;
                     position.y += Random.Range(-200, 200);
@@ -1376,17 +1376,17 @@ public class HeroManager : MonoBehaviour
         MusicManager.instance.PlaySingle_Hit_03(hitSound);
         if (isBaoJi)
         {
-            var x = PlayerDataModel.GetInstance().HeroHitBoss(heroDamage * baoJiBeiShu / demonsManager.FangYuJiaCheng);
-            demonsManager.bossHP -= x;
-            PlayerDataModel.GetInstance().AddJingYan(x);
-            PlayerDataModel.GetInstance().AddHero03ShuChu(x);
+            var hit = PlayerDataModel.GetInstance().HeroHitBoss(heroDamage * baoJiBeiShu / demonsManager.FangYuJiaCheng);
+            demonsManager.bossHP -= hit;
+            PlayerDataModel.GetInstance().AddJingYan(hit);
+            PlayerDataModel.GetInstance().AddHero03ShuChu(hit);
         }
         else
         {
-            var x = PlayerDataModel.GetInstance().HeroHitBoss(heroDamage / demonsManager.FangYuJiaCheng);
-            demonsManager.bossHP -= x;
-            PlayerDataModel.GetInstance().AddJingYan(x);
-            PlayerDataModel.GetInstance().AddHero03ShuChu(x);
+            var hit = PlayerDataModel.GetInstance().HeroHitBoss(heroDamage / demonsManager.FangYuJiaCheng);
+            demonsManager.bossHP -= hit;
+            PlayerDataModel.GetInstance().AddJingYan(hit);
+            PlayerDataModel.GetInstance().AddHero03ShuChu(hit);
         }
 
         Vector3 position = GameObject.Find("Demons_Image").GetComponent<RectTransform>().localPosition;
@@ -1457,17 +1457,17 @@ public class HeroManager : MonoBehaviour
             {
                 if (isBaoJi)
                 {
-                    long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
-                    demonsManager.bossHP -= z;
-                    PlayerDataModel.GetInstance().AddJingYan(z);
-                    PlayerDataModel.GetInstance().AddHero04ShuChu(z);
+                    long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
+                    demonsManager.bossHP -= hit;
+                    PlayerDataModel.GetInstance().AddJingYan(hit);
+                    PlayerDataModel.GetInstance().AddHero04ShuChu(hit);
                 }
                 else
                 {
-                    long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
-                    demonsManager.bossHP -= z;
-                    PlayerDataModel.GetInstance().AddJingYan(z);
-                    PlayerDataModel.GetInstance().AddHero04ShuChu(z);
+                    long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
+                    demonsManager.bossHP -= hit;
+                    PlayerDataModel.GetInstance().AddJingYan(hit);
+                    PlayerDataModel.GetInstance().AddHero04ShuChu(hit);
                 }
                 Vector3 position = GameObject.Find("Demons_Image").GetComponent<RectTransform>().localPosition;
                 position.y += Random.Range(-200, 200);
@@ -1509,17 +1509,17 @@ public class HeroManager : MonoBehaviour
         {
             if (isBaoJi)
             {
-                long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
-                demonsManager.bossHP -= z;
-                PlayerDataModel.GetInstance().AddJingYan(z);
-                PlayerDataModel.GetInstance().AddHero04ShuChu(z);
+                long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
+                demonsManager.bossHP -= hit;
+                PlayerDataModel.GetInstance().AddJingYan(hit);
+                PlayerDataModel.GetInstance().AddHero04ShuChu(hit);
             }
             else
             {
-                long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
-                demonsManager.bossHP -= z;
-                PlayerDataModel.GetInstance().AddJingYan(z);
-                PlayerDataModel.GetInstance().AddHero04ShuChu(z);
+                long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
+                demonsManager.bossHP -= hit;
+                PlayerDataModel.GetInstance().AddJingYan(hit);
+                PlayerDataModel.GetInstance().AddHero04ShuChu(hit);
             }
             Vector3 position = GameObject.Find("Demons_Image").GetComponent<RectTransform>().localPosition;
             position.y += Random.Range(-200, 200);
@@ -1595,17 +1595,17 @@ public class HeroManager : MonoBehaviour
                 demonsManager.herosList[suoYin].GetComponent<HeroManager>().AddShengDun();
                 if (isBaoJi)
                 {
-                    long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
-                    demonsManager.bossHP -= z;
-                    PlayerDataModel.GetInstance().AddJingYan(z);
-                    PlayerDataModel.GetInstance().AddHero05ShuChu(z);
+                    long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
+                    demonsManager.bossHP -= hit;
+                    PlayerDataModel.GetInstance().AddJingYan(hit);
+                    PlayerDataModel.GetInstance().AddHero05ShuChu(hit);
                 }
                 else
                 {
-                    long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
-                    demonsManager.bossHP -= z;
-                    PlayerDataModel.GetInstance().AddJingYan(z);
-                    PlayerDataModel.GetInstance().AddHero05ShuChu(z);
+                    long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
+                    demonsManager.bossHP -= hit;
+                    PlayerDataModel.GetInstance().AddJingYan(hit);
+                    PlayerDataModel.GetInstance().AddHero05ShuChu(hit);
                 }
                 Vector3 position = GameObject.Find("Demons_Image").GetComponent<RectTransform>().localPosition;
                 position.y += Random.Range(-200, 200);
@@ -1661,17 +1661,17 @@ public class HeroManager : MonoBehaviour
             }
             if (isBaoJi)
             {
-                long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
-                demonsManager.bossHP -= z;
-                PlayerDataModel.GetInstance().AddJingYan(z);
-                PlayerDataModel.GetInstance().AddHero05ShuChu(z);
+                long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
+                demonsManager.bossHP -= hit;
+                PlayerDataModel.GetInstance().AddJingYan(hit);
+                PlayerDataModel.GetInstance().AddHero05ShuChu(hit);
             }
             else
             {
-                long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
-                demonsManager.bossHP -= z;
-                PlayerDataModel.GetInstance().AddJingYan(z);
-                PlayerDataModel.GetInstance().AddHero05ShuChu(z);
+                long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
+                demonsManager.bossHP -= hit;
+                PlayerDataModel.GetInstance().AddJingYan(hit);
+                PlayerDataModel.GetInstance().AddHero05ShuChu(hit);
             }
             Vector3 position = GameObject.Find("Demons_Image").GetComponent<RectTransform>().localPosition;
             position.y += Random.Range(-200, 200);
@@ -1734,17 +1734,17 @@ public class HeroManager : MonoBehaviour
             {
                 if (isBaoJi)
                 {
-                    long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
-                    demonsManager.bossHP -= z;
-                    PlayerDataModel.GetInstance().AddJingYan(z);
-                    PlayerDataModel.GetInstance().AddHero06ShuChu(z);
+                    long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
+                    demonsManager.bossHP -= hit;
+                    PlayerDataModel.GetInstance().AddJingYan(hit);
+                    PlayerDataModel.GetInstance().AddHero06ShuChu(hit);
                 }
                 else
                 {
-                    long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
-                    demonsManager.bossHP -= z;
-                    PlayerDataModel.GetInstance().AddJingYan(z);
-                    PlayerDataModel.GetInstance().AddHero06ShuChu(z);
+                    long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
+                    demonsManager.bossHP -= hit;
+                    PlayerDataModel.GetInstance().AddJingYan(hit);
+                    PlayerDataModel.GetInstance().AddHero06ShuChu(hit);
                 }
                 Vector3 position = GameObject.Find("Demons_Image").GetComponent<RectTransform>().localPosition;
                 position.y += Random.Range(-200, 200);
@@ -1786,17 +1786,17 @@ public class HeroManager : MonoBehaviour
         {
             if (isBaoJi)
             {
-                long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
-                demonsManager.bossHP -= z;
-                PlayerDataModel.GetInstance().AddJingYan(z);
-                PlayerDataModel.GetInstance().AddHero06ShuChu(z);
+                long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
+                demonsManager.bossHP -= hit;
+                PlayerDataModel.GetInstance().AddJingYan(hit);
+                PlayerDataModel.GetInstance().AddHero06ShuChu(hit);
             }
             else
             {
-                long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
-                demonsManager.bossHP -= z;
-                PlayerDataModel.GetInstance().AddJingYan(z);
-                PlayerDataModel.GetInstance().AddHero06ShuChu(z);
+                long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
+                demonsManager.bossHP -= hit;
+                PlayerDataModel.GetInstance().AddJingYan(hit);
+                PlayerDataModel.GetInstance().AddHero06ShuChu(hit);
             }
             Vector3 position = GameObject.Find("Demons_Image").GetComponent<RectTransform>().localPosition;
             position.y += Random.Range(-200, 200);
@@ -1859,17 +1859,17 @@ public class HeroManager : MonoBehaviour
             {
                 if (isBaoJi)
                 {
-                    long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
-                    demonsManager.bossHP -= z;
-                    PlayerDataModel.GetInstance().AddJingYan(z);
-                    PlayerDataModel.GetInstance().AddHero06ShuChu(z);
+                    long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
+                    demonsManager.bossHP -= hit;
+                    PlayerDataModel.GetInstance().AddJingYan(hit);
+                    PlayerDataModel.GetInstance().AddHero06ShuChu(hit);
                 }
                 else
                 {
-                    long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
-                    demonsManager.bossHP -= z;
-                    PlayerDataModel.GetInstance().AddJingYan(z);
-                    PlayerDataModel.GetInstance().AddHero06ShuChu(z);
+                    long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
+                    demonsManager.bossHP -= hit;
+                    PlayerDataModel.GetInstance().AddJingYan(hit);
+                    PlayerDataModel.GetInstance().AddHero06ShuChu(hit);
                 }
                 Vector3 position = GameObject.Find("Demons_Image").GetComponent<RectTransform>().localPosition;
                 position.y += Random.Range(-200, 200);
@@ -1911,17 +1911,17 @@ public class HeroManager : MonoBehaviour
         {
             if (isBaoJi)
             {
-                long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
-                demonsManager.bossHP -= z;
-                PlayerDataModel.GetInstance().AddJingYan(z);
-                PlayerDataModel.GetInstance().AddHero06ShuChu(z);
+                long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng);
+                demonsManager.bossHP -= hit;
+                PlayerDataModel.GetInstance().AddJingYan(hit);
+                PlayerDataModel.GetInstance().AddHero06ShuChu(hit);
             }
             else
             {
-                long z = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
-                demonsManager.bossHP -= z;
-                PlayerDataModel.GetInstance().AddJingYan(z);
-                PlayerDataModel.GetInstance().AddHero06ShuChu(z);
+                long hit = PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng);
+                demonsManager.bossHP -= hit;
+                PlayerDataModel.GetInstance().AddJingYan(hit);
+                PlayerDataModel.GetInstance().AddHero06ShuChu(hit);
             }
             Vector3 position = GameObject.Find("Demons_Image").GetComponent<RectTransform>().localPosition;
             position.y += Random.Range(-200, 200);
