@@ -616,10 +616,10 @@ public class HeroManager : MonoBehaviour
                 HealingTextPos.y += 100;
 
                 FuJi = Pool.Instens.GetHealingText;
-                Damage_Text text = FuJi.GetComponent<Damage_HealingText>();
+                Damage_Text getDemageText_Script = FuJi.GetComponent<Damage_HealingText>();
                 // The heal shown is the same amount added below: TapLevel * 2 * TapDamageBeiShu.
                 // Example: tap level 10, multiplier 3 heals 60.
-                text.ShuXingDemage(Color.green, string.Empty, PlayerDataModel.GetInstance().TapLevel * 2 * PlayerDataModel.GetInstance().TapDamageBeiShu);
+                getDemageText_Script.ShuXingDemage(Color.green, string.Empty, PlayerDataModel.GetInstance().TapLevel * 2 * PlayerDataModel.GetInstance().TapDamageBeiShu);
                 FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                 FuJi.GetComponent<RectTransform>().localPosition = HealingTextPos;
 
@@ -648,8 +648,8 @@ public class HeroManager : MonoBehaviour
         TX_ZhiLiao_Animator.SetTrigger("TX_ZhiLiao");
 
         FuJi = Pool.Instens.GetHerosDemageText;
-        Damage_Text text = FuJi.GetComponent<Damage_Text>();
-        text.ShuXingDemage(Color.green, string.Empty, zhiLiaoLiang);
+        Damage_Text getDemageText_Script = FuJi.GetComponent<Damage_Text>();
+        getDemageText_Script.ShuXingDemage(Color.green, string.Empty, zhiLiaoLiang);
         FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
         FuJi.GetComponent<RectTransform>().position = TX_HealingPosition;
         heroHP += zhiLiaoLiang;
@@ -1016,17 +1016,17 @@ public class HeroManager : MonoBehaviour
                 if (isBaoJi)
                 {
                     FuJi = Pool.Instens.GetBaoJiText;
-                    Damage_BaoJi_Text text = FuJi.GetComponent<Damage_BaoJi_Text>();
+                    Damage_BaoJi_Text getDemageText_Script = FuJi.GetComponent<Damage_BaoJi_Text>();
                     // The floating number is computed again rather than reused.
-                    text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
+                    getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
                     FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                     FuJi.GetComponent<RectTransform>().localPosition = textPositon;
                 }
                 else
                 {
                     FuJi = Pool.Instens.GetHerosDemageText;
-                    Damage_Text text = FuJi.GetComponent<Damage_Text>();
-                    text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
+                    Damage_Text getDemageText_Script = FuJi.GetComponent<Damage_Text>();
+                    getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
                     FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                     FuJi.GetComponent<RectTransform>().localPosition = textPositon;
                 }
@@ -1070,16 +1070,16 @@ public class HeroManager : MonoBehaviour
             if (isBaoJi)
             {
                 FuJi = Pool.Instens.GetBaoJiText;
-                Damage_BaoJi_Text text = FuJi.GetComponent<Damage_BaoJi_Text>();
-                text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
+                Damage_BaoJi_Text getDemageText_Script = FuJi.GetComponent<Damage_BaoJi_Text>();
+                getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
                 FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                 FuJi.GetComponent<RectTransform>().localPosition = textPositon;
             }
             else
             {
                 FuJi = Pool.Instens.GetHerosDemageText;
-                Damage_Text text = FuJi.GetComponent<Damage_Text>();
-                text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
+                Damage_Text getDemageText_Script = FuJi.GetComponent<Damage_Text>();
+                getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
                 FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                 FuJi.GetComponent<RectTransform>().localPosition = textPositon;
             }
@@ -1200,16 +1200,16 @@ public class HeroManager : MonoBehaviour
                         if (isBaoJi)
                         {
                             FuJi = Pool.Instens.GetBaoJiText;
-                            Damage_BaoJi_Text text = FuJi.GetComponent<Damage_BaoJi_Text>();
-                            text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss(((gongJiLi / 5) * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
+                            Damage_BaoJi_Text getDemageText_Script = FuJi.GetComponent<Damage_BaoJi_Text>();
+                            getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss(((gongJiLi / 5) * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
                             FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                             FuJi.GetComponent<RectTransform>().localPosition = textPositon;
                         }
                         else
                         {
                             FuJi = Pool.Instens.GetHerosDemageText;
-                            Damage_Text text = FuJi.GetComponent<Damage_Text>();
-                            text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi / 5) / demonsManager.FangYuJiaCheng));
+                            Damage_Text getDemageText_Script = FuJi.GetComponent<Damage_Text>();
+                            getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi / 5) / demonsManager.FangYuJiaCheng));
                             FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                             FuJi.GetComponent<RectTransform>().localPosition = textPositon;
                         }
@@ -1249,16 +1249,16 @@ public class HeroManager : MonoBehaviour
                     if (isBaoJi)
                     {
                         FuJi = Pool.Instens.GetBaoJiText;
-                        Damage_BaoJi_Text text = FuJi.GetComponent<Damage_BaoJi_Text>();
-                        text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss(((gongJiLi / 5) * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
+                        Damage_BaoJi_Text getDemageText_Script = FuJi.GetComponent<Damage_BaoJi_Text>();
+                        getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss(((gongJiLi / 5) * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
                         FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                         FuJi.GetComponent<RectTransform>().localPosition = textPositon;
                     }
                     else
                     {
                         FuJi = Pool.Instens.GetHerosDemageText;
-                        Damage_Text text = FuJi.GetComponent<Damage_Text>();
-                        text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi / 5) / demonsManager.FangYuJiaCheng));
+                        Damage_Text getDemageText_Script = FuJi.GetComponent<Damage_Text>();
+                        getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi / 5) / demonsManager.FangYuJiaCheng));
                         FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                         FuJi.GetComponent<RectTransform>().localPosition = textPositon;
                     }
@@ -1405,16 +1405,16 @@ public class HeroManager : MonoBehaviour
         if (isBaoJi)
         {
             FuJi = Pool.Instens.GetBaoJiText;
-            Damage_BaoJi_Text text = FuJi.GetComponent<Damage_BaoJi_Text>();
-            text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss(heroDamage * baoJiBeiShu / demonsManager.FangYuJiaCheng));
+            Damage_BaoJi_Text getDemageText_Script = FuJi.GetComponent<Damage_BaoJi_Text>();
+            getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss(heroDamage * baoJiBeiShu / demonsManager.FangYuJiaCheng));
             FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
             FuJi.GetComponent<RectTransform>().localPosition = textPositon;
         }
         else
         {
             FuJi = Pool.Instens.GetHerosDemageText;
-            Damage_Text text = FuJi.GetComponent<Damage_Text>();
-            text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss(heroDamage / demonsManager.FangYuJiaCheng));
+            Damage_Text getDemageText_Script = FuJi.GetComponent<Damage_Text>();
+            getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss(heroDamage / demonsManager.FangYuJiaCheng));
             FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
             FuJi.GetComponent<RectTransform>().localPosition = textPositon;
         }
@@ -1485,16 +1485,16 @@ public class HeroManager : MonoBehaviour
                 if (isBaoJi)
                 {
                     FuJi = Pool.Instens.GetBaoJiText;
-                    Damage_BaoJi_Text text = FuJi.GetComponent<Damage_BaoJi_Text>();
-                    text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
+                    Damage_BaoJi_Text getDemageText_Script = FuJi.GetComponent<Damage_BaoJi_Text>();
+                    getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
                     FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                     FuJi.GetComponent<RectTransform>().localPosition = textPositon;
                 }
                 else
                 {
                     FuJi = Pool.Instens.GetHerosDemageText;
-                    Damage_Text text = FuJi.GetComponent<Damage_Text>();
-                    text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
+                    Damage_Text getDemageText_Script = FuJi.GetComponent<Damage_Text>();
+                    getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
                     FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                     FuJi.GetComponent<RectTransform>().localPosition = textPositon;
                 }
@@ -1537,16 +1537,16 @@ public class HeroManager : MonoBehaviour
             if (isBaoJi)
             {
                 FuJi = Pool.Instens.GetBaoJiText;
-                Damage_BaoJi_Text text = FuJi.GetComponent<Damage_BaoJi_Text>();
-                text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
+                Damage_BaoJi_Text getDemageText_Script = FuJi.GetComponent<Damage_BaoJi_Text>();
+                getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
                 FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                 FuJi.GetComponent<RectTransform>().localPosition = textPositon;
             }
             else
             {
                 FuJi = Pool.Instens.GetHerosDemageText;
-                Damage_Text text = FuJi.GetComponent<Damage_Text>();
-                text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
+                Damage_Text getDemageText_Script = FuJi.GetComponent<Damage_Text>();
+                getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
                 FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                 FuJi.GetComponent<RectTransform>().localPosition = textPositon;
             }
@@ -1623,16 +1623,16 @@ public class HeroManager : MonoBehaviour
                 if (isBaoJi)
                 {
                     FuJi = Pool.Instens.GetBaoJiText;
-                    Damage_BaoJi_Text text = FuJi.GetComponent<Damage_BaoJi_Text>();
-                    text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
+                    Damage_BaoJi_Text getDemageText_Script = FuJi.GetComponent<Damage_BaoJi_Text>();
+                    getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
                     FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                     FuJi.GetComponent<RectTransform>().localPosition = textPositon;
                 }
                 else
                 {
                     FuJi = Pool.Instens.GetHerosDemageText;
-                    Damage_Text text = FuJi.GetComponent<Damage_Text>();
-                    text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
+                    Damage_Text getDemageText_Script = FuJi.GetComponent<Damage_Text>();
+                    getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
                     FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                     FuJi.GetComponent<RectTransform>().localPosition = textPositon;
                 }
@@ -1689,16 +1689,16 @@ public class HeroManager : MonoBehaviour
             if (isBaoJi)
             {
                 FuJi = Pool.Instens.GetBaoJiText;
-                Damage_BaoJi_Text text = FuJi.GetComponent<Damage_BaoJi_Text>();
-                text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
+                Damage_BaoJi_Text getDemageText_Script = FuJi.GetComponent<Damage_BaoJi_Text>();
+                getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
                 FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                 FuJi.GetComponent<RectTransform>().localPosition = textPositon;
             }
             else
             {
                 FuJi = Pool.Instens.GetHerosDemageText;
-                Damage_Text text = FuJi.GetComponent<Damage_Text>();
-                text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
+                Damage_Text getDemageText_Script = FuJi.GetComponent<Damage_Text>();
+                getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
                 FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                 FuJi.GetComponent<RectTransform>().localPosition = textPositon;
             }
@@ -1762,16 +1762,16 @@ public class HeroManager : MonoBehaviour
                 if (isBaoJi)
                 {
                     FuJi = Pool.Instens.GetBaoJiText;
-                    Damage_BaoJi_Text text = FuJi.GetComponent<Damage_BaoJi_Text>();
-                    text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
+                    Damage_BaoJi_Text getDemageText_Script = FuJi.GetComponent<Damage_BaoJi_Text>();
+                    getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
                     FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                     FuJi.GetComponent<RectTransform>().localPosition = textPositon;
                 }
                 else
                 {
                     FuJi = Pool.Instens.GetHerosDemageText;
-                    Damage_Text text = FuJi.GetComponent<Damage_Text>();
-                    text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
+                    Damage_Text getDemageText_Script = FuJi.GetComponent<Damage_Text>();
+                    getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
                     FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                     FuJi.GetComponent<RectTransform>().localPosition = textPositon;
                 }
@@ -1814,16 +1814,16 @@ public class HeroManager : MonoBehaviour
             if (isBaoJi)
             {
                 FuJi = Pool.Instens.GetBaoJiText;
-                Damage_BaoJi_Text text = FuJi.GetComponent<Damage_BaoJi_Text>();
-                text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
+                Damage_BaoJi_Text getDemageText_Script = FuJi.GetComponent<Damage_BaoJi_Text>();
+                getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
                 FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                 FuJi.GetComponent<RectTransform>().localPosition = textPositon;
             }
             else
             {
                 FuJi = Pool.Instens.GetHerosDemageText;
-                Damage_Text text = FuJi.GetComponent<Damage_Text>();
-                text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
+                Damage_Text getDemageText_Script = FuJi.GetComponent<Damage_Text>();
+                getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
                 FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                 FuJi.GetComponent<RectTransform>().localPosition = textPositon;
             }
@@ -1887,16 +1887,16 @@ public class HeroManager : MonoBehaviour
                 if (isBaoJi)
                 {
                     FuJi = Pool.Instens.GetBaoJiText;
-                    Damage_BaoJi_Text text = FuJi.GetComponent<Damage_BaoJi_Text>();
-                    text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
+                    Damage_BaoJi_Text getDemageText_Script = FuJi.GetComponent<Damage_BaoJi_Text>();
+                    getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
                     FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                     FuJi.GetComponent<RectTransform>().localPosition = textPositon;
                 }
                 else
                 {
                     FuJi = Pool.Instens.GetHerosDemageText;
-                    Damage_Text text = FuJi.GetComponent<Damage_Text>();
-                    text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
+                    Damage_Text getDemageText_Script = FuJi.GetComponent<Damage_Text>();
+                    getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
                     FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                     FuJi.GetComponent<RectTransform>().localPosition = textPositon;
                 }
@@ -1939,16 +1939,16 @@ public class HeroManager : MonoBehaviour
             if (isBaoJi)
             {
                 FuJi = Pool.Instens.GetBaoJiText;
-                Damage_BaoJi_Text text = FuJi.GetComponent<Damage_BaoJi_Text>();
-                text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
+                Damage_BaoJi_Text getDemageText_Script = FuJi.GetComponent<Damage_BaoJi_Text>();
+                getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi * baoJiBeiShu) / demonsManager.FangYuJiaCheng));
                 FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                 FuJi.GetComponent<RectTransform>().localPosition = textPositon;
             }
             else
             {
                 FuJi = Pool.Instens.GetHerosDemageText;
-                Damage_Text text = FuJi.GetComponent<Damage_Text>();
-                text.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
+                Damage_Text getDemageText_Script = FuJi.GetComponent<Damage_Text>();
+                getDemageText_Script.SetDemage(PlayerDataModel.GetInstance().HeroHitBoss((gongJiLi) / demonsManager.FangYuJiaCheng));
                 FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
                 FuJi.GetComponent<RectTransform>().localPosition = textPositon;
             }
@@ -1990,8 +1990,8 @@ public class HeroManager : MonoBehaviour
         textPositon.y += Random.Range(100f, 300f);
         textPositon.z += -1;
         FuJi = Pool.Instens.GetHerosDemageText;
-        Damage_Text text = FuJi.GetComponent<Damage_Text>();
-        text.SetDemage(jiNengDamage);
+        Damage_Text getDemageText_Script = FuJi.GetComponent<Damage_Text>();
+        getDemageText_Script.SetDemage(jiNengDamage);
         FuJi.transform.SetParent(GameObject.Find("TX_Text").transform, false);
         FuJi.GetComponent<RectTransform>().localPosition = textPositon;
 
