@@ -21,7 +21,7 @@ public class Take_01 : MonoBehaviour
     public AudioClip playerSound_ShouShang;             //战士受伤声音；
     private int takeLevel;                              //当前的引导等级；
 
-    private string[] name =
+    private string[] jiaoSeName =
     {
         "皮皮虾怪",
         "战士"
@@ -115,20 +115,20 @@ public class Take_01 : MonoBehaviour
         {
             case 1:
                 MusicManager.instance.RandomizeSfx_PlayerHit(playerSound_DuiBai);
-                duiBaiManager.DuiBaiHuanJiao(image_JiangSe[0], name[1], neiRong[index]);
+                duiBaiManager.DuiBaiHuanJiao(image_JiangSe[0], jiaoSeName[1], neiRong[index]);
                 index++;
                 break;
             case 2:
                 MusicManager.instance.RandomizeSfx_PlayerHit(bossSound_DuiBai);
-                duiBaiManager.DuiBaiHuanJiao(image_Damons[0], name[0], neiRong[index]);
+                duiBaiManager.DuiBaiHuanJiao(image_Damons[0], jiaoSeName[0], neiRong[index]);
                 index++;
                 break;
             case 3:
                 // Restores the warrior's name, which stage 0 replaced with "???" so the speaker
                 // stays unnamed until introduced.
-                name[1] = "战士";
+                jiaoSeName[1] = "战士";
                 MusicManager.instance.RandomizeSfx_PlayerHit(playerSound_DuiBai);
-                duiBaiManager.DuiBaiHuanJiao(image_JiangSe[0], name[1], neiRong[index]);
+                duiBaiManager.DuiBaiHuanJiao(image_JiangSe[0], jiaoSeName[1], neiRong[index]);
                 index++;
                 break;
             case 4:
@@ -156,7 +156,7 @@ public class Take_01 : MonoBehaviour
                 break;
             case 8:
                 MusicManager.instance.RandomizeSfx_PlayerHit(playerSound_DuiBai);
-                duiBaiManager.DuiBaiHuanJiao(image_JiangSe[0], name[1], neiRong[index]);
+                duiBaiManager.DuiBaiHuanJiao(image_JiangSe[0], jiaoSeName[1], neiRong[index]);
                 index++;
                 break;
             case 9:
@@ -170,12 +170,12 @@ public class Take_01 : MonoBehaviour
                 break;
             case 11:
                 MusicManager.instance.RandomizeSfx_PlayerHit(bossSound_DuiBai);
-                duiBaiManager.DuiBaiHuanJiao(image_Damons[0], name[0], neiRong[index]);
+                duiBaiManager.DuiBaiHuanJiao(image_Damons[0], jiaoSeName[0], neiRong[index]);
                 index++;
                 break;
             case 12:
                 MusicManager.instance.RandomizeSfx_PlayerHit(playerSound_DuiBai);
-                duiBaiManager.DuiBaiHuanJiao(image_JiangSe[0], name[1], neiRong[index]);
+                duiBaiManager.DuiBaiHuanJiao(image_JiangSe[0], jiaoSeName[1], neiRong[index]);
                 index++;
                 break;
             case 13:
@@ -210,7 +210,7 @@ public class Take_01 : MonoBehaviour
                 break;
             case 19:
                 MusicManager.instance.RandomizeSfx_PlayerHit(bossSound_DuiBai);
-                duiBaiManager.DuiBaiHuanJiao(image_Damons[0], name[0], neiRong[index]);
+                duiBaiManager.DuiBaiHuanJiao(image_Damons[0], jiaoSeName[0], neiRong[index]);
                 index++;
                 break;
             case 20:
@@ -267,8 +267,8 @@ public class Take_01 : MonoBehaviour
                     {
                         MusicManager.instance.RandomizeSfx_PlayerHit(bossSound_DuiBai);
                         duiBaiManager.isTake = true;
-                        name[1] = "???";
-                        duiBaiManager.DuiBaiChuXian(image_BeiJing[0], image_Damons[0], name[0], neiRong[0]);
+                        jiaoSeName[1] = "???";
+                        duiBaiManager.DuiBaiChuXian(image_BeiJing[0], image_Damons[0], jiaoSeName[0], neiRong[0]);
                         takeIsStart = true;
                         time = 0;
                     }
@@ -284,7 +284,7 @@ public class Take_01 : MonoBehaviour
                         // Pre-increment skips the "..." slot. Post-increment leaves index on the
                         // case the next click handles.
                         index++;
-                        duiBaiManager.DuiBaiChuXian(image_BeiJing[0], image_Damons[0], name[0], neiRong[index]);
+                        duiBaiManager.DuiBaiChuXian(image_BeiJing[0], image_Damons[0], jiaoSeName[0], neiRong[index]);
                         takeIsStart = true;
                         index++;
                     }
@@ -296,7 +296,7 @@ public class Take_01 : MonoBehaviour
                         MusicManager.instance.RandomizeSfx_PlayerHit(playerSound_DuiBai);
                         duiBaiManager.isTake = true;
                         index++;
-                        duiBaiManager.DuiBaiChuXian(image_BeiJing[0], image_JiangSe[0], name[1], neiRong[index]);
+                        duiBaiManager.DuiBaiChuXian(image_BeiJing[0], image_JiangSe[0], jiaoSeName[1], neiRong[index]);
                         takeIsStart = true;
                         index++;
                     }
@@ -313,7 +313,7 @@ public class Take_01 : MonoBehaviour
                             MusicManager.instance.RandomizeSfx_PlayerHit(playerSound_ShouShang);
                             duiBaiManager.isTake = true;
                             index++;
-                            duiBaiManager.DuiBaiChuXian(image_BeiJing[0], image_JiangSe[0], name[1], neiRong[index]);
+                            duiBaiManager.DuiBaiChuXian(image_BeiJing[0], image_JiangSe[0], jiaoSeName[1], neiRong[index]);
                             takeIsStart = true;
                             index++;
                             time = 0;
@@ -330,7 +330,7 @@ public class Take_01 : MonoBehaviour
                             MusicManager.instance.RandomizeSfx_PlayerHit(playerSound_DuiBai);
                             duiBaiManager.isTake = true;
                             index++;
-                            duiBaiManager.DuiBaiChuXian(image_BeiJing[0], image_JiangSe[0], name[1], neiRong[index]);
+                            duiBaiManager.DuiBaiChuXian(image_BeiJing[0], image_JiangSe[0], jiaoSeName[1], neiRong[index]);
                             takeIsStart = true;
                             index++;
                             time = 0;
@@ -347,7 +347,7 @@ public class Take_01 : MonoBehaviour
                             MusicManager.instance.RandomizeSfx_PlayerHit(playerSound_DuiBai);
                             duiBaiManager.isTake = true;
                             index++;
-                            duiBaiManager.DuiBaiChuXian(image_BeiJing[0], image_JiangSe[0], name[1], neiRong[index]);
+                            duiBaiManager.DuiBaiChuXian(image_BeiJing[0], image_JiangSe[0], jiaoSeName[1], neiRong[index]);
                             takeIsStart = true;
                             index++;
                             time = 0;
