@@ -547,13 +547,13 @@ public class DemonsManager : MonoBehaviour {
     /// herosList holds the living party. Every boss attack and skill targets only heroes in it, and
     /// an empty list stops attacks and may end the run.
     /// </summary>
-    public void AddList(GameObject g)
+    public void AddList(GameObject hero)
     {
-        herosList.Add(g);
+        herosList.Add(hero);
     }
-    public void RemoveList(GameObject r)
+    public void RemoveList(GameObject hero)
     {
-        herosList.Remove(r);
+        herosList.Remove(hero);
     }
 
     void SaveHP()
