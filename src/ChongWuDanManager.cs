@@ -97,10 +97,10 @@ public class ChongWuDanManager : MonoBehaviour
 
         //刷新时间计算：以毫秒为单位，再加上6小时（21600000毫秒）
         //（（24-小时）*3600-分钟*60-秒）*1000+21600000，即次日6点
-        long _chongZhiTime = (((24 - int_Time[0]) * 3600 - int_Time[1] * 60 - int_Time[2]) * 1000) + 21600000;
+        long juLiChongZhi = (((24 - int_Time[0]) * 3600 - int_Time[1] * 60 - int_Time[2]) * 1000) + 21600000;
 
         //记录的时间＋下一个刷新的时间=下一个刷新的时间戳
-        chongZhiTime = dangQianTime + _chongZhiTime;
+        chongZhiTime = dangQianTime + juLiChongZhi;
 
         //保存下一个重置的时间戳
         ES2.Save(chongZhiTime, chongZhiTimeKey_New);

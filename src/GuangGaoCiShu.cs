@@ -107,9 +107,9 @@ public class GuangGaoCiShu  {
         //获取系统时间，算出到次日0时再加6小时（次日6时）的毫秒数
         int[] shiJianShuZu = TimeGetter.Instance.ZhuanHuanTime(dangQianTime);
      
-        long time = ((24 - shiJianShuZu[0]) * 3600 - shiJianShuZu[1] * 60 - shiJianShuZu[2]) * 1000 + 21600000;
+        long juLiChongZhi = ((24 - shiJianShuZu[0]) * 3600 - shiJianShuZu[1] * 60 - shiJianShuZu[2]) * 1000 + 21600000;
 
-        chongZhiTime = dangQianTime + time;
+        chongZhiTime = dangQianTime + juLiChongZhi;
 
         ObscuredPrefs.SetLong("ChongZhiGuangGaoCiShu_Key_new_1", chongZhiTime);
     }
